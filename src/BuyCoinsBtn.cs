@@ -1,0 +1,25 @@
+using UnityEngine ;
+using System.Security.Cryptography ;
+using com.p31studios.Resties ;
+
+//引流用
+public class BuyCoinsBtn : MonoBehaviour {
+	
+	public UISlicedSprite bg;
+	
+	// Use this for initialization
+	void Start () {
+		bg.spriteName  = GlobalVar.gLanguageStr("BuyCoinsA");
+	}
+	
+	void OnDestroy(){
+		
+	}
+	
+	void OnClick () {
+		
+		GlobalVar.shopObj = (GameObject)Instantiate(Resources.Load("UI/ShopPanl")) as GameObject;
+		
+	}
+	
+}

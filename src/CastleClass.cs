@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// One castle defense's upgrade table; MAXLV caps the levels it can reach.
+/// </summary>
+public class CastleClass : MonoBehaviour
+{
+	public CastleEnum casItm;
+	public int NowLevel;
+	public float attackValue;
+	public int needGold;
+	public int unlockwv;
+	public int MAXLV;
+	public Dictionary<int,CastleLeverAndGold> LevelAndGold = new Dictionary<int, CastleLeverAndGold>();
+	public CastleClass(CastleEnum magt)
+	{
+		this.casItm = magt;
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// One row of a castle upgrade table, keyed by L, with no health value.
+/// </summary>
+public class CastleLeverAndGold : MonoBehaviour
+{
+	public int L{get;set;}
+	public float Attack{get;set;}
+	public int needGold{get;set;}
+}
