@@ -9,8 +9,8 @@ public class DoubleButton : MonoBehaviour {
 	
 	void OnClick () {
 		
-		// Opens the same shop prefab, but keeps no reference to the new instance.
-		Instantiate(Resources.Load("UI/ShopPanl"));
+		// Opens the same shop prefab, kept in GlobalVar.shopObj for billing's answer.
+		GlobalVar.shopObj = (GameObject)Instantiate(Resources.Load("UI/ShopPanl"));
 		
 	}
 	

@@ -70,6 +70,32 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Billing's answers go to the shop that asked, kept in GlobalVar.shopObj.
+	/// </summary>
+	void OnEnable()
+	{
+		AndroidPurchases.purchaseSucceeded += purchaseSucceeded;
+		AndroidPurchases.purchaseCancelled += purchaseCancelled;
+	}
+
+	void OnDisable()
+	{
+		AndroidPurchases.purchaseSucceeded -= purchaseSucceeded;
+		AndroidPurchases.purchaseCancelled -= purchaseCancelled;
+	}
+
+	void purchaseSucceeded(string productId)
+	{
+		ShopPanlScript.deal(productId);
+		GlobalVar.shopObj.SendMessage("thankyou");
+	}
+
+	void purchaseCancelled(string productId)
+	{
+		GlobalVar.shopObj.SendMessage("quxiao");
+	}
+
+	/// <summary>
 	/// The "loading" scene passes on to the scene loadsense asked for, a frame later.
 	/// </summary>
 	void OnLevelWasLoaded(int level)

@@ -12,4 +12,77 @@ void OnClick()
 	EtceteraAndroid.showAlert("Attention! Reset Game!","Tap 'Yes' current game will be reset! \n\r Are you sure?","Yes!","No");
 }
 
+void OnEnable(){
+	EtceteraManager.alertButtonClickedEvent += alertButtonClicked;
+}
+
+void OnDisable(){
+	EtceteraManager.alertButtonClickedEvent -= alertButtonClicked;
+}
+
+// The alert's answer: "Yes!" puts the saved progress back to a new game's, rebuilds the tables
+// from it and saves; "No" changes nothing.
+void alertButtonClicked(string text){
+	if (text!="Yes!")
+		return;
+	GlobalVar.myGold=0;
+	GlobalVar.nowWave=1;
+	GlobalVar.LeonidasLevel=1;
+	GlobalVar.Arm_Swordsman=1;
+	GlobalVar.Arm_Pikeman=0;
+	GlobalVar.Arm_Archer=0;
+	GlobalVar.Arm_Armored_Swordsman=0;
+	GlobalVar.Arm_Warlock=0;
+	GlobalVar.Arm_Cavalry=0;
+	GlobalVar.Arm_Royal_Guards=0;
+	GlobalVar.Arm_Witch=0;
+	GlobalVar.Arm_Royal_Knight=0;
+	GlobalVar.Mag_WildAttackLevel=1;
+	GlobalVar.Mag_WildAttackjingyan=0;
+	GlobalVar.Mag_MagicArrowLevel=0;
+	GlobalVar.Mag_MagicArrowjingyan=0;
+	GlobalVar.Mag_FierySoulsLevel=0;
+	GlobalVar.Mag_FierySoulsjingyan=0;
+	GlobalVar.Mag_ProtectionLevel=0;
+	GlobalVar.Mag_Protectionjingyan=0;
+	GlobalVar.Itm_MysteryWaterLevel=1;
+	GlobalVar.Itm_MysteryWaterCount=0;
+	GlobalVar.Itm_FlurryLevel=1;
+	GlobalVar.Itm_FlurryCount=0;
+	GlobalVar.Itm_SpartanSoulsLevel=1;
+	GlobalVar.Itm_SpartanSoulsCount=0;
+	GlobalVar.Itm_StandbyLevel=1;
+	GlobalVar.Itm_StandbyCount=0;
+	GlobalVar.Itm_BoulderLevel=1;
+	GlobalVar.Itm_BoulderCount=0;
+	GlobalVar.CastleGateLever=0;
+	GlobalVar.RenkouLever=1;
+	GlobalVar.ArcherTowerLever=0;
+	GlobalVar.WitchTowerLever=0;
+	GlobalVar.YinbiLeverBase=1;
+	GlobalVar.An1=CharecterEnum.Swordsman;
+	GlobalVar.An2=CharecterEnum.None;
+	GlobalVar.An3=CharecterEnum.None;
+	GlobalVar.An4=CharecterEnum.None;
+	GlobalVar.An5=CharecterEnum.None;
+	GlobalVar.unlockMode=1;
+	GlobalVar.completed=0;
+	GlobalVar.isDouble=0;
+	GlobalVar.Infinity=0;
+	GlobalVar.showadv=-1;
+	GlobalVar.ismuisc=1;
+	GlobalVar.ismuiscEffect=1;
+	GlobalVar.isopenJT=1;
+	GlobalVar.pvpwintimes=0;
+	GlobalVar.pvptimes=0;
+	GlobalVar.GM_CollectedCoins=0;
+	GlobalVar.GM_CollectedSilver=0;
+	ArmyManager.initArm();
+	CastleManager.initCas();
+	ItemManager.initItm();
+	MagicManager.initMag();
+	GameManager._Leonidas.setValue(GlobalVar.LeonidasLevel);
+	GameManager.saveslot();
+}
+
 }

@@ -144,6 +144,67 @@ public class ShowItems : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// A press on a stocked slot in battle spends one and uses the item for the local side, as
+	/// PvP.revOItm and revOStandby do for the opponent's; the standby slot pressed again ends the
+	/// line. In PvP the use is sent to the opponent.
+	/// </summary>
+	IEnumerator OnPress(bool isDown){
+		GameObject leo=GameObject.Find((GlobalVar.NowMode==-1 && GlobalVar.myZY=="E")?"LeonidasE":"Leonidas");
+		if(!isDown || leo==null || !GlobalVar.isable || GlobalVar.iszhanting) yield break;
+		CharecterBaseScript hero=(CharecterBaseScript)leo.GetComponent("CharecterBaseScript");
+		// Outside PvP the local side is S.
+		bool isS=GlobalVar.NowMode!=-1 || GlobalVar.myZY=="S";
+		if(thisitem==ItemEnum.iStandby && GlobalVar.StandbyFlag){
+			foreach(GameObject t in GameObject.FindGameObjectsWithTag("Standby")){
+				if(((StandByPrefab)t.GetComponent("StandByPrefab")).isS==isS) Destroy(t);
+			}
+			GlobalVar.StandbyFlag=false;
+			if(GlobalVar.NowMode==-1) PvP.sendMstanbycancel(hero.PvPNo);
+			yield break;
+		}
+		if(!spend()) yield break;
+		GameManager.saveslot();
+		if(thisitem==ItemEnum.iMysteryWater){
+			GlobalVar.myMagicValue+=ItemManager.iMysteryWater.attackValue;
+			if(GlobalVar.myMagicValue>GlobalVar.AllMagicValue) GlobalVar.myMagicValue=GlobalVar.AllMagicValue;
+			yield break;
+		}
+		float x=leo.transform.position.x;
+		if(GlobalVar.NowMode==-1){
+			if(thisitem==ItemEnum.iStandby) PvP.sendMstandby(hero.PvPNo,x.ToString());
+			else PvP.sendMItem(thisitem);
+		}
+		hero.h=21;
+		yield return new WaitForSeconds(0.1f);
+		GameObject dd;
+		if(thisitem==ItemEnum.iBoulder){
+			dd=(GameObject)Instantiate(Resources.Load("item/Boulder"),new Vector3(isS?-19f:71f,6.648936f,0),Quaternion.identity);
+			if(!isS) dd.transform.localScale=new Vector3(-1,1,1);
+			((Boulder)dd.GetComponent("Boulder")).isS=isS;
+		}else if(thisitem==ItemEnum.iFlurry){
+			dd=(GameObject)Instantiate(Resources.Load("item/pentagramRitual"),leo.transform.position,Quaternion.identity);
+			((FurryScript)dd.GetComponent("FurryScript")).isS=isS;
+		}else if(thisitem==ItemEnum.iSpartanSouls){
+			dd=(GameObject)Instantiate(Resources.Load("item/SpartanSouls"),leo.transform.position,Quaternion.identity);
+			((SpartanSoulsScript)dd.GetComponent("SpartanSoulsScript")).isS=isS;
+		}else{
+			dd=(GameObject)Instantiate(Resources.Load("item/StandByPrefab"),new Vector3(x,8.282307f,0),Quaternion.identity);
+			((StandByPrefab)dd.GetComponent("StandByPrefab")).isS=isS;
+		}
+	}
+	
+	// Takes one of this slot's item from the stock; false when none is left.
+	bool spend(){
+		if(thisitem==ItemEnum.iMysteryWater && GlobalVar.Itm_MysteryWaterCount>0) GlobalVar.Itm_MysteryWaterCount--;
+		else if(thisitem==ItemEnum.iFlurry && GlobalVar.Itm_FlurryCount>0) GlobalVar.Itm_FlurryCount--;
+		else if(thisitem==ItemEnum.iSpartanSouls && GlobalVar.Itm_SpartanSoulsCount>0) GlobalVar.Itm_SpartanSoulsCount--;
+		else if(thisitem==ItemEnum.iStandby && GlobalVar.Itm_StandbyCount>0) GlobalVar.Itm_StandbyCount--;
+		else if(thisitem==ItemEnum.iBoulder && GlobalVar.Itm_BoulderCount>0) GlobalVar.Itm_BoulderCount--;
+		else return false;
+		return true;
+	}
+	
 	void OnEnable(){
 		base.StartCoroutine(refreshValue());
 	}

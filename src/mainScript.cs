@@ -35,6 +35,8 @@ public class mainScript : MonoBehaviour {
 	private float smoothTime = 0.08f; //移动相当位置时的缓冲时间
 	private Vector3 yVelocity = Vector3.zero; //缓冲距离
 	private string ip;
+	public string pingHost="www.google.com"; //heartbeat ping host; runs and tests point it at this machine
+	public string pingHostChinese="www.baidu.com";
 	private float thplayxplus; //角色移动位置+2的位置正好是摄像机中央 用该变量来抵消x轴的位移
 	private float lastDirectionpostionx; //lastDirectionpostion.x  此方法会减少取值次数 提高性能
 	private float mytransformx;		     //mytransform.x
@@ -201,6 +203,10 @@ public class mainScript : MonoBehaviour {
 	public void dogostart(){
 		StartCoroutine(gostart());
 	}
+	// Sent by a closing UnlockedPanl with iscloseflag: on to GlobalVar.turnSense.
+	void go(){
+		loading.show(GlobalVar.turnSense);
+	}
 	IEnumerator gostart(){
 		Time.timeScale=1f;
 		
@@ -221,12 +227,13 @@ public class mainScript : MonoBehaviour {
 
 		if(GlobalVar.NowMode==-1){
 			hrcout=0;
+			PvP.heartflag=0;
 			StartCoroutine(pvpheart());
 			PvP.pvpreportpvptimes();
 			string uurl;
-			uurl="www.google.com";
+			uurl=pingHost;
 			if(GlobalVar.language==Language.Chinese){
-				uurl="www.baidu.com";
+				uurl=pingHostChinese;
 			}
 			// Resolves a public host once so the heartbeat can ping it and tell whether the local
 			// network itself is down.

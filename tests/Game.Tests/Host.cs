@@ -1,3 +1,7 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
 using prime31;
 using UnityEngine;
 
@@ -10,14 +14,32 @@ static class Host
 	{
 		PlayerLoop.Clear();
 		PlayerPrefs.DeleteAll();
-		typeof(GlobalVar).TypeInitializer.Invoke(null, null);
-		typeof(PvP).TypeInitializer?.Invoke(null, null);
+		Restore(newGame);
 		GameCenterMultiplayerBinding.messages.Clear();
 		GameCenterMultiplayerBinding.calls.Clear();
 		EtceteraManager.alerts.Clear();
 		AndroidPurchases.asked.Clear();
 		AndroidPurchases.paid.Clear();
 		AdMobUnityPlugin.adsShown = false;
+	}
+
+	// The static fields of GlobalVar and PvP as a new game's, read before any test ran (.NET does not
+	// run a type initializer twice); collections start empty.
+	static readonly List<KeyValuePair<FieldInfo, object>> newGame = Snapshot(typeof(GlobalVar), typeof(PvP));
+
+	static List<KeyValuePair<FieldInfo, object>> Snapshot(params Type[] types)
+	{
+		List<KeyValuePair<FieldInfo, object>> values = new List<KeyValuePair<FieldInfo, object>>();
+		foreach (Type t in types)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
+				if (!f.IsInitOnly && !f.IsLiteral) values.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+		return values;
+	}
+
+	static void Restore(List<KeyValuePair<FieldInfo, object>> values)
+	{
+		foreach (KeyValuePair<FieldInfo, object> v in values)
+			v.Key.SetValue(null, v.Value is ICollection ? Activator.CreateInstance(v.Key.FieldType) : v.Value);
 	}
 
 	// Reset, then the start: the GameManager and the background music object, as the example does.

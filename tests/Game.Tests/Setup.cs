@@ -13,5 +13,7 @@ static class Setup
 	internal static void Init()
 	{
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "GameTests-PlayerPrefs-" + Environment.ProcessId + ".txt"));
+		// Host keeps GlobalVar's new-game values from before any test changes them.
+		RuntimeHelpers.RunClassConstructor(typeof(Host).TypeHandle);
 	}
 }

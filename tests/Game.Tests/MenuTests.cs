@@ -1,0 +1,374 @@
+using prime31;
+using UnityEngine;
+using Xunit;
+
+// Jobs 4 to 8 and 29: the main menu's modes, options, the coin shop, reset, free coins, ads and
+// leaderboards; and the achievement panel's "go" to the main camera.
+public class MenuTests
+{
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject c = new GameObject(name);
+		c.transform.parent = parent.transform;
+		return c;
+	}
+
+	static T Child<T>(GameObject parent, string name) where T : Component
+	{
+		return Child(parent, name).AddComponent<T>();
+	}
+
+	// The menu scene's base camera and loading overlay.
+	static loading Menu()
+	{
+		Host.Make<UICamera>("BaseCamera");
+		return Host.Make<loading>("loading");
+	}
+
+	static bool BaseInput()
+	{
+		return GameObject.Find("BaseCamera").GetComponent<UICamera>().enabled;
+	}
+
+	// The shop prefab: the panel, its loading cover, a 20000 and a 50000 pack, restore and back.
+	static void ShopPrefab()
+	{
+		GameObject p = Host.Prefab("UI/ShopPanl", typeof(UIRoot), typeof(UIPanel));
+		ShopPanlScript s = p.AddComponent<ShopPanlScript>();
+		s.pn = Child(p, "pn");
+		s.loadingbg = Child<UISprite>(p, "loadingbg");
+		s.loadingText = Child<UILabel>(p, "loadingText");
+		foreach (string pack in new[] { "20000", "50000" })
+		{
+			BuyBtnScript b = Child<BuyBtnScript>(p, "buy" + pack);
+			b.msg = p;
+			b.flag = pack;
+		}
+		Child<restoreBtn>(p, "restore").msg = p;
+		Child<BackBtn>(p, "back").meg = p;
+	}
+
+	static GameObject Shop()
+	{
+		return GameObject.Find("ShopPanl(Clone)");
+	}
+
+	// The battle scene's camera: mainScript with its markers, hero and loading overlay, on wave 3.
+	static mainScript MainCamera()
+	{
+		GlobalVar.NowMode = 0;
+		GlobalVar.nowWave = 3;
+		Host.Prefab("Wave/wave3");
+		GameObject cam = Host.Inactive("Main Camera");
+		cam.AddComponent<Camera>();
+		mainScript m = cam.AddComponent<mainScript>();
+		m.startobj = new GameObject("start");
+		m.endobj = new GameObject("end");
+		m.thplay = new GameObject("Leonidas");
+		m.loading = Host.Make<loading>("loading");
+		cam.SetActive(true);
+		return m;
+	}
+
+	[Fact]
+	public void ClassicGoesToBattleOrUpgradeByWave()
+	{
+		Host.Start();
+		foreach (int wave in new[] { 3, 2 })
+		{
+			GlobalVar.nowWave = wave;
+			GlobalVar.NowMode = 5;
+			ClassicBtn b = Host.Make<ClassicBtn>("Classic");
+			b.lod = Menu();
+			b.SendMessage("OnClick");
+			PlayerLoop.Run(1);
+			Assert.Equal(0, GlobalVar.NowMode);
+			Assert.Equal(wave > 2 ? "upgrade" : "battle", Application.loadedLevelName);
+		}
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void EndlessOpensItsModeOrTheUnlockPanel()
+	{
+		Host.Start();
+		GameObject p = Host.Prefab("UI/Unlock", typeof(UIRoot));
+		Unlock u = p.AddComponent<Unlock>();
+		u.pn = Child(p, "pn");
+		u.txt = Child<UILabel>(p, "txt");
+		Child<BackBtn>(p, "back").meg = p;
+		for (int ty = 0; ty < 3; ty++)
+		{
+			// Locked: the panel of that mode, input off behind it; back closes it and gives input back.
+			GlobalVar.unlockMode = ty;
+			Endless e = Host.Make<Endless>("Endless");
+			e.lod = Menu();
+			e.unlock = p;
+			e.ty = ty;
+			e.SendMessage("OnClick");
+			PlayerLoop.Run(1);
+			GameObject panel = GameObject.Find("Unlock(Clone)");
+			Assert.Equal(ty, panel.GetComponent<Unlock>().thetype);
+			Assert.Contains(new[] { "Endless", "Adv Endless", "Hell Endless" }[ty] + " mode is locked.", panel.GetComponent<Unlock>().txt.text);
+			Assert.Equal(Vector3.one, panel.GetComponent<Unlock>().pn.transform.localScale);
+			Assert.False(BaseInput());
+			panel.transform.FindChild("back").SendMessage("OnPress", true);
+			PlayerLoop.Run(1.5f);
+			Assert.Null(GameObject.Find("Unlock(Clone)"));
+			Assert.True(BaseInput());
+			Assert.Equal(ty, GlobalVar.unlockMode);
+			// Open: the mode, through upgrade.
+			GlobalVar.unlockMode = ty + 1;
+			e.SendMessage("OnClick");
+			PlayerLoop.Run(1);
+			Assert.Equal(ty + 1, GlobalVar.NowMode);
+			Assert.Equal("upgrade", Application.loadedLevelName);
+		}
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void PvPChecksTheVersionThenReachesUpgradeEvenWithSignInRefused()
+	{
+		Host.Start();
+		ClassicBtn b = Host.Make<ClassicBtn>("PvPBtn");
+		b.lod = Menu();
+		b.flg = -1;
+		GlobalVar.NowMode = 0;
+		GlobalVar.newestVersion = GlobalVar.nowVersion + 1;
+		b.SendMessage("OnClick");
+		PlayerLoop.Run(1);
+		Assert.Equal("Version expired!", EtceteraManager.alerts[0].title);
+		Assert.Equal(0, GlobalVar.NowMode);
+		Assert.Equal("", Application.loadedLevelName);
+		GlobalVar.newestVersion = GlobalVar.nowVersion;
+		b.SendMessage("OnClick");
+		PlayerLoop.Run(1);
+		Assert.False(GlobalVar.isgamecenter);
+		Assert.Equal(-1, GlobalVar.NowMode);
+		Assert.Equal("upgrade", Application.loadedLevelName);
+		Assert.Single(EtceteraManager.alerts);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void OptionsOpenAndClose()
+	{
+		Host.Start();
+		Menu();
+		GameObject p = Host.Prefab("UI/Opt", typeof(UIRoot));
+		p.AddComponent<Opt>().pn = Child(p, "pn");
+		Child<closeBtn>(p, "close").msg = p;
+		Host.Make<OptBtn>("OptBtn").op = p;
+		GameObject.Find("OptBtn").SendMessage("OnClick");
+		PlayerLoop.Run(1);
+		GameObject opt = GameObject.Find("Opt(Clone)");
+		Assert.True(opt.GetComponent<UIRoot>().automatic);
+		Assert.False(BaseInput());
+		opt.transform.FindChild("close").SendMessage("OnClick");
+		PlayerLoop.Run(1.5f);
+		Assert.Null(GameObject.Find("Opt(Clone)"));
+		Assert.True(BaseInput());
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void ShopUnpaidUnlocksAndPaidAddsThePackSavedWithThanks()
+	{
+		Host.Start();
+		Menu();
+		ShopPrefab();
+		GlobalVar.myGold = 100;
+		BuyCoinsBtn coins = Host.Make<BuyCoinsBtn>("BuyCoins");
+		coins.bg = Host.Make<UISlicedSprite>("bg");
+		coins.SendMessage("OnClick");
+		PlayerLoop.Frame();
+		Assert.True(AndroidPurchases.billingStarted);
+		Assert.False(BaseInput());
+		// Unpaid: the panel unlocks and closes, no gold.
+		Shop().transform.FindChild("buy20000").SendMessage("OnClick");
+		Assert.Equal("f20000", AndroidPurchases.asked[0]);
+		Assert.False(GlobalVar.shopObj.GetComponent<ShopPanlScript>().loadingText.gameObject.activeSelf);
+		PlayerLoop.Run(1.5f);
+		Assert.Null(Shop());
+		Assert.True(BaseInput());
+		Assert.Equal(100, GlobalVar.myGold);
+		// Paid (from the results panel's double button): the pack's gold, ads off, saved, thanks, closed.
+		AndroidPurchases.setPaid("f50000");
+		Host.Make<DoubleButton>("Double").SendMessage("OnClick");
+		PlayerLoop.Frame();
+		Shop().transform.FindChild("buy50000").SendMessage("OnClick");
+		Assert.Equal(50100, GlobalVar.myGold);
+		Assert.Equal(0, GlobalVar.showadv);
+		Assert.Equal(50100, PlayerPrefs.GetInt("myGold"));
+		Assert.Equal(0, PlayerPrefs.GetInt("showadv"));
+		Assert.Equal("Thank you!", Shop().GetComponent<ShopPanlScript>().loadingText.text);
+		PlayerLoop.Run(3.5f);
+		Assert.Null(Shop());
+		Assert.True(BaseInput());
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void ShopBackClosesButNotWhileRestoring()
+	{
+		Host.Start();
+		Menu();
+		ShopPrefab();
+		Host.Make<BuyCoinsBtn>("BuyCoins").bg = Host.Make<UISlicedSprite>("bg");
+		GameObject.Find("BuyCoins").SendMessage("OnClick");
+		PlayerLoop.Run(1);
+		Shop().transform.FindChild("back").SendMessage("OnPress", true);
+		PlayerLoop.Run(1.5f);
+		Assert.Null(Shop());
+		Assert.True(BaseInput());
+		GameObject.Find("BuyCoins").SendMessage("OnClick");
+		PlayerLoop.Run(1);
+		Shop().transform.FindChild("restore").SendMessage("OnClick");
+		Assert.True(GlobalVar.isrestore);
+		Assert.True(Shop().GetComponent<ShopPanlScript>().loadingText.gameObject.activeSelf);
+		Shop().transform.FindChild("back").SendMessage("OnPress", true);
+		PlayerLoop.Run(1.5f);
+		Assert.NotNull(Shop());
+		Assert.Empty(AndroidPurchases.asked);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void ResetGameAsksAndOnlyYesResetsAndSaves()
+	{
+		Host.Start();
+		GlobalVar.myGold = 5000;
+		GlobalVar.nowWave = 12;
+		GlobalVar.Arm_Swordsman = 4;
+		GlobalVar.Itm_BoulderCount = 3;
+		GlobalVar.An2 = CharecterEnum.Archer;
+		GlobalVar.unlockMode = 3;
+		GlobalVar.LeonidasLevel = 5;
+		ArmyManager.initArm();
+		GameManager.saveslot();
+		ResetGame r = Host.Make<ResetGame>("ResetGame");
+		r.SendMessage("OnClick");
+		Assert.Equal(new[] { "Yes!", "No" }, EtceteraManager.alerts[0].buttons);
+		EtceteraManager.answer("No");
+		Assert.Equal(5000, GlobalVar.myGold);
+		Assert.Equal(12, PlayerPrefs.GetInt("nowWave"));
+		r.SendMessage("OnClick");
+		EtceteraManager.answer("Yes!");
+		Assert.Equal(0, GlobalVar.myGold);
+		Assert.Equal(1, GlobalVar.nowWave);
+		Assert.Equal(0, GlobalVar.Itm_BoulderCount);
+		Assert.Equal(CharecterEnum.None, GlobalVar.An2);
+		Assert.Equal(1, ArmyManager.Swordsman.NowLevel);
+		Assert.Equal(100, GlobalVar.LeonidasLiveValue);
+		Assert.Equal(0, PlayerPrefs.GetInt("myGold"));
+		Assert.Equal(1, PlayerPrefs.GetInt("unlockMode"));
+		Assert.Equal(1, PlayerPrefs.GetInt("LeonidasLevel"));
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void FreeCoinsHiddenOutsideOfferWallBuildsAndTheWallsAnswersAddGold()
+	{
+		Host.Start();
+		GlobalVar.islimei = false;
+		FreeBtnScript free = Host.Make<FreeBtnScript>("FreeBtnlimei");
+		free.bg = Host.Make<UISlicedSprite>("bg");
+		FreenBtnYoumi youmi = Host.Make<FreenBtnYoumi>("Youmi");
+		youmi.bg = free.bg;
+		PlayerLoop.Frame();
+		Assert.False(free.gameObject.activeSelf);
+		Assert.False(youmi.gameObject.activeSelf);
+
+		GlobalVar.islimei = true;
+		GlobalVar.language = Language.Chinese;
+		GlobalVar.myGold = 100;
+		free = Host.Make<FreeBtnScript>("FreeBtnlimei");
+		free.bg = Host.Make<UISlicedSprite>("bg");
+		youmi = Host.Make<FreenBtnYoumi>("Youmi");
+		youmi.bg = free.bg;
+		PlayerLoop.Frame();
+		Assert.True(free.gameObject.activeSelf && youmi.gameObject.activeSelf);
+		free.SendMessage("OnClick");
+		Assert.Contains(AndroidJavaObject.Calls, c => c.EndsWith("addAdWallView(False)"));
+		// The wall's balance is reduced first; gold comes with the reduction's success, once.
+		free.SendMessage("queryscore", "300,x");
+		Assert.Contains(AndroidJavaObject.Calls, c => c.EndsWith("ImmobViewReduceScore(300)"));
+		Assert.Equal(100, GlobalVar.myGold);
+		free.SendMessage("ImmobViewReduceScore", "1,ok");
+		free.SendMessage("ImmobViewReduceScore", "1,ok");
+		Assert.Equal(400, GlobalVar.myGold);
+		youmi.SendMessage("getscore", "50");
+		Assert.Equal(450, GlobalVar.myGold);
+		Assert.Equal(450, PlayerPrefs.GetInt("myGold"));
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void AdsShownAndHiddenAsShowadvSaysAndScoresReported()
+	{
+		Host.Start();
+		MainCamera();
+		GlobalVar.showadv = -1;
+		GameObject noAds = Host.Make<noads>("noads").gameObject;
+		foreach (int adv in new[] { -1, 0 })
+		{
+			GlobalVar.showadv = adv;
+			GameObject pause = Host.Inactive("Titzanting");
+			pause.AddComponent<UIRoot>();
+			pause.AddComponent<TitzantingScript>().pn = Child(pause, "pn");
+			pause.SetActive(true);
+			PlayerLoop.Frame();
+			Assert.Equal(adv == -1, AdMobUnityPlugin.adsShown);
+			Assert.False(noAds.activeSelf);
+			pause.SendMessage("goon");
+			Assert.False(AdMobUnityPlugin.adsShown);
+		}
+		GlobalVar.showadv = 1;
+		noAds = Host.Make<noads>("noads").gameObject;
+		PlayerLoop.Frame();
+		Assert.True(noAds.activeSelf);
+		GlobalVar.showadv = 0;
+		PlayerLoop.Frame();
+		Assert.False(noAds.activeSelf);
+		// Leaderboards: the count goes up; the win ratio only follows a report that succeeded.
+		PvP.pvpreportpvptimes();
+		PvP.pvpreportpvpwintimes();
+		Assert.Equal(1, GlobalVar.pvpwintimes);
+		Assert.Equal(0, GlobalVar.pvpshenglv);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void AchievementPanelClosingGoesOnToTurnSense()
+	{
+		Host.Start();
+		MainCamera();
+		PlayerLoop.Run(4.5f);
+		GlobalVar.completed = 3;
+		GameObject p = Host.Inactive("UnlockedPanl");
+		p.AddComponent<UIRoot>();
+		UnlockedPanl u = p.AddComponent<UnlockedPanl>();
+		u.pn = Child(p, "pn");
+		u.icobg = Child(p, "icobg");
+		u.ico = Child<UISprite>(p, "ico");
+		u.tname = Child<UISprite>(p, "tname");
+		u.text = Child<UISprite>(p, "text");
+		u.title = Child<UISprite>(p, "title");
+		u.nd = Child<UISprite>(p, "nd");
+		u.tms = Child<UISprite>(p, "tms");
+		u.ndt = Child<UILabel>(p, "ndt");
+		u.tmst = Child<UILabel>(p, "tmst");
+		u.thetype = 21;
+		u.iscloseflag = 1;
+		Child<BackBtn>(p, "back").meg = p;
+		p.SetActive(true);
+		PlayerLoop.Frame();
+		Assert.Equal("+90%", u.ndt.text);
+		Assert.Equal("index", GlobalVar.turnSense);
+		p.transform.FindChild("back").SendMessage("OnPress", true);
+		PlayerLoop.Run(2);
+		Assert.Equal("index", Application.loadedLevelName);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+}
