@@ -41,8 +41,12 @@ public class loading : MonoBehaviour
 		GameManager.loadsense(nextSense);
 	}
 
+	// A scene change asked for while fading out keeps the overlay up.
 	void dohide()
 	{
-		gameObject.SetActive(false);
+		if (nextSense == null)
+		{
+			gameObject.SetActive(false);
+		}
 	}
 }

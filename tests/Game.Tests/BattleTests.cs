@@ -373,6 +373,7 @@ public class BattleTests
 
 		e.Attack();
 		Assert.InRange(hero.LiveValue, 66f, 74f);
+		float hurt = hero.LiveValue;
 
 		hero.Attack();
 		Assert.Equal(4, e.h);
@@ -381,6 +382,7 @@ public class BattleTests
 		e.SendMessage("doDeath");
 		PlayerLoop.Run(3.1f);
 		Assert.True(e == null);
+		Assert.InRange(hero.LiveValue, hurt + 6, hurt + 12);
 		Assert.True(GlobalVar.isable);
 		Assert.Empty(PlayerLoop.Errors);
 	}
@@ -401,6 +403,31 @@ public class BattleTests
 		PlayerLoop.Run(1.1f);
 		Assert.Equal(x + 1.5f, e.transform.position.x, 2);
 		Assert.NotEqual(6, e.h);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void ABatLeavesAsASwarmOnItsFirstHitAndReturnsToBeHurt()
+	{
+		Field.Begin();
+		Host.Prefab("bianfuY", typeof(BianFuY));
+		CharecterBaseScript hero = Field.Scene();
+		hero.AttackValue = 100;
+		CharecterBaseScript bat = Field.Live("BianFu0", "E", "BianFu", 2, 0, 0, 1);
+		PlayerLoop.Run(1.1f);
+		Assert.Equal(750f, bat.LiveValue);
+		float x = bat.transform.position.x;
+		hero.Attack();
+		Assert.Equal(750f, bat.LiveValue);
+		Assert.Equal(x + 500, bat.transform.position.x, 2);
+		Assert.NotNull(GameObject.Find("bianfuY(Clone)"));
+		PlayerLoop.Run(1.1f);
+		Assert.Null(GameObject.Find("bianfuY(Clone)"));
+		PlayerLoop.Run(2f);
+		Assert.Equal(x - 2, bat.transform.position.x, 2);
+		Assert.NotNull(GameObject.Find("bianfuY(Clone)"));
+		bat.beAttack(100);
+		Assert.InRange(bat.LiveValue, 750 - 111f, 750 - 89f);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
@@ -547,6 +574,41 @@ public class BattleTests
 		Assert.Equal(0.2f, wild.levelze.fillAmount, 3);
 		Assert.InRange(a.LiveValue, 500 - 33f, 500 - 27f);
 		Assert.InRange(b.LiveValue, 500 - 33f, 500 - 27f);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+	[Fact]
+	public void TheSpellButtonFiresAMagicArrowThatBurstsOnTheFirstEnemy()
+	{
+		Field.Begin();
+		GlobalVar.Mag_MagicArrowLevel = 1;
+		MagicManager.setMagValue();
+		Host.Prefab("magic/RainbowBallBase", typeof(RainbowBallBase));
+		Host.Prefab("magic/RainbowExplosionBase");
+		CharecterBaseScript hero = Field.Scene();
+		CharecterBaseScript a = Field.Live("KuLouA0", "E", "KuLouA", 6, 500, 10, 1);
+		CharecterBaseScript b = Field.Live("KuLouA1", "E", "KuLouA", 7.5f, 500, 10, 1);
+		CharecterBaseScript far = Field.Live("KuLouA2", "E", "KuLouA", 14, 500, 10, 1);
+		GameObject go = Host.Inactive("magBtn");
+		magBtnScript btn = go.AddComponent<magBtnScript>();
+		btn.Magname = MagicEnum.MagicArrow;
+		btn.ze = Field.W<UIFilledSprite>(go, "ze");
+		btn.heroBase = hero; btn.heroScript = hero.heroscript;
+		go.SetActive(true);
+		PlayerLoop.Run(1f);
+		go.SendMessage("OnPress", false);
+		Assert.Equal(0, hero.h);
+		PlayerLoop.Run(4.2f);
+		Assert.Equal(0f, btn.ze.fillAmount, 2);
+		go.SendMessage("OnPress", true);
+		go.SendMessage("OnPress", false);
+		Assert.Equal(21, hero.h);
+		PlayerLoop.Run(1.2f);
+		Assert.NotNull(GameObject.Find("RainbowExplosionBase(Clone)"));
+		Assert.InRange(a.LiveValue, 500 - 67f, 500 - 53f);
+		Assert.InRange(b.LiveValue, 500 - 67f, 500 - 53f);
+		Assert.Equal(500f, far.LiveValue);
+		PlayerLoop.Run(1f);
+		Assert.Null(GameObject.Find("RainbowBallBase(Clone)"));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 }

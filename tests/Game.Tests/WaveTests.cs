@@ -204,6 +204,7 @@ public class WaveTests
 		Assert.Equal("600", t.ToTalGoldstext.text);
 		Assert.False(t.doubleBtnB.isEnabled);
 		t.okBtn.SendMessage("OnClick");
+		GlobalVar.isDouble = 0;
 		Assert.Equal(600, PlayerPrefs.GetInt("myGold"));
 	}
 
