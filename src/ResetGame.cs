@@ -21,7 +21,7 @@ void OnDisable(){
 }
 
 // The alert's answer: "Yes!" puts the saved progress back to a new game's, rebuilds the tables
-// from it and saves; "No" changes nothing.
+// from it and saves; purchases and settings stay. "No" changes nothing.
 void alertButtonClicked(string text){
 	if (text!="Yes!")
 		return;
@@ -67,12 +67,6 @@ void alertButtonClicked(string text){
 	GlobalVar.An5=CharecterEnum.None;
 	GlobalVar.unlockMode=1;
 	GlobalVar.completed=0;
-	GlobalVar.isDouble=0;
-	GlobalVar.Infinity=0;
-	GlobalVar.showadv=-1;
-	GlobalVar.ismuisc=1;
-	GlobalVar.ismuiscEffect=1;
-	GlobalVar.isopenJT=1;
 	GlobalVar.pvpwintimes=0;
 	GlobalVar.pvptimes=0;
 	GlobalVar.GM_CollectedCoins=0;

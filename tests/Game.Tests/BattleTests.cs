@@ -6,19 +6,10 @@ static class Field
 {
 	public static Camera cam;
 
-	// Host.Start, then the battle's globals a test relies on (Host.Reset's re-run of GlobalVar's
-	// static initializer does not take effect on this runtime).
+	// A new game's start.
 	public static void Begin()
 	{
 		Host.Start();
-		GlobalVar.NowMode = 0;
-		GlobalVar.isable = true; GlobalVar.forpad = false; GlobalVar.YinbiLeverBase = 1;
-		GlobalVar.resetJT();
-		GlobalVar.ishitBtn = false; GlobalVar.isdoWildAttack = false; GlobalVar.iszhanting = false;
-		GlobalVar.isSwin = false; GlobalVar.isDesGate = false; GlobalVar.StandbyFlag = false;
-		GlobalVar.myYinbi = 0; GlobalVar.myRenkou = 0; GlobalVar.myMagicValue = 0;
-		GlobalVar.collectedGlod = 0; GlobalVar.collectedGlodAll = 0; GlobalVar.BloodEffectCount = 0;
-		GlobalVar.completed = 0;
 	}
 
 	// Assets the units load by path, the cameras, the hero and, if asked, the camera's mainScript.

@@ -14,7 +14,7 @@ static class Host
 	{
 		PlayerLoop.Clear();
 		PlayerPrefs.DeleteAll();
-		Restore(newGame);
+		Restore();
 		GameCenterMultiplayerBinding.messages.Clear();
 		GameCenterMultiplayerBinding.calls.Clear();
 		EtceteraManager.alerts.Clear();
@@ -36,9 +36,10 @@ static class Host
 		return values;
 	}
 
-	static void Restore(List<KeyValuePair<FieldInfo, object>> values)
+	// GlobalVar and PvP back to a new game's values, as a new process has them.
+	public static void Restore()
 	{
-		foreach (KeyValuePair<FieldInfo, object> v in values)
+		foreach (KeyValuePair<FieldInfo, object> v in newGame)
 			v.Key.SetValue(null, v.Value is ICollection ? Activator.CreateInstance(v.Key.FieldType) : v.Value);
 	}
 

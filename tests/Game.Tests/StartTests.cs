@@ -29,7 +29,7 @@ public class StartTests
 		GlobalVar.ismuisc = 0;
 		GameManager.saveslot();
 		PlayerLoop.Clear();
-		typeof(GlobalVar).TypeInitializer.Invoke(null, null);
+		Host.Restore();
 		new GameObject("GameManager").AddComponent<GameManager>();
 		Assert.Equal(1234, GlobalVar.myGold);
 		Assert.Equal(7, GlobalVar.nowWave);

@@ -12,7 +12,6 @@ public class TableTests
 	static void NewGame()
 	{
 		Host.Reset();
-		UpgradeTests.Fresh();
 	}
 
 	// Levels 1 to max are all rows: the panels read the row of level + 1 below the cap.

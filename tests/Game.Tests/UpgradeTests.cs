@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using System.Runtime.Loader;
 using prime31;
 using UnityEngine;
 using Xunit;
@@ -8,24 +7,8 @@ using Xunit;
 // Scene changes, the upgrade screen and its panels, troop selection and buying battle items.
 public class UpgradeTests
 {
-	// GlobalVar as a new game's, read from a fresh load of the game's assembly: invoking a type
-	// initializer again does not run it on .NET, so Host.Reset leaves GlobalVar as the last test left it.
-	static readonly Type newGame = new AssemblyLoadContext(null, true).LoadFromAssemblyPath(typeof(GlobalVar).Assembly.Location).GetType("GlobalVar");
-	internal static void Fresh()
-	{
-		foreach (FieldInfo f in typeof(GlobalVar).GetFields(BindingFlags.Public | BindingFlags.Static))
-		{
-			if (f.IsInitOnly || f.IsLiteral) continue;
-			object v = newGame.GetField(f.Name).GetValue(null);
-			if (f.FieldType.IsEnum) v = Enum.ToObject(f.FieldType, Convert.ToInt32(v));
-			else if (v != null && !f.FieldType.IsInstanceOfType(v)) v = Activator.CreateInstance(f.FieldType);
-			f.SetValue(null, v);
-		}
-	}
-
 	static void NewGame()
 	{
-		Fresh();
 		Host.Start();
 	}
 
@@ -340,7 +323,6 @@ public class UpgradeTests
 	public void SetMagValueAppliesSavedRowsAndSkipsLockedSkills()
 	{
 		Host.Reset();
-		Fresh();
 		MagicManager.initMag();
 		Assert.Equal(1, MagicManager.WildAttack.NowLevel);
 		Assert.True(MagicManager.MagicArrow.unlocklv < MagicManager.Protection.unlocklv && MagicManager.Protection.unlocklv < MagicManager.FierySouls.unlocklv);
