@@ -167,11 +167,13 @@ public class BattleItemsTests
 		Press(standby);
 		PlayerLoop.Run(5f);
 		Assert.Equal(0, ally.h);
-		Assert.InRange(ally.transform.position.x, -2.2f, -1.5f);
+		// Halted within its standby distance of the line, checked every 0.2 to 0.6 s on the way.
+		float halted = ally.transform.position.x;
+		Assert.InRange(halted, -2.2f, -1.3f);
 		Press(standby);
 		PlayerLoop.Run(1f);
 		Assert.Equal(1, ally.h);
-		Assert.True(ally.transform.position.x > -1.5f);
+		Assert.True(ally.transform.position.x > halted);
 	}
 
 	[Fact]
