@@ -61,12 +61,20 @@ public class GameManager : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 		loadslot();
 		GlobalVar.initsound();
+		initTables();
+		initsound();
+	}
+
+	/// <summary>
+	/// Builds the army, castle, item and skill tables and the hero's row from GlobalVar's levels.
+	/// </summary>
+	public static void initTables()
+	{
 		ArmyManager.initArm();
 		CastleManager.initCas();
 		ItemManager.initItm();
 		MagicManager.initMag();
 		_Leonidas.setValue(GlobalVar.LeonidasLevel);
-		initsound();
 	}
 
 	/// <summary>

@@ -71,11 +71,7 @@ void alertButtonClicked(string text){
 	GlobalVar.pvptimes=0;
 	GlobalVar.GM_CollectedCoins=0;
 	GlobalVar.GM_CollectedSilver=0;
-	ArmyManager.initArm();
-	CastleManager.initCas();
-	ItemManager.initItm();
-	MagicManager.initMag();
-	GameManager._Leonidas.setValue(GlobalVar.LeonidasLevel);
+	GameManager.initTables();
 	GameManager.saveslot();
 }
 
