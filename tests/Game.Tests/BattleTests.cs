@@ -6,12 +6,6 @@ static class Field
 {
 	public static Camera cam;
 
-	// A new game's start.
-	public static void Begin()
-	{
-		Host.Start();
-	}
-
 	// Assets the units load by path, the cameras, the hero and, if asked, the camera's mainScript.
 	public static CharecterBaseScript Scene(bool main = false)
 	{
@@ -107,7 +101,7 @@ public class BattleTests
 		string[] banners = { "Wave 1", "Endless mode", "Adv Endless mode", "Hell Endless mode" };
 		for (int mode = 0; mode <= 3; mode++)
 		{
-			Field.Begin();
+			Host.Start();
 			GlobalVar.NowMode = mode;
 			GlobalVar.nowWave = 1;
 			GlobalVar.myYinbi = 9;
@@ -155,7 +149,7 @@ public class BattleTests
 	[Fact]
 	public void HeroWalksTowardTheTouchOrMouseAndStandsOnRelease()
 	{
-		Field.Begin();
+		Host.Start();
 		CharecterBaseScript hero = Field.Scene();
 		PlayerLoop.Run(0.2f);
 		float sx = Field.cam.WorldToScreenPoint(hero.transform.position).x;
@@ -230,7 +224,7 @@ public class BattleTests
 	[Fact]
 	public void SilverGrowsAndATroopCostsSilverAndPopulationAndSpawns()
 	{
-		Field.Begin();
+		Host.Start();
 		GlobalVar.An1 = CharecterEnum.Swordsman;
 		GlobalVar.An2 = GlobalVar.An3 = GlobalVar.An4 = GlobalVar.An5 = CharecterEnum.None;
 		GlobalVar.YinbiLeverBase = 1;
@@ -282,7 +276,7 @@ public class BattleTests
 	[Fact]
 	public void SilverLevelUpShowsAt80PercentAndRaisesTheCap()
 	{
-		Field.Begin();
+		Host.Start();
 		Field.Scene();
 		GameObject anC;
 		YDandRKScript yds = TroopBar(out anC);
@@ -310,7 +304,7 @@ public class BattleTests
 	[Fact]
 	public void ADyingEnemyDropsItsPickupAndTheHeroCollectsIt()
 	{
-		Field.Begin();
+		Host.Start();
 		GlobalVar.AllowYinbi = 30;
 		GlobalVar.myYinbi = 5;
 		GameObject show = Host.Prefab("ydshow", typeof(yingdingShowScript));
@@ -351,7 +345,7 @@ public class BattleTests
 	[Fact]
 	public void UnitsSeekHitAndDie()
 	{
-		Field.Begin();
+		Host.Start();
 		GlobalVar.LeonidasAttackValue = 60;
 		GlobalVar.LeonidasLiveValue = 100;
 		CharecterBaseScript hero = Field.Scene();
@@ -381,7 +375,7 @@ public class BattleTests
 	[Fact]
 	public void AHardBlowKnocksAUnitBackAndItSeeksAgain()
 	{
-		Field.Begin();
+		Host.Start();
 		CharecterBaseScript hero = Field.Scene();
 		hero.AttackValue = 1000;
 		CharecterBaseScript e = Field.Live("KuLouA0", "E", "KuLouA", 1.5f, 100, 10, 1);
@@ -400,7 +394,7 @@ public class BattleTests
 	[Fact]
 	public void ABatLeavesAsASwarmOnItsFirstHitAndReturnsToBeHurt()
 	{
-		Field.Begin();
+		Host.Start();
 		Host.Prefab("bianfuY", typeof(BianFuY));
 		CharecterBaseScript hero = Field.Scene();
 		hero.AttackValue = 100;
@@ -425,7 +419,7 @@ public class BattleTests
 	[Fact]
 	public void TheWarlockHealsAWoundedAllyUpToItsLife()
 	{
-		Field.Begin();
+		Host.Start();
 		Field.Scene();
 		GameObject ritual = Host.Prefab("heailngRitual", typeof(heailngRitualScript));
 		CharecterBaseScript w = Field.Unit(Host.Inactive("Warlock"), "S", "Warlock", -6, 100, 30, 6);
@@ -454,7 +448,7 @@ public class BattleTests
 	{
 		for (int c = 0; c < 3; c++)
 		{
-			Field.Begin();
+			Host.Start();
 			CharecterBaseScript hero = Field.Scene();
 			hero.AttackValue = 1000;
 			CharecterBaseScript gate = c == 0 ? Field.Gate("E", 2, 50) : c == 1 ? Field.Gate("S", -3, 0) : null;
@@ -490,7 +484,7 @@ public class BattleTests
 	[Fact]
 	public void ASkillFillsCostsManaHitsAndLevelsUp()
 	{
-		Field.Begin();
+		Host.Start();
 		GlobalVar.Mag_FierySoulsLevel = 1;
 		GlobalVar.Mag_FierySoulsjingyan = 4;
 		MagicManager.setMagValue();
@@ -538,7 +532,7 @@ public class BattleTests
 	[Fact]
 	public void TheWildAttackHitsEveryEnemyAheadAndALockedSkillNeverCasts()
 	{
-		Field.Begin();
+		Host.Start();
 		GlobalVar.Mag_WildAttackLevel = 1;
 		GlobalVar.Mag_WildAttackjingyan = 0;
 		GlobalVar.Mag_ProtectionLevel = 0;
@@ -570,7 +564,7 @@ public class BattleTests
 	[Fact]
 	public void TheSpellButtonFiresAMagicArrowThatBurstsOnTheFirstEnemy()
 	{
-		Field.Begin();
+		Host.Start();
 		GlobalVar.Mag_MagicArrowLevel = 1;
 		MagicManager.setMagValue();
 		Host.Prefab("magic/RainbowBallBase", typeof(RainbowBallBase));

@@ -9,11 +9,6 @@ using Xunit;
 // and language keys.
 public class TableTests
 {
-	static void NewGame()
-	{
-		Host.Reset();
-	}
-
 	// Levels 1 to max are all rows: the panels read the row of level + 1 below the cap.
 	static void AllLevels<T>(Dictionary<int, T> rows, int max)
 	{
@@ -23,7 +18,7 @@ public class TableTests
 	[Fact]
 	public void ArmyTablesApplySavedRowAndKeepLevelZero()
 	{
-		NewGame();
+		Host.Reset();
 		GlobalVar.Arm_Swordsman = 3;
 		ArmyManager.Archer.attackValue = 7;
 		ArmyManager.initArm();
@@ -43,7 +38,7 @@ public class TableTests
 	[Fact]
 	public void CastleTablesApplySavedRowIncludingTowersMinusOne()
 	{
-		NewGame();
+		Host.Reset();
 		GlobalVar.CastleGateLever = 2;
 		GlobalVar.ArcherTowerLever = -1;
 		GlobalVar.WitchTowerLever = 0;
@@ -65,7 +60,7 @@ public class TableTests
 	[Fact]
 	public void ItemTablesApplySavedRowAndKeepLevelZero()
 	{
-		NewGame();
+		Host.Reset();
 		GlobalVar.Itm_FlurryLevel = 3;
 		GlobalVar.Itm_BoulderLevel = 0;
 		ItemManager.iBoulder.attackValue = 7;
@@ -85,7 +80,7 @@ public class TableTests
 	[Fact]
 	public void LeonidasGetValueFillsRowAndSetValuePublishes()
 	{
-		NewGame();
+		Host.Reset();
 		Leonidas leo = new Leonidas(1);
 		leo.getValue(5);
 		Assert.Equal(36f, leo.LeonidasAttackValue);
@@ -107,7 +102,7 @@ public class TableTests
 	[Fact]
 	public void DoJTRotatesFiveScreenshotSlots()
 	{
-		NewGame();
+		Host.Reset();
 		string old = Environment.CurrentDirectory;
 		string dir = Directory.CreateTempSubdirectory().FullName;
 		Environment.CurrentDirectory = dir;
@@ -133,7 +128,7 @@ public class TableTests
 	[Fact]
 	public void LanguageKeyGetsCNOnlyForChinese()
 	{
-		NewGame();
+		Host.Reset();
 		GlobalVar.language = Language.Chinese;
 		Assert.Equal("upgradeBtnCN", GlobalVar.gLanguageStr("upgradeBtn"));
 		GlobalVar.language = Language.English;

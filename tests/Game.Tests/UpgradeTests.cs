@@ -7,11 +7,6 @@ using Xunit;
 // Scene changes, the upgrade screen and its panels, troop selection and buying battle items.
 public class UpgradeTests
 {
-	static void NewGame()
-	{
-		Host.Start();
-	}
-
 	// Each unset public widget or object field of c gets a child object of its own, as the scene
 	// or prefab holds it.
 	static T Wire<T>(T c) where T : Component
@@ -66,7 +61,7 @@ public class UpgradeTests
 	[Fact]
 	public void SceneChangePassesThroughLoading()
 	{
-		NewGame();
+		Host.Start();
 		Make<LongLongAgoScript>("story");
 		PlayerLoop.Run(16f);
 		Assert.Equal("battle", Application.loadedLevelName);
@@ -84,7 +79,7 @@ public class UpgradeTests
 	[Fact]
 	public void UpgradeScreenTabsNextAndBack()
 	{
-		NewGame();
+		Host.Start();
 		GlobalVar.nowWave = 5;
 		Cams();
 		upgradeRightScript right = Make<upgradeRightScript>("Right", r => r.BaseCamera = GameObject.Find("BaseCamera"));
@@ -114,7 +109,7 @@ public class UpgradeTests
 	[Fact]
 	public void HeroUpgradePaysSavesAndUnlocksSkill()
 	{
-		NewGame();
+		Host.Start();
 		Cams();
 		Panel<UnlockedPanl>("UI/UnlockedPanl");
 		GameObject tit = Panel<TitLeoAndSkillUpgrade>("UI/TitLeo");
@@ -140,7 +135,7 @@ public class UpgradeTests
 	[Fact]
 	public void SkillUpgradeTakesMagicManagerRow()
 	{
-		NewGame();
+		Host.Start();
 		Cams();
 		GameObject tit = Panel<TitLeoAndSkillUpgrade>("UI/TitLeo");
 		GlobalVar.Mag_MagicArrowLevel = 1;
@@ -163,7 +158,7 @@ public class UpgradeTests
 	[Fact]
 	public void ArmyUpgradeTakesArmyManagerRow()
 	{
-		NewGame();
+		Host.Start();
 		Cams();
 		GameObject tit = Panel<TitArmyUpgrade>("UI/TitArmy");
 		GlobalVar.Arm_Pikeman = 1;
@@ -188,7 +183,7 @@ public class UpgradeTests
 	[Fact]
 	public void CastleUpgradeBuysTowerAtMinusOne()
 	{
-		NewGame();
+		Host.Start();
 		Cams();
 		GameObject tit = Panel<TitCastleUpgrade>("UI/TitCastle");
 		GlobalVar.ArcherTowerLever = -1;
@@ -215,7 +210,7 @@ public class UpgradeTests
 	[Fact]
 	public void ItemUpgradeTakesItemManagerRow()
 	{
-		NewGame();
+		Host.Start();
 		Cams();
 		GameObject tit = Panel<TitItemUpgrade>("UI/TitItem");
 		GlobalVar.myGold = ItemManager.iFlurry.needGold + 5;
@@ -237,7 +232,7 @@ public class UpgradeTests
 	[Fact]
 	public void TroopSelectionSavesPicksIntoSlots()
 	{
-		NewGame();
+		Host.Start();
 		GlobalVar.Arm_Pikeman = 1;
 		ArmyManager.setValue();
 		GameObject buy = Host.Inactive("buyitems");
@@ -262,7 +257,7 @@ public class UpgradeTests
 	[Fact]
 	public void BuyBattleItemsWithPvPCapThenNext()
 	{
-		NewGame();
+		Host.Start();
 		GlobalVar.NowMode = -1;
 		GlobalVar.Itm_BoulderCount = 3;
 		GlobalVar.myGold = 10000;
@@ -292,7 +287,7 @@ public class UpgradeTests
 	[Fact]
 	public void ShortOfGoldOpensShopAndMaxLevelCloses()
 	{
-		NewGame();
+		Host.Start();
 		UICamera cam = Cams();
 		Host.Prefab("UI/ShopPanl");
 		GameObject tit = Panel<TitArmyUpgrade>("UI/TitArmy");
