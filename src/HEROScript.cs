@@ -41,7 +41,7 @@ public class HEROScript : MonoBehaviour {
         if (GlobalVar.NowMode == -1)
         {
             pvpjiantou.SetActive(false);
-            if (GlobalVar.myZY == "E")
+            if (GlobalVar.myZY == "E" && isE)
             {
                 heroBase = (CharecterBaseScript)(GameObject.Find("LeonidasE").GetComponent("CharecterBaseScript"));
                 mytrans = heroBase.gameObject.transform;

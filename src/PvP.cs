@@ -107,7 +107,9 @@ public class PvP : MonoBehaviour {
 		GameCenterMultiplayerBinding.disconnectFromMatch();
 	}
 	public void returntobuy(){
-		 
+		ismaked=false;
+		StopCoroutine("initSide");
+		StopCoroutine("ischaoshi");
 		buyitem.zebg.turnAlpha(1,0,1);
         buyitem.doin();
 		waitting.SetActive(false);

@@ -392,7 +392,9 @@ public class PauseBtnScript : MonoBehaviour {
 			GlobalVar.iszhanting = true;
 			Instantiate (zhanting);
 			yield return new WaitForSeconds (1F);
-			Time.timeScale = 0;
+			if (GlobalVar.iszhanting) {
+				Time.timeScale = 0;
+			}
 		}
 	}
 }

@@ -74,6 +74,16 @@ public class PvPTests
 		main.loading = Host.Make<loading>("loading");
 		main.thplay = parts[0];
 		main.pingHost = main.pingHostChinese = "127.0.0.1";
+		GameObject shield = PlayerLoop.NewPrefab("Protection");
+		shield.AddComponent<tk2dAnimatedSprite>();
+		foreach (GameObject h in new[] { parts[0], parts[1] }) {
+			HEROScript hero = h.AddComponent<HEROScript>();
+			hero.heroBase = h.GetComponent<CharecterBaseScript>();
+			hero.isE = h == parts[1];
+			hero.thecamera = cam.GetComponent<Camera>();
+			hero.pvpjiantou = new GameObject("arrow");
+			hero.ProtectionEff = shield;
+		}
 		foreach (GameObject g in parts) g.SetActive(true);
 		p.SetActive(true);
 		cam.SetActive(true);
@@ -153,11 +163,6 @@ public class PvPTests
 		Assert.NotNull(Sent("revOheart"));
 
 		// My hero walks: the peer is told; the peer's hero walks here.
-		HEROScript hero = GameObject.Find("Leonidas").AddComponent<HEROScript>();
-		hero.heroBase = PvP.ChatManage["Leonidas"];
-		hero.thecamera = GameObject.Find("Main Camera").GetComponent<Camera>();
-		hero.pvpjiantou = new GameObject("arrow");
-		PlayerLoop.Frame();
 		Input.mousePosition = new Vector3(Screen.width - 10, Screen.height / 2, 0);
 		Input.PressMouse(0);
 		PlayerLoop.Frame();
@@ -221,6 +226,19 @@ public class PvPTests
 	}
 
 	[Fact]
+	public void AsSideETheOpponentsProtectionShieldsTheOpponentsHero()
+	{
+		Host.Start();
+		PvP.OProtection = 5;
+		Battle("E");
+		Peer("revOMag", "Protection");
+		PlayerLoop.Run(1f);
+		Assert.Equal(9999f, PvP.ChatManage["Leonidas"].DefenseValue);
+		Assert.NotEqual(9999f, PvP.ChatManage["LeonidasE"].DefenseValue);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
 	public void HeartbeatSilenceEndsTheMatchAsALoss()
 	{
 		// Early silence, then silence after more than 50 beats (decided by the ping).
@@ -241,6 +259,24 @@ public class PvPTests
 			Assert.NotNull(GameObject.Find("TitWaveOver(Clone)"));
 			Assert.Empty(PlayerLoop.Errors);
 		}
+	}
+
+	[Fact]
+	public void AfterATimeoutTheNextMatchFoundStartsAfresh()
+	{
+		Host.Start();
+		GameObject waitting;
+		ItemScreen(out waitting);
+		GameCenterMultiplayerManager.raiseMatchmakerFoundMatch(2);
+		PlayerLoop.Run(39f);
+		Assert.False(waitting.activeSelf);
+		int sent = GameCenterMultiplayerBinding.messages.Count(m => m.methodName == "initSide_rev");
+		PlayerLoop.Run(2f);
+		Assert.Equal(sent, GameCenterMultiplayerBinding.messages.Count(m => m.methodName == "initSide_rev"));
+		GameCenterMultiplayerManager.raiseMatchmakerFoundMatch(3);
+		Assert.True(waitting.activeSelf);
+		Assert.Equal(sent + 1, GameCenterMultiplayerBinding.messages.Count(m => m.methodName == "initSide_rev"));
+		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	[Fact]

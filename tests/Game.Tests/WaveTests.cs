@@ -144,6 +144,24 @@ public class WaveTests
 	}
 
 	[Fact]
+	public void ContinueWithinTheFirstSecondLeavesTheGameRunningAndPausable()
+	{
+		Scene(0);
+		PauseBtnScript p = PauseButton();
+		PlayerLoop.Run(2.1f);
+		p.SendMessage("OnPress", true);
+		PlayerLoop.Run(0.5f);
+		Pick("G");
+		PlayerLoop.Run(1f);
+		Assert.Equal(1f, Time.timeScale);
+		p.SendMessage("OnPress", true);
+		PlayerLoop.Run(1.1f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(GlobalVar.iszhanting);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
 	public void PauseIgnoresEarlyPressesAndQuitGoesToTheIndex()
 	{
 		Scene(0);
