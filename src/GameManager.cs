@@ -256,7 +256,7 @@ public class GameManager : MonoBehaviour
 		GlobalVar.completed = loadInt("completed", GlobalVar.completed);
 		GlobalVar.isDouble = loadInt("isDouble", GlobalVar.isDouble);
 		GlobalVar.Infinity = loadInt("Infinity", GlobalVar.Infinity);
-		GlobalVar.showadv = loadInt("showadv", GlobalVar.showadv);
+		GlobalVar.showadv = loadInt("showadv", 1); // a new game is unpaid: ads on
 		GlobalVar.ismuisc = loadInt("ismuisc", GlobalVar.ismuisc);
 		GlobalVar.ismuiscEffect = loadInt("ismuiscEffect", GlobalVar.ismuiscEffect);
 		GlobalVar.isopenJT = loadInt("isopenJT", GlobalVar.isopenJT);

@@ -61,6 +61,7 @@ public class ShopPanlScript : MonoBehaviour {
 			GlobalVar.isrestore=true;
 			loadingbg.color=new Color(1,1,1,0.8f);
 			loadingText.gameObject.SetActive(true);
+			AndroidPurchases.RestorePurchases();
 		}
 	}
 	void quxiao(){
@@ -71,7 +72,7 @@ public class ShopPanlScript : MonoBehaviour {
 	}
 	public static void deal(string productIdentifier){
 		if(GlobalVar.isFree){
-			productIdentifier=productIdentifier.Replace("f",string.Empty);
+			productIdentifier=productIdentifier.TrimStart('f');
 		}
 		if(productIdentifier=="20000"){
 			GlobalVar.myGold+=20000;
@@ -82,7 +83,9 @@ public class ShopPanlScript : MonoBehaviour {
 		}else if(productIdentifier=="1200000"){
 			GlobalVar.myGold+=1200000;
 		}else if(productIdentifier=="Double"){
+			GlobalVar.isDouble=1;
 		}else if(productIdentifier=="Infinity"){
+			GlobalVar.Infinity=1;
 		}
 		GlobalVar.showadv=0;
 		GameManager.saveslot();

@@ -1,6 +1,7 @@
 // Stand-in for the billing plugin's C# class AndroidPurchases: answers unpaid. PurchaseItem
 // answers at once (inside the call) through purchaseCancelled, unless a test's own call
-// setPaid(productId) marked that product paid: then through purchaseSucceeded.
+// setPaid(productId) marked that product paid: then through purchaseSucceeded. RestorePurchases
+// answers the same way: purchaseSucceeded for each product set paid, purchaseCancelled if none.
 using System;
 using System.Collections.Generic;
 
@@ -29,6 +30,19 @@ public static class AndroidPurchases
 		else
 		{
 			if (purchaseCancelled != null) purchaseCancelled(productId);
+		}
+	}
+
+	public static void RestorePurchases()
+	{
+		if (paid.Count == 0)
+		{
+			if (purchaseCancelled != null) purchaseCancelled(string.Empty);
+			return;
+		}
+		foreach (string productId in new List<string>(paid))
+		{
+			if (purchaseSucceeded != null) purchaseSucceeded(productId);
 		}
 	}
 

@@ -21,6 +21,8 @@ static class Host
 		AndroidPurchases.asked.Clear();
 		AndroidPurchases.paid.Clear();
 		AdMobUnityPlugin.adsShown = false;
+		Social.signInAllowed = Social.signedIn = false;
+		Social.reports.Clear();
 	}
 
 	// The static fields of GlobalVar and PvP as a new game's, read before any test ran (.NET does not

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using prime31;
 using UnityEngine;
 using Xunit;
@@ -30,7 +31,7 @@ public class MenuTests
 		return GameObject.Find("BaseCamera").GetComponent<UICamera>().enabled;
 	}
 
-	// The shop prefab: the panel, its loading cover, a 20000 and a 50000 pack, restore and back.
+	// The shop prefab: the panel, its loading cover, the packs, restore and back.
 	static void ShopPrefab()
 	{
 		GameObject p = Host.Prefab("UI/ShopPanl", typeof(UIRoot), typeof(UIPanel));
@@ -38,7 +39,7 @@ public class MenuTests
 		s.pn = Child(p, "pn");
 		s.loadingbg = Child<UISprite>(p, "loadingbg");
 		s.loadingText = Child<UILabel>(p, "loadingText");
-		foreach (string pack in new[] { "20000", "50000" })
+		foreach (string pack in new[] { "20000", "50000", "Double", "Infinity" })
 		{
 			BuyBtnScript b = Child<BuyBtnScript>(p, "buy" + pack);
 			b.msg = p;
@@ -209,28 +210,76 @@ public class MenuTests
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
+	// Opens the shop from the menu's coin button, as the player does.
+	static ShopPanlScript OpenShop()
+	{
+		GameObject.Find("BuyCoins").SendMessage("OnClick");
+		PlayerLoop.Run(1);
+		return Shop().GetComponent<ShopPanlScript>();
+	}
+
 	[Fact]
-	public void ShopBackClosesButNotWhileRestoring()
+	public void ShopBackClosesAndRestoreUnlocksOrGivesWhatWasPaid()
 	{
 		Host.Start();
 		Menu();
 		ShopPrefab();
 		Host.Make<BuyCoinsBtn>("BuyCoins").bg = Host.Make<UISlicedSprite>("bg");
-		GameObject.Find("BuyCoins").SendMessage("OnClick");
-		PlayerLoop.Run(1);
-		Shop().transform.FindChild("back").SendMessage("OnPress", true);
+		OpenShop().transform.FindChild("back").SendMessage("OnPress", true);
 		PlayerLoop.Run(1.5f);
 		Assert.Null(Shop());
 		Assert.True(BaseInput());
-		GameObject.Find("BuyCoins").SendMessage("OnClick");
-		PlayerLoop.Run(1);
-		Shop().transform.FindChild("restore").SendMessage("OnClick");
+		// Nothing paid: the panel unlocks and closes.
+		ShopPanlScript shop = OpenShop();
+		shop.transform.FindChild("restore").SendMessage("OnClick");
 		Assert.True(GlobalVar.isrestore);
-		Assert.True(Shop().GetComponent<ShopPanlScript>().loadingText.gameObject.activeSelf);
-		Shop().transform.FindChild("back").SendMessage("OnPress", true);
+		Assert.False(shop.loadingText.gameObject.activeSelf);
 		PlayerLoop.Run(1.5f);
-		Assert.NotNull(Shop());
-		Assert.Empty(AndroidPurchases.asked);
+		Assert.Null(Shop());
+		// A pack paid before comes back, with thanks.
+		AndroidPurchases.setPaid("fDouble");
+		shop = OpenShop();
+		shop.transform.FindChild("restore").SendMessage("OnClick");
+		Assert.Equal(1, GlobalVar.isDouble);
+		Assert.Equal(1, PlayerPrefs.GetInt("isDouble"));
+		Assert.Equal("Thank you!", shop.loadingText.text);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void PaidDoubleAndInfinityPacksDoubleTheAwardAndKeepTheGold()
+	{
+		Host.Start();
+		Menu();
+		ShopPrefab();
+		Host.Make<BuyCoinsBtn>("BuyCoins").bg = Host.Make<UISlicedSprite>("bg");
+		AndroidPurchases.setPaid("fDouble");
+		AndroidPurchases.setPaid("fInfinity");
+		OpenShop().transform.FindChild("buyDouble").SendMessage("OnClick");
+		PlayerLoop.Run(3.5f);
+		OpenShop().transform.FindChild("buyInfinity").SendMessage("OnClick");
+		Assert.Equal(new[] { "fDouble", "fInfinity" }, AndroidPurchases.asked);
+		Assert.Equal(1, PlayerPrefs.GetInt("isDouble"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Infinity"));
+		// Infinity: the gold shown is written back after spending.
+		GameObject coins = Host.Inactive("coins");
+		UILabel label = coins.AddComponent<UILabel>();
+		coins.AddComponent<getMyCoinsScript>();
+		coins.SetActive(true);
+		GlobalVar.myGold -= 1000;
+		PlayerLoop.Run(0.6f);
+		Assert.Equal("8888888", label.text);
+		Assert.Equal(8888888, GlobalVar.myGold);
+		// Double: the next award is doubled.
+		MainCamera();
+		PlayerLoop.Frame();
+		GlobalVar.isSwin = true;
+		GlobalVar.isDesGate = false;
+		GlobalVar.collectedGlod = 0;
+		TitWaveOverScript t = WaveTests.Results();
+		PlayerLoop.Frame();
+		Assert.Equal(2 * int.Parse(t.AwardsGoldstext.text), int.Parse(t.ToTalGoldstext.text));
+		Assert.NotEqual("0", t.AwardsGoldstext.text);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
@@ -309,8 +358,14 @@ public class MenuTests
 	{
 		Host.Start();
 		MainCamera();
-		GlobalVar.showadv = -1;
+		// A new game is unpaid: ads on, the "no ads" offer shows; a purchase hides it.
+		Assert.Equal(1, GlobalVar.showadv);
 		GameObject noAds = Host.Make<noads>("noads").gameObject;
+		PlayerLoop.Frame();
+		Assert.True(noAds.activeSelf);
+		ShopPanlScript.deal("f20000");
+		PlayerLoop.Frame();
+		Assert.False(noAds.activeSelf);
 		foreach (int adv in new[] { -1, 0 })
 		{
 			GlobalVar.showadv = adv;
@@ -324,18 +379,29 @@ public class MenuTests
 			pause.SendMessage("goon");
 			Assert.False(AdMobUnityPlugin.adsShown);
 		}
-		GlobalVar.showadv = 1;
-		noAds = Host.Make<noads>("noads").gameObject;
-		PlayerLoop.Frame();
-		Assert.True(noAds.activeSelf);
-		GlobalVar.showadv = 0;
-		PlayerLoop.Frame();
-		Assert.False(noAds.activeSelf);
 		// Leaderboards: the count goes up; the win ratio only follows a report that succeeded.
 		PvP.pvpreportpvptimes();
 		PvP.pvpreportpvpwintimes();
 		Assert.Equal(1, GlobalVar.pvpwintimes);
 		Assert.Equal(0, GlobalVar.pvpshenglv);
+		Assert.Empty(Social.reports);
+		// Signed in: the endless run's time, then its coins and silver, reach their boards.
+		Social.signInAllowed = true;
+		Social.localUser.Authenticate(PvP.ProcessAuthentication1);
+		Assert.True(GlobalVar.isgamecenter);
+		PvP.pvpreportpvptimes();
+		Assert.Equal(5000f, GlobalVar.pvpshenglv);
+		GlobalVar.NowMode = 1;
+		GlobalVar.isSwin = true;
+		GlobalVar.timerjishi = 900;
+		GlobalVar.collectedGlod = 10;
+		WaveTests.Results();
+		PlayerLoop.Frame();
+		Assert.Contains(new KeyValuePair<string, long>("grp.EndlessMode", 9000), Social.reports);
+		PlayerLoop.Run(1.1f);
+		Assert.Contains(new KeyValuePair<string, long>("grp.CollectedCoins", GlobalVar.GM_CollectedCoins), Social.reports);
+		Assert.Contains(new KeyValuePair<string, long>("grp.CollectedSilver", GlobalVar.GM_CollectedSilver), Social.reports);
+		Assert.InRange(GlobalVar.GM_CollectedCoins, 600, 790);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

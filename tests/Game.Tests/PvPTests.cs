@@ -154,6 +154,8 @@ public class PvPTests
 		for (int i = 0; i < 120 && Application.loadedLevelName != "pvp"; i++) PlayerLoop.Frame();
 		Assert.Equal("pvp", Application.loadedLevelName);
 
+		Social.signInAllowed = true;
+		Social.localUser.Authenticate(null);
 		Battle("S", true);
 		Assert.Same(GameObject.Find("LeonidasE").GetComponent<CharecterBaseScript>(), PvP.HeroOther);
 		Assert.Equal(new Leonidas(4).LeonidasLiveValue, PvP.HeroOther.LiveValue);
@@ -161,6 +163,7 @@ public class PvPTests
 		Assert.Equal(CastleManager.CastleGate.attackValue, PvP.ChatManage["SgateLive"].LiveValue);
 		PlayerLoop.Run(10f);
 		Assert.NotNull(Sent("revOheart"));
+		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, long>("grp.pvptimes", 1), Social.reports);
 
 		// My hero walks: the peer is told; the peer's hero walks here.
 		Input.mousePosition = new Vector3(Screen.width - 10, Screen.height / 2, 0);

@@ -14,6 +14,7 @@ public class WaveTests
 		GlobalVar.nowWave = wave;
 		GlobalVar.iszhanting = false;
 		GlobalVar.isable = true;
+		GlobalVar.showadv = 0; // paid: the results' OK shows at once
 		Host.Prefab("Wave/wave" + (mode == 0 ? wave : 999 + mode));
 		GameObject cam = Host.Inactive("Main Camera");
 		cam.AddComponent<Camera>();
@@ -32,7 +33,7 @@ public class WaveTests
 	}
 
 	// The results panel as the "UI/TitWaveOver" prefab holds it; shots hidden until shown.
-	static TitWaveOverScript Results()
+	internal static TitWaveOverScript Results()
 	{
 		GameObject go = Host.Inactive("TitWaveOver");
 		TitWaveOverScript t = go.AddComponent<TitWaveOverScript>();
