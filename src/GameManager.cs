@@ -130,14 +130,15 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the unlock panel; thetype as UnlockedPanl lists it (1 MagicArrow, 2 Protection,
-	/// 3 FierySouls, ...).
+	/// Shows the unlock panel and saves what was unlocked; thetype as UnlockedPanl lists it
+	/// (1 MagicArrow, 2 Protection, 3 FierySouls, ...).
 	/// </summary>
 	public static void dounlock(int thetype)
 	{
 		GameObject unl = (GameObject)Instantiate(Resources.Load("UI/UnlockedPanl"));
 		UnlockedPanl up = (UnlockedPanl)unl.GetComponent("UnlockedPanl");
 		up.thetype = thetype;
+		saveslot();
 	}
 
 	/// <summary>
@@ -242,7 +243,7 @@ public class GameManager : MonoBehaviour
 		GlobalVar.Itm_StandbyCount = loadInt("Itm_StandbyCount", GlobalVar.Itm_StandbyCount);
 		GlobalVar.Itm_BoulderLevel = loadInt("Itm_BoulderLevel", GlobalVar.Itm_BoulderLevel);
 		GlobalVar.Itm_BoulderCount = loadInt("Itm_BoulderCount", GlobalVar.Itm_BoulderCount);
-		GlobalVar.CastleGateLever = loadInt("CastleGateLever", GlobalVar.CastleGateLever);
+		GlobalVar.CastleGateLever = loadInt("CastleGateLever", 1); // a new game's gate stands at level 1
 		GlobalVar.RenkouLever = loadInt("RenkouLever", GlobalVar.RenkouLever);
 		GlobalVar.ArcherTowerLever = loadInt("ArcherTowerLever", GlobalVar.ArcherTowerLever);
 		GlobalVar.WitchTowerLever = loadInt("WitchTowerLever", GlobalVar.WitchTowerLever);

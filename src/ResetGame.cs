@@ -55,7 +55,7 @@ void alertButtonClicked(string text){
 	GlobalVar.Itm_StandbyCount=0;
 	GlobalVar.Itm_BoulderLevel=1;
 	GlobalVar.Itm_BoulderCount=0;
-	GlobalVar.CastleGateLever=0;
+	GlobalVar.CastleGateLever=1;
 	GlobalVar.RenkouLever=1;
 	GlobalVar.ArcherTowerLever=0;
 	GlobalVar.WitchTowerLever=0;
@@ -71,6 +71,20 @@ void alertButtonClicked(string text){
 	GlobalVar.pvptimes=0;
 	GlobalVar.GM_CollectedCoins=0;
 	GlobalVar.GM_CollectedSilver=0;
+	// Entries back at level 0 start anew, as at a fresh start: the managers skip level 0.
+	ArmyManager.Pikeman=new ArmyClass(CharecterEnum.Pikeman);
+	ArmyManager.Archer=new ArmyClass(CharecterEnum.Archer);
+	ArmyManager.Armored_Swordsman=new ArmyClass(CharecterEnum.Armored_Swordsman);
+	ArmyManager.Warlock=new ArmyClass(CharecterEnum.Warlock);
+	ArmyManager.Cavalry=new ArmyClass(CharecterEnum.Cavalry);
+	ArmyManager.Royal_Guards=new ArmyClass(CharecterEnum.Royal_Guards);
+	ArmyManager.Witch=new ArmyClass(CharecterEnum.Witch);
+	ArmyManager.Royal_Knight=new ArmyClass(CharecterEnum.Royal_Knight);
+	MagicManager.MagicArrow=new MagicItemClass(MagicEnum.MagicArrow);
+	MagicManager.FierySouls=new MagicItemClass(MagicEnum.FierySouls);
+	MagicManager.Protection=new MagicItemClass(MagicEnum.Protection);
+	CastleManager.ArcherTower=new CastleClass(CastleEnum.ArcherTower);
+	CastleManager.WitchTower=new CastleClass(CastleEnum.WitchTower);
 	GameManager.initTables();
 	GameManager.saveslot();
 }

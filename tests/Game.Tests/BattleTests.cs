@@ -444,6 +444,17 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void ANewGamesGateStandsAtLevelOne()
+	{
+		Host.Start();
+		GlobalVar.NowMode = 0;
+		Field.Scene();
+		CharecterBaseScript gate = Field.Gate("S", -10, 0);
+		PlayerLoop.Frame();
+		Assert.Equal(250f, gate.LiveValue);
+	}
+
+	[Fact]
 	public void TheFallOfAGateOrOfTheHeroEndsTheBattle()
 	{
 		for (int c = 0; c < 3; c++)

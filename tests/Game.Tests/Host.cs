@@ -38,11 +38,18 @@ static class Host
 		return values;
 	}
 
-	// GlobalVar and PvP back to a new game's values, as a new process has them.
+	// GlobalVar and PvP back to a new game's values, and the managers' entries new, as a new
+	// process has them.
 	public static void Restore()
 	{
 		foreach (KeyValuePair<FieldInfo, object> v in newGame)
 			v.Key.SetValue(null, v.Value is ICollection ? Activator.CreateInstance(v.Key.FieldType) : v.Value);
+		foreach (Type m in new[] { typeof(ArmyManager), typeof(CastleManager), typeof(ItemManager), typeof(MagicManager) })
+			foreach (FieldInfo f in m.GetFields(BindingFlags.Public | BindingFlags.Static))
+			{
+				object kind = Array.Find(f.FieldType.GetFields(), k => k.FieldType.IsEnum).GetValue(f.GetValue(null));
+				f.SetValue(null, Activator.CreateInstance(f.FieldType, kind));
+			}
 	}
 
 	// Reset, then the start: the GameManager and the background music object, as the example does.

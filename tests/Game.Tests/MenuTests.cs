@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Text;
 using prime31;
 using UnityEngine;
 using Xunit;
@@ -283,18 +286,37 @@ public class MenuTests
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
+	// What is saved (the keys are GlobalVar's field names) and every table entry's values, as text.
+	static string SavedAndTables()
+	{
+		StringBuilder s = new StringBuilder();
+		foreach (FieldInfo f in typeof(GlobalVar).GetFields(BindingFlags.Public | BindingFlags.Static))
+			if (PlayerPrefs.HasKey(f.Name)) s.Append(f.Name + "=" + PlayerPrefs.GetInt(f.Name) + ";");
+		foreach (Type m in new[] { typeof(ArmyManager), typeof(CastleManager), typeof(ItemManager), typeof(MagicManager) })
+			foreach (FieldInfo f in m.GetFields(BindingFlags.Public | BindingFlags.Static))
+				foreach (FieldInfo v in f.FieldType.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+					if (!v.FieldType.IsGenericType) s.Append(f.Name + "." + v.Name + "=" + v.GetValue(f.GetValue(null)) + ";");
+		return s.ToString();
+	}
+
 	[Fact]
-	public void ResetGameAsksAndOnlyYesResetsAndSaves()
+	public void ResetGameAsksAndOnlyYesGivesAFreshStartsGame()
 	{
 		Host.Start();
+		GameManager.saveslot();
+		string fresh = SavedAndTables();
 		GlobalVar.myGold = 5000;
 		GlobalVar.nowWave = 12;
 		GlobalVar.Arm_Swordsman = 4;
+		GlobalVar.Arm_Pikeman = 3;
+		GlobalVar.Mag_MagicArrowLevel = 2;
+		GlobalVar.ArcherTowerLever = 2;
+		GlobalVar.CastleGateLever = 3;
 		GlobalVar.Itm_BoulderCount = 3;
 		GlobalVar.An2 = CharecterEnum.Archer;
 		GlobalVar.unlockMode = 3;
 		GlobalVar.LeonidasLevel = 5;
-		ArmyManager.initArm();
+		GameManager.initTables();
 		GameManager.saveslot();
 		ResetGame r = Host.Make<ResetGame>("ResetGame");
 		r.SendMessage("OnClick");
@@ -304,15 +326,8 @@ public class MenuTests
 		Assert.Equal(12, PlayerPrefs.GetInt("nowWave"));
 		r.SendMessage("OnClick");
 		EtceteraManager.answer("Yes!");
-		Assert.Equal(0, GlobalVar.myGold);
-		Assert.Equal(1, GlobalVar.nowWave);
-		Assert.Equal(0, GlobalVar.Itm_BoulderCount);
-		Assert.Equal(CharecterEnum.None, GlobalVar.An2);
-		Assert.Equal(1, ArmyManager.Swordsman.NowLevel);
+		Assert.Equal(fresh, SavedAndTables());
 		Assert.Equal(100, GlobalVar.LeonidasLiveValue);
-		Assert.Equal(0, PlayerPrefs.GetInt("myGold"));
-		Assert.Equal(1, PlayerPrefs.GetInt("unlockMode"));
-		Assert.Equal(1, PlayerPrefs.GetInt("LeonidasLevel"));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

@@ -129,6 +129,41 @@ public class UpgradeTests
 		Assert.Equal("3", part.Lv.text);
 		Assert.Equal(1, GlobalVar.Mag_MagicArrowLevel);
 		Assert.Equal(1, Open<UnlockedPanl>("UnlockedPanl").thetype);
+		Assert.Equal(1, PlayerPrefs.GetInt("Mag_MagicArrowLevel"));
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void ReachingItsWaveUnlocksATroopThenATowerToBuy()
+	{
+		Host.Start();
+		Cams();
+		Panel<UnlockedPanl>("UI/UnlockedPanl");
+		GlobalVar.nowWave = 4;
+		Make<LeonidasPartScript>("Leonidas");
+		PlayerLoop.Frame();
+		UnlockedPanl panel = Open<UnlockedPanl>("UnlockedPanl");
+		Assert.Equal(6, panel.thetype);
+		Assert.Equal(1, GlobalVar.jiesuoBigClass); // the "new" marker on the Pikeman card
+		Assert.Equal(2, GlobalVar.jiesuoSmallClass);
+		Assert.Equal(1, PlayerPrefs.GetInt("Arm_Pikeman"));
+		Assert.Equal(0, GlobalVar.Arm_Archer);
+		// Troop selection places it, with its level-1 stats.
+		Make<SelecttroopsScript>("selecttroops");
+		Assert.Equal(CharecterEnum.Pikeman, GlobalVar.An2);
+		Assert.Equal(ArmyManager.Pikeman.LevelAndGold[1].Attack, ArmyManager.Pikeman.attackValue);
+		Assert.Equal(ArmyManager.Pikeman.LevelAndGold[1].Live, ArmyManager.Pikeman.liveValue);
+		// Wave 10: the archer first, the archer tower on the next pass, offered to buy.
+		UnityEngine.Object.Destroy(panel.gameObject);
+		GlobalVar.nowWave = 10;
+		PlayerLoop.Run(1.1f);
+		Assert.Equal(1, GlobalVar.Arm_Archer);
+		Assert.Equal(0, GlobalVar.ArcherTowerLever);
+		UnityEngine.Object.Destroy(GameObject.Find("UnlockedPanl(Clone)"));
+		PlayerLoop.Run(1f);
+		Assert.Equal(10, Open<UnlockedPanl>("UnlockedPanl").thetype);
+		Assert.Equal(-1, PlayerPrefs.GetInt("ArcherTowerLever"));
+		Assert.Equal(CastleManager.ArcherTower.LevelAndGold[-1].needGold, CastleManager.ArcherTower.needGold);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
