@@ -1,5 +1,6 @@
 // Stand-in for the prime31 GameCenter plugin's GameCenterBinding (sign-in and leaderboards).
-// Sign-in is refused, so there is no player and no score to fetch.
+// The plugin's own sign-in is refused, so there is no alias and no score comes back; Unity's
+// Social stand-in keeps the reports.
 public static class GameCenterBinding
 {
 	// No player is signed in: no alias.
@@ -8,7 +9,7 @@ public static class GameCenterBinding
 		return null;
 	}
 
-	// Nobody is signed in, so no scores come back.
+	// Nothing answers from the plugin, so no scores come back.
 	public static void retrieveScoresForPlayerId(string playerId, string leaderboardId)
 	{
 	}
