@@ -209,7 +209,7 @@ public class GameManager : MonoBehaviour
 
 	/// <summary>
 	/// Reads the keys saveslot writes. A key not saved yet (first start) keeps GlobalVar's
-	/// initial value, which is a new game's.
+	/// initial value, which is a new game's, except the gate (level 1) and showadv (1, ads on).
 	/// </summary>
 	static void loadslot()
 	{

@@ -38,13 +38,16 @@ static class Host
 		return values;
 	}
 
+	// The managers whose static entries hold the upgrade tables.
+	public static readonly Type[] tables = { typeof(ArmyManager), typeof(CastleManager), typeof(ItemManager), typeof(MagicManager) };
+
 	// GlobalVar and PvP back to a new game's values, and the managers' entries new, as a new
 	// process has them.
 	public static void Restore()
 	{
 		foreach (KeyValuePair<FieldInfo, object> v in newGame)
 			v.Key.SetValue(null, v.Value is ICollection ? Activator.CreateInstance(v.Key.FieldType) : v.Value);
-		foreach (Type m in new[] { typeof(ArmyManager), typeof(CastleManager), typeof(ItemManager), typeof(MagicManager) })
+		foreach (Type m in tables)
 			foreach (FieldInfo f in m.GetFields(BindingFlags.Public | BindingFlags.Static))
 			{
 				object kind = Array.Find(f.FieldType.GetFields(), k => k.FieldType.IsEnum).GetValue(f.GetValue(null));

@@ -34,9 +34,16 @@ public class MenuTests
 		return GameObject.Find("BaseCamera").GetComponent<UICamera>().enabled;
 	}
 
-	// The shop prefab: the panel, its loading cover, the packs, restore and back.
-	static void ShopPrefab()
+	static GameObject Shop()
 	{
+		return GameObject.Find("ShopPanl(Clone)");
+	}
+
+	// The menu with its coin button, and the shop prefab the button opens: the panel, its loading
+	// cover, the packs, restore and back.
+	static BuyCoinsBtn ShopMenu()
+	{
+		Menu();
 		GameObject p = Host.Prefab("UI/ShopPanl", typeof(UIRoot), typeof(UIPanel));
 		ShopPanlScript s = p.AddComponent<ShopPanlScript>();
 		s.pn = Child(p, "pn");
@@ -50,11 +57,9 @@ public class MenuTests
 		}
 		Child<restoreBtn>(p, "restore").msg = p;
 		Child<BackBtn>(p, "back").meg = p;
-	}
-
-	static GameObject Shop()
-	{
-		return GameObject.Find("ShopPanl(Clone)");
+		BuyCoinsBtn coins = Host.Make<BuyCoinsBtn>("BuyCoins");
+		coins.bg = Host.Make<UISlicedSprite>("bg");
+		return coins;
 	}
 
 	// The battle scene's camera: mainScript with its markers, hero and loading overlay, on wave 3.
@@ -180,12 +185,8 @@ public class MenuTests
 	public void ShopUnpaidUnlocksAndPaidAddsThePackSavedWithThanks()
 	{
 		Host.Start();
-		Menu();
-		ShopPrefab();
 		GlobalVar.myGold = 100;
-		BuyCoinsBtn coins = Host.Make<BuyCoinsBtn>("BuyCoins");
-		coins.bg = Host.Make<UISlicedSprite>("bg");
-		coins.SendMessage("OnClick");
+		ShopMenu().SendMessage("OnClick");
 		PlayerLoop.Frame();
 		Assert.True(AndroidPurchases.billingStarted);
 		Assert.False(BaseInput());
@@ -225,9 +226,7 @@ public class MenuTests
 	public void ShopBackClosesAndRestoreUnlocksOrGivesWhatWasPaid()
 	{
 		Host.Start();
-		Menu();
-		ShopPrefab();
-		Host.Make<BuyCoinsBtn>("BuyCoins").bg = Host.Make<UISlicedSprite>("bg");
+		ShopMenu();
 		OpenShop().transform.FindChild("back").SendMessage("OnPress", true);
 		PlayerLoop.Run(1.5f);
 		Assert.Null(Shop());
@@ -253,9 +252,7 @@ public class MenuTests
 	public void PaidDoubleAndInfinityPacksDoubleTheAwardAndKeepTheGold()
 	{
 		Host.Start();
-		Menu();
-		ShopPrefab();
-		Host.Make<BuyCoinsBtn>("BuyCoins").bg = Host.Make<UISlicedSprite>("bg");
+		ShopMenu();
 		AndroidPurchases.setPaid("fDouble");
 		AndroidPurchases.setPaid("fInfinity");
 		OpenShop().transform.FindChild("buyDouble").SendMessage("OnClick");
@@ -292,7 +289,7 @@ public class MenuTests
 		StringBuilder s = new StringBuilder();
 		foreach (FieldInfo f in typeof(GlobalVar).GetFields(BindingFlags.Public | BindingFlags.Static))
 			if (PlayerPrefs.HasKey(f.Name)) s.Append(f.Name + "=" + PlayerPrefs.GetInt(f.Name) + ";");
-		foreach (Type m in new[] { typeof(ArmyManager), typeof(CastleManager), typeof(ItemManager), typeof(MagicManager) })
+		foreach (Type m in Host.tables)
 			foreach (FieldInfo f in m.GetFields(BindingFlags.Public | BindingFlags.Static))
 				foreach (FieldInfo v in f.FieldType.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 					if (!v.FieldType.IsGenericType) s.Append(f.Name + "." + v.Name + "=" + v.GetValue(f.GetValue(null)) + ";");
