@@ -15,8 +15,7 @@ public class AlphaST : MonoBehaviour
 						th = (UISprite)gameObject.GetComponent ("UISprite");
 	
 						thcolr = th.color;
-				}
-				if (gameObject.GetComponent("tk2dAnimatedSprite") != null) {
+				} else if (gameObject.GetComponent("tk2dAnimatedSprite") != null) {
 						tth = (tk2dAnimatedSprite)gameObject.GetComponent ("tk2dAnimatedSprite");
 		
 						thcolr = tth.color;
@@ -29,7 +28,7 @@ public class AlphaST : MonoBehaviour
 	
 		public void turnAlpha (float from, float to, float time)
 		{
-				iTween.ValueTo (gameObject, iTween.Hash ("from", from, "to", to, "onupdate", "opd", "EaseType", "easeInOutQuad"));
+				iTween.ValueTo (gameObject, iTween.Hash ("from", from, "to", to, "time", time, "onupdate", "opd", "EaseType", "easeInOutQuad"));
 		}
 
 		/// <summary>

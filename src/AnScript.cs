@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class AnScript : MonoBehaviour {
 	
@@ -279,7 +280,7 @@ public class AnScript : MonoBehaviour {
 				
 				// rando is sent as text so the opponent can place the unit at the same lane
 				// height. It is sent after the local spawn and registration.
-				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString());
+				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString(CultureInfo.InvariantCulture));
 			}
 			
 		}else if(thischarer==CharecterEnum.Archer){
@@ -317,7 +318,7 @@ public class AnScript : MonoBehaviour {
 					PvP.ChatManage[targt.PvPNo] = targt;
 				}
 				
-				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString());
+				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString(CultureInfo.InvariantCulture));
 			}
 			
 		}else if(thischarer==CharecterEnum.Pikeman){
@@ -355,7 +356,7 @@ public class AnScript : MonoBehaviour {
 					PvP.ChatManage[targt.PvPNo] = targt;
 				}
 				
-				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString());
+				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString(CultureInfo.InvariantCulture));
 			}
 			
 		}else if(thischarer==CharecterEnum.Armored_Swordsman){
@@ -392,7 +393,7 @@ public class AnScript : MonoBehaviour {
 					PvP.ChatManage[targt.PvPNo] = targt;
 				}
 				
-				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString());
+				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString(CultureInfo.InvariantCulture));
 			}
 			
 		}else if(thischarer==CharecterEnum.Warlock){
@@ -434,7 +435,7 @@ public class AnScript : MonoBehaviour {
 					PvP.ChatManage[targt.PvPNo] = targt;
 				}
 				
-				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString());
+				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString(CultureInfo.InvariantCulture));
 			}
 			
 		}else if(thischarer==CharecterEnum.Cavalry){
@@ -473,7 +474,7 @@ public class AnScript : MonoBehaviour {
 					PvP.ChatManage[targt.PvPNo] = targt;
 				}
 				
-				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString());
+				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString(CultureInfo.InvariantCulture));
 			}
 			
 			NGUITools.PlaySound(CavalryOut);
@@ -510,7 +511,7 @@ public class AnScript : MonoBehaviour {
 					PvP.ChatManage[targt.PvPNo] = targt;
 				}
 				
-				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString());
+				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString(CultureInfo.InvariantCulture));
 			}
 			
 			NGUITools.PlaySound(WitchOut);
@@ -547,7 +548,7 @@ public class AnScript : MonoBehaviour {
 					PvP.ChatManage[targt.PvPNo] = targt;
 				}
 				
-				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString());
+				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString(CultureInfo.InvariantCulture));
 			}
 			
 			NGUITools.PlaySound(Royal_GuardsOut);
@@ -587,7 +588,7 @@ public class AnScript : MonoBehaviour {
 					PvP.ChatManage[targt.PvPNo] = targt;
 				}
 				
-				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString());
+				PvP.sendMArm(thischarer,PvP.PvPNoNow.ToString(),rando.ToString(CultureInfo.InvariantCulture));
 			}
 			
 			StartCoroutine(Royal_KnightOut());

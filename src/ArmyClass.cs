@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// One troop type's upgrade table plus the stats currently applied from its saved level.
 /// </summary>
-public class ArmyClass : MonoBehaviour
+public class ArmyClass
 {
 	public CharecterEnum itm;
 	public int NowLevel;

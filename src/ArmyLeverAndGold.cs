@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// One row of a troop upgrade table, keyed by L in the owning dictionary.
 /// </summary>
-public class ArmyLeverAndGold : MonoBehaviour
+public class ArmyLeverAndGold
 {
 	public int L { get;set;}
 	public float Attack{ get;set;}

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// One castle defense's upgrade table; MAXLV caps the levels it can reach.
 /// </summary>
-public class CastleClass : MonoBehaviour
+public class CastleClass
 {
 	public CastleEnum casItm;
 	public int NowLevel;

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// One row of a castle upgrade table, keyed by L, with no health value.
 /// </summary>
-public class CastleLeverAndGold : MonoBehaviour
+public class CastleLeverAndGold
 {
 	public int L{get;set;}
 	public float Attack{get;set;}

@@ -26,6 +26,7 @@ public class CastleitemScript : MonoBehaviour
 	int unlockwv;
 	int MAXLV;
 	int ttpye = 0;
+	Vector3 lvScale;
 	
 	/// <summary>
 	/// Start only sets the name sprite and the unlock wave. The stats are filled in by
@@ -60,7 +61,10 @@ public class CastleitemScript : MonoBehaviour
 	{	
 	
 		// Each enable starts a new polling chain. The coroutines stop when the object is disabled,
-		// so only one chain runs at a time.
+		// so only one chain runs at a time. The level label's own scale is kept before any pass
+		// squashes it for "MAX".
+		if (lvScale == Vector3.zero)
+			lvScale = lv.transform.localScale;
 		StartCoroutine (refreshValue ());
 	}
 	
@@ -220,8 +224,8 @@ public class CastleitemScript : MonoBehaviour
 		if (nowlv >= MAXLV) {
 			
 			lv.text = "MAX";
-			// The squashed scale keeps the wider "MAX" text inside the space made for digits. The
-			// scale is never reset afterwards.
+			// The squashed scale keeps the wider "MAX" text inside the space made for digits. unlock
+			// gives the label its own scale back.
 			lv.transform.localScale = new Vector3 (0.2f, 0.7f, 1f);
 			hideupbtn.gameObject.SetActive (false);
 		}
@@ -231,12 +235,13 @@ public class CastleitemScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This only undoes dplock. On later passes, while the icon is already the real one, it changes
-	/// nothing.
+	/// This only undoes dplock, and the "MAX" squash a locked pass gave the label. On later passes,
+	/// while the icon is already the real one, it changes nothing.
 	/// </summary>
 	void unlock ()
 	{
 		if (ico.spriteName == "Mag_unlockico") {
+			lv.transform.localScale = lvScale;
 			hideLv.gameObject.SetActive (true);
 			hideAico.gameObject.SetActive (true);
 			hideHico.gameObject.SetActive (true);

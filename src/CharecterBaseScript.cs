@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class CharecterBaseScript : MonoBehaviour
 {	
@@ -205,7 +206,7 @@ public class CharecterBaseScript : MonoBehaviour
 				
 				if(transform.position.y>7.6) //放置在城墙顶上
 				{
-					if(ChareterName!="Royal_Knight" || ChareterName!="Cavalry") 
+					if(ChareterName!="Royal_Knight" && ChareterName!="Cavalry") 
 					{
 						teporiginy =transform.position.y;
 						// A unit placed above 7.6 is drawn lower, by 0.411 times the height above
@@ -252,7 +253,8 @@ public class CharecterBaseScript : MonoBehaviour
 			StartCoroutine(goldandSliver());
 		}
 		
-		if(GlobalVar.NowMode==-1 && myZY=="E") {
+		// The towers turn round in Start.
+		if(GlobalVar.NowMode==-1 && myZY=="E" && ArcherTowerName!="ArcherTower" && ArcherTowerName!="WitchTower") {
 			transform.localScale =new Vector3(transform.localScale.x * -1,transform.localScale.y,transform.localScale.z);
 			if(ChareterName=="HERO"){
 				PvPNo="LeonidasE";
@@ -1095,14 +1097,14 @@ public class CharecterBaseScript : MonoBehaviour
 			if(GlobalVar.NowMode!=-1) {
 				if(myZY=="S") {
 					// Population cost is returned when the unit dies and never drops below 0.
-					// Outside PvP only side S counts it.
+					// Outside PvP only side S counts it; in PvP only the local side.
 					GlobalVar.myRenkou=GlobalVar.myRenkou-Renkou;
 					if(GlobalVar.myRenkou<0) {
 						GlobalVar.myRenkou=0;
 					}
 				}
 			}
-			else{
+			else if(GlobalVar.myZY==myZY){
 				GlobalVar.myRenkou=GlobalVar.myRenkou-Renkou;
 				if(GlobalVar.myRenkou<0) {
 					GlobalVar.myRenkou=0;
@@ -1700,11 +1702,9 @@ public class CharecterBaseScript : MonoBehaviour
 		
 		//被击完成同步
 		if(GlobalVar.NowMode==-1) {
-			// In PvP the owner also restarts the loop and sends its final x, so the opponent's
+			// In PvP the owner, its loop restarted above, sends its final x, so the opponent's
 			// copy can match its position.
 			if(GlobalVar.myZY==myZY) {
-				h=0;
-				StartCoroutine(catchemeny());
 				PvP.sendMBedone(PvPNo,transform.position.x);
 			}
 		}
@@ -1773,7 +1773,7 @@ public class CharecterBaseScript : MonoBehaviour
 						var ttp=Random.Range(0, tempi.Count);
 						tmpx=hits[(int)tempi[ttp]].transform.position.x; //循环存储需要治疗的英雄集合 end
 						if(GlobalVar.NowMode==-1 && GlobalVar.myZY==myZY) {
-							PvP.sendMwarlockAdd(PvPNo,tmpx.ToString());
+							PvP.sendMwarlockAdd(PvPNo,tmpx.ToString(CultureInfo.InvariantCulture));
 						}
 						// Flurryincrease is 1 normally, so the cast takes 1.2 s. Flurry sets it to
 						// attackval-1; for example, 1.5 gives 0.6+0.3 = 0.9 s.
@@ -1846,7 +1846,7 @@ public class CharecterBaseScript : MonoBehaviour
 							
 							if(GlobalVar.NowMode==-1) {
 								if(GlobalVar.myZY!=myZY) {
-									PvP.sendMwichattack(PvPNo,hitx.ToString(),hity.ToString(),hitz.ToString());
+									PvP.sendMwichattack(PvPNo,hitx.ToString(CultureInfo.InvariantCulture),hity.ToString(CultureInfo.InvariantCulture),hitz.ToString(CultureInfo.InvariantCulture));
 								}
 							}
 							
@@ -2352,7 +2352,7 @@ public class CharecterBaseScript : MonoBehaviour
 			else{
 				yield return new WaitForSeconds(0.06f);
 			}
-			Destroy(tepheromagic1sprite);
+			Destroy(tepheromagic1sprite.gameObject);
 		}
 		else if(GlobalVar.myZY==myZY) {
 			GlobalVar.isdoWildAttack=false;
@@ -2384,7 +2384,7 @@ public class CharecterBaseScript : MonoBehaviour
 			else{
 				yield return new WaitForSeconds(0.06f);
 			}
-			Destroy(tepheromagic1sprite);
+			Destroy(tepheromagic1sprite.gameObject);
 		}
 		else{
 			//要对那些东西进行伤害
@@ -2407,7 +2407,7 @@ public class CharecterBaseScript : MonoBehaviour
 				targtdoheromagc1_setp1.beAttack(mag1Attack);
 			}
 			yield return new WaitForSeconds(0.06f);
-			Destroy(tepheromagic1sprite);
+			Destroy(tepheromagic1sprite.gameObject);
 			
 		}
 		h = 0;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Reads touch or mouse to steer the hero and casts spells; in network mode only the local side's
@@ -26,6 +27,7 @@ public class HEROScript : MonoBehaviour {
     Touch playertouch;
     GameObject tteee;
     tk2dAnimatedSprite tteeetep;
+    int protectionCast;
     void Start()
     {
         // Input is accepted only in the middle band of screen height, between 20% and 80%, which
@@ -95,8 +97,8 @@ public class HEROScript : MonoBehaviour {
         }
 	}
     /// <summary>
-    /// flag 3 means stop and sends the x position so the peer can place the hero; other flags send
-    /// direction.
+    /// flag 3 means stop and sends the steered hero's x position so the peer can place the hero;
+    /// other flags send direction.
     /// </summary>
     void sendmystatud(int flag)
     {
@@ -108,7 +110,7 @@ public class HEROScript : MonoBehaviour {
             else
             {
                 string sttp = "STOP#";
-                PvP.sendMHero(sttp + transform.position.x.ToString());
+                PvP.sendMHero(sttp + mytrans.position.x.ToString(CultureInfo.InvariantCulture));
 
             }
         }
@@ -309,7 +311,11 @@ public class HEROScript : MonoBehaviour {
                 // A huge defense stands in for invulnerability during the shield, for
                 // PvP.OProtection seconds.
                 heroBase.DefenseValue = 9999;
+                // A later cast takes over the shield and its end.
+                int cast = ++protectionCast;
                 yield return new WaitForSeconds(PvP.OProtection);
+                if (cast != protectionCast)
+                    yield break;
                 heroBase.DefenseValue = 0;
 
                 iTween.ScaleTo(tteee, new Vector3(6, 6, 1), 0.12f);
@@ -387,8 +393,12 @@ public class HEROScript : MonoBehaviour {
             iTween.ScaleFrom(tteee, new Vector3(8, 8, 1), 0.4f);
             tteee.transform.parent = transform;
             heroBase.DefenseValue = 9999;
-            // The protection attackValue is used as the shield duration in seconds.
+            // The protection attackValue is used as the shield duration in seconds. A later cast
+            // takes over the shield and its end.
+            int cast = ++protectionCast;
             yield return new WaitForSeconds((float)MagicManager.Protection.attackValue);
+            if (cast != protectionCast)
+                yield break;
             heroBase.DefenseValue = 0;
 
             iTween.ScaleTo(tteee, new Vector3(6, 6, 1), 0.12f);

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Runtime state for one consumable item. attackValue, needGold and NowLevel come from the
 /// LevelAndGold entry of the saved level.
 /// </summary>
-public class ItemClass : MonoBehaviour
+public class ItemClass
 {
     public int NowLevel;
     public ItemEnum itm;
@@ -23,7 +23,7 @@ public class ItemClass : MonoBehaviour
         this.itm = magt;
     }
 }
-public class ItemLeverAndGold : MonoBehaviour
+public class ItemLeverAndGold
 {
     public int L { get; set; }
 

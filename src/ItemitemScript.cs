@@ -26,6 +26,7 @@ public class ItemitemScript : MonoBehaviour
 	int unlockwv;
 	int MAXLV;
 	int ttpye = 0;
+	Vector3 lvScale;
 	
 	void Start ()
 	{
@@ -53,7 +54,9 @@ public class ItemitemScript : MonoBehaviour
 	
 	void OnEnable ()
 	{
-		
+		// The level label's own scale, kept before any pass squashes it for "MAX".
+		if (lvScale == Vector3.zero)
+			lvScale = lv.transform.localScale;
 		StartCoroutine (refreshValue ());
 	}
 	
@@ -67,6 +70,7 @@ public class ItemitemScript : MonoBehaviour
 			if (nowlv > 0) {
 				
 				unlock ();
+				hideHico.gameObject.SetActive (false);
 				
 				CName.spriteName = GlobalVar.gLanguageStr ("TxtWater");	
 				ico.spriteName = "icoWater";
@@ -185,8 +189,10 @@ public class ItemitemScript : MonoBehaviour
 	
 	void unlock ()
 	{
-		// This only has an effect on the first pass after dplock has set the lock sprite.
+		// This only has an effect on the first pass after dplock has set the lock sprite. It also
+		// undoes the "MAX" squash a locked pass gave the label.
 		if (ico.spriteName == "Mag_unlockico") {
+			lv.transform.localScale = lvScale;
 			hideLv.gameObject.SetActive (true);
 			hideAico.gameObject.SetActive (true);
 			hideHico.gameObject.SetActive (true);

@@ -85,17 +85,16 @@ public class LeonidasPartScript : MonoBehaviour
 			GameManager.dounlock (18);
 		}
 		
-		// Polling stops at level 10. Nothing restarts it until the panel is enabled again.
+		// At level 10 the hero shows MAX; polling goes on for the unlocks still to come.
 		if (GlobalVar.LeonidasLevel >= 10) {
 			Lv.text = "MAX";
 			upbtn.SetActive (false);
 			Lv.transform.localScale = new Vector3 (0.2f, 0.7f, 1f);
-		} else {
+		}
 			
 
 			
-			yield return new WaitForSeconds (1f);
-			StartCoroutine (refreshValue ());
-		}
+		yield return new WaitForSeconds (1f);
+		StartCoroutine (refreshValue ());
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Runtime state for one magic item. Unlock is tied to a level through unlocklv, not a wave.
 /// </summary>
-public class MagicItemClass : MonoBehaviour
+public class MagicItemClass
 {
     public int NowLevel;
     public MagicEnum  mag;
@@ -24,7 +24,7 @@ public class MagicItemClass : MonoBehaviour
 /// <summary>
 /// One row of a magic item's upgrade table, keyed by L.
 /// </summary>
-public class MagicItemLeverAndGold : MonoBehaviour
+public class MagicItemLeverAndGold
 {
     public int L { get; set; }
     public float needMag { get; set; }

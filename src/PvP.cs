@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using prime31;
 
 public class PvP : MonoBehaviour {
@@ -153,7 +154,7 @@ public class PvP : MonoBehaviour {
 	}
 	
 	IEnumerator initSide(){
-		string sendstring=initsuiji.ToString()+"#"+GlobalVar.LeonidasLevel.ToString()+"#"+CastleManager.CastleGate.attackValue+"#"+
+		string sendstring=initsuiji.ToString(CultureInfo.InvariantCulture)+"#"+GlobalVar.LeonidasLevel.ToString()+"#"+CastleManager.CastleGate.attackValue.ToString(CultureInfo.InvariantCulture)+"#"+
 			GlobalVar.Mag_WildAttackLevel+"#"+GlobalVar.Mag_MagicArrowLevel+"#"+GlobalVar.Mag_FierySoulsLevel+"#"+GlobalVar.Mag_ProtectionLevel+"#"+GlobalVar.Itm_BoulderLevel+"#"+
 			GlobalVar.Arm_Swordsman+"#"+GlobalVar.Arm_Archer+"#"+GlobalVar.Arm_Pikeman+"#"+GlobalVar.Arm_Armored_Swordsman+"#"+GlobalVar.Arm_Warlock+"#"+GlobalVar.Arm_Cavalry+"#"+
 			GlobalVar.Arm_Witch+"#"+GlobalVar.Arm_Royal_Guards+"#"+GlobalVar.Arm_Royal_Knight+"#"+
@@ -213,9 +214,9 @@ public class PvP : MonoBehaviour {
 		OFlurryLevel=int.Parse(tat[19]);
 		OSpartanSoulsLevel=int.Parse(tat[20]);
 		
-		OCastleGate=float.Parse(tat[2]);
+		OCastleGate=float.Parse(tat[2], CultureInfo.InvariantCulture);
 		
-		float otheranumber=float.Parse(tat[0]);
+		float otheranumber=float.Parse(tat[0], CultureInfo.InvariantCulture);
 		if(otheranumber>initsuiji){
 			GlobalVar.myZY="S";
 			PvPNoNow=0;
@@ -225,9 +226,11 @@ public class PvP : MonoBehaviour {
 		}
 		
 		if(otheranumber==initsuiji){
-			initSide();
+			// An equal draw is drawn again and sent.
+			initsuiji=Random.Range(0.11f,10.1f);
+			StartCoroutine("initSide");
 		}else{
-			GameCenterMultiplayerBinding.sendMessageToAllPeers(thisname,"initready",initsuiji.ToString(),false);
+			GameCenterMultiplayerBinding.sendMessageToAllPeers(thisname,"initready",initsuiji.ToString(CultureInfo.InvariantCulture),false);
 		}
 		Misready=true;
 		
@@ -308,7 +311,7 @@ public class PvP : MonoBehaviour {
 				HeroOther.trycatchemeny();
 			}
 		}else if(rst[0]=="STOP"){
-			iTween.MoveTo(HeroOther.gameObject, iTween.Hash("x", float.Parse(rst[1]), "time", 0.25f));
+			iTween.MoveTo(HeroOther.gameObject, iTween.Hash("x", float.Parse(rst[1], CultureInfo.InvariantCulture), "time", 0.25f));
 			yield return new WaitForSeconds(0.25f);
 			HeroOther.h=0;
 			if(GlobalVar.myZY=="S"){
@@ -331,26 +334,26 @@ public class PvP : MonoBehaviour {
 		GameCenterMultiplayerBinding.sendMessageToAllPeers(thisname,"revOliveing",chact,false);
 	}
 	void revOliveing(string ac){
-		string hre=ac+"#"+ChatManage[ac].LiveValue.ToString();
+		string hre=ac+"#"+ChatManage[ac].LiveValue.ToString(CultureInfo.InvariantCulture);
 		GameCenterMultiplayerBinding.sendMessageToAllPeers(thisname,"revOlivedone",hre,false);
 	}
 	
 	
 	void revOlivedone(string ac){
 		string[] hre=ac.Split('#');
-		ChatManage[hre[0]].OdoBeattack(float.Parse(hre[1]));
+		ChatManage[hre[0]].OdoBeattack(float.Parse(hre[1], CultureInfo.InvariantCulture));
 	}
 	
 	
 	//Charecter:Attacked
 	
 	public static void sendMBeAttack(string chact,float livevl){
-        string hre = "BeATK#"+chact + "#" + livevl.ToString();
+        string hre = "BeATK#"+chact + "#" + livevl.ToString(CultureInfo.InvariantCulture);
 		GameCenterMultiplayerBinding.sendMessageToAllPeers(thisname,"revOBeAttack",hre,false);
 	}
 	void revOBeAttack(string ac){
 		string[] hre=ac.Split('#');
-		ChatManage[hre[1]].OdoBeattack(float.Parse(hre[2]));
+		ChatManage[hre[1]].OdoBeattack(float.Parse(hre[2], CultureInfo.InvariantCulture));
 	}
 	//Charecter:CloseHit
 	public static void sendMBeHit(string chact){
@@ -362,12 +365,12 @@ public class PvP : MonoBehaviour {
 	//Charecter:BeATKDone
 	
 	public static void sendMBedone(string chact,float x){
-        string hre = "BeATKDone#" + chact +"#"+ x.ToString();
+        string hre = "BeATKDone#" + chact +"#"+ x.ToString(CultureInfo.InvariantCulture);
 		GameCenterMultiplayerBinding.sendMessageToAllPeers(thisname,"revOBedone",hre,false);
 	}
 	void revOBedone(string ac){
 		string[] hre=ac.Split('#');
-		iTween.MoveTo(ChatManage[hre[1]].gameObject, iTween.Hash("x", float.Parse(hre[2]), "time", 0));
+		iTween.MoveTo(ChatManage[hre[1]].gameObject, iTween.Hash("x", float.Parse(hre[2], CultureInfo.InvariantCulture), "time", 0));
 		ChatManage[hre[1]].h=0;
 		ChatManage[hre[1]].trycatchemeny();
 	}
@@ -402,7 +405,7 @@ public class PvP : MonoBehaviour {
 			ChatManage[rst[0]].h=3;
 			yield return new WaitForSeconds(1.2f);
 			if(ChatManage[rst[0]].h!=4){
-				float tmpx=float.Parse(rst[1]);
+				float tmpx=float.Parse(rst[1], CultureInfo.InvariantCulture);
 				GameObject tat=(GameObject)Instantiate(otherobject,new Vector3(tmpx,10.03826f,20.0f), Quaternion.identity);
 				heailngRitualScript ddt=(heailngRitualScript)tat.GetComponent("heailngRitualScript");
 				ddt.addValue=0;
@@ -424,9 +427,9 @@ public class PvP : MonoBehaviour {
 		string[] rst=ac.Split('#');
 		if(ChatManage[rst[0]].h!=4){
 			ChatManage[rst[0]].h=3;
-			float hitx=float.Parse(rst[1]);
-			float hity=float.Parse(rst[2]);
-			float hitz=float.Parse(rst[3]);
+			float hitx=float.Parse(rst[1], CultureInfo.InvariantCulture);
+			float hity=float.Parse(rst[2], CultureInfo.InvariantCulture);
+			float hitz=float.Parse(rst[3], CultureInfo.InvariantCulture);
 		
 			float ox=ChatManage[rst[0]].transform.position.x;
 			float oy=ChatManage[rst[0]].transform.position.y;
@@ -480,7 +483,7 @@ public class PvP : MonoBehaviour {
 		GameObject iFlurryprefab=(GameObject)Resources.Load("item/StandByPrefab");
 		
 		string[] rst=ac.Split('#');
-		float itx=float.Parse(rst[1]);
+		float itx=float.Parse(rst[1], CultureInfo.InvariantCulture);
 		HeroOther.h=21;
 		yield return new WaitForSeconds(0.1f);
 		if(HeroOther.myZY=="S"){
@@ -555,7 +558,7 @@ public class PvP : MonoBehaviour {
 		string[] rst=ac.Split('#');
 		string act=rst[0];
 		string pvpno=rst[1];
-		float y=float.Parse(rst[2]);
+		float y=float.Parse(rst[2], CultureInfo.InvariantCulture);
 		
 		Debug.Log(ac+pvpno);
 		if(act=="Swordsman"){

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Shows the stock of one power-up item; hides the whole slot (the parent) if the item is not
@@ -172,7 +173,7 @@ public class ShowItems : MonoBehaviour {
 		}
 		float x=leo.transform.position.x;
 		if(GlobalVar.NowMode==-1){
-			if(thisitem==ItemEnum.iStandby) PvP.sendMstandby(hero.PvPNo,x.ToString());
+			if(thisitem==ItemEnum.iStandby) PvP.sendMstandby(hero.PvPNo,x.ToString(CultureInfo.InvariantCulture));
 			else PvP.sendMItem(thisitem);
 		}
 		hero.h=21;

@@ -196,9 +196,9 @@ public class SikillitemScript : MonoBehaviour
 	
 	void unlock ()
 	{
-		// The ico is reset by OnEnable before the first pass, so for a row that was locked this
-		// check fails unless dplock ran in between.
-		if (ico.spriteName == "Mag_unlockico") {
+		// The ico is reset by OnEnable before the first pass, so a row locked before the screen was
+		// left is known by its hidden level instead.
+		if (ico.spriteName == "Mag_unlockico" || !hideLv.gameObject.activeSelf) {
 			hideLv.gameObject.SetActive (true);
 			hideAico.gameObject.SetActive (true);
 			hideMico.gameObject.SetActive (true);

@@ -83,6 +83,7 @@ public class Test_CreatE : MonoBehaviour {
 		// The component is looked up by its type name as a string, so renaming CharecterBaseScript
 		// makes this cast receive null.
 		CharecterBaseScript theBase = (CharecterBaseScript) CD.GetComponent ("CharecterBaseScript");
+		theBase.myZY = "E";
 		}
 	StartCoroutine(creatE());
 	}
@@ -105,6 +106,7 @@ public class Test_CreatE : MonoBehaviour {
 	float y = Random.Range(5.6f,9.3f);
 		GameObject CD = (GameObject) Instantiate (knightE2, new Vector3(67f,y,y*12f), Quaternion.identity);
 		CharecterBaseScript theBase = (CharecterBaseScript) CD.GetComponent ("CharecterBaseScript");
+		theBase.myZY = "E";
 		}
 	StartCoroutine(creatE2());
 	}
@@ -358,6 +360,8 @@ public class Test_CreatE : MonoBehaviour {
 	if(GameObject.FindGameObjectsWithTag("Player").Length < allcount){
 	float y = Random.Range(5.6f,9.3f);
 		GameObject CD = (GameObject) Instantiate (knightAcher, new Vector3(-16f,y,y*12f), Quaternion.identity);
+		CharecterBaseScript theBase = (CharecterBaseScript) CD.GetComponent ("CharecterBaseScript");
+		theBase.myZY = "S";
 		}
 	StartCoroutine(creatAcher());
 	}
@@ -368,6 +372,8 @@ public class Test_CreatE : MonoBehaviour {
 	// 99.6, which keeps these units away from the top and bottom edges of the 5.6 to 9.3 range.
 	float y = Random.Range(6.98f,8.3f);
 		GameObject CD = (GameObject) Instantiate (knightCavalry, new Vector3(-16f,y,y*12f), Quaternion.identity);
+		CharecterBaseScript theBase = (CharecterBaseScript) CD.GetComponent ("CharecterBaseScript");
+		theBase.myZY = "S";
 		}
 	StartCoroutine(creatCavalry());
 	}
@@ -376,6 +382,8 @@ public class Test_CreatE : MonoBehaviour {
 	if(GameObject.FindGameObjectsWithTag("Player").Length < allcount){
 	float y = Random.Range(5.6f,9.3f);
 		GameObject CD = (GameObject) Instantiate (knightArmored_Swordsman, new Vector3(-16f,y,y*12f), Quaternion.identity);
+		CharecterBaseScript theBase = (CharecterBaseScript) CD.GetComponent ("CharecterBaseScript");
+		theBase.myZY = "S";
 		}
 	StartCoroutine(creatArmored_Swordsman());
 	}
@@ -385,6 +393,8 @@ public class Test_CreatE : MonoBehaviour {
 	if(GameObject.FindGameObjectsWithTag("Player").Length < allcount){
 	float y = Random.Range(5.6f,9.3f);
 		GameObject CD = (GameObject) Instantiate (knightWarlock, new Vector3(-16f,y,y*12f), Quaternion.identity);
+		CharecterBaseScript theBase = (CharecterBaseScript) CD.GetComponent ("CharecterBaseScript");
+		theBase.myZY = "S";
 		}
 	StartCoroutine(creatWarlock());
 	}
@@ -393,6 +403,8 @@ public class Test_CreatE : MonoBehaviour {
 	if(GameObject.FindGameObjectsWithTag("Player").Length < allcount){
 	float y = Random.Range(5.6f,9.3f);
 		GameObject CD = (GameObject) Instantiate (knightWitch, new Vector3(-16f,y,y*12f), Quaternion.identity);
+		CharecterBaseScript theBase = (CharecterBaseScript) CD.GetComponent ("CharecterBaseScript");
+		theBase.myZY = "S";
 		}
 	StartCoroutine(creatWitch());
 	}
@@ -401,6 +413,8 @@ public class Test_CreatE : MonoBehaviour {
 	if(GameObject.FindGameObjectsWithTag("Player").Length < allcount){
 	float y = Random.Range(5.6f,9.3f);
 		GameObject CD = (GameObject) Instantiate (knightRoyal_Guards, new Vector3(-16f,y,y*12f), Quaternion.identity);
+		CharecterBaseScript theBase = (CharecterBaseScript) CD.GetComponent ("CharecterBaseScript");
+		theBase.myZY = "S";
 		}
 	StartCoroutine(creatRoyal_Guards());
 	}
@@ -410,6 +424,8 @@ public class Test_CreatE : MonoBehaviour {
 	// Same narrowed band as cavalry, [6.98, 8.3], so z = y * 12 stays between 83.76 and 99.6.
 	float y = Random.Range(6.98f,8.3f);
 		GameObject CD = (GameObject) Instantiate (knightRoyal_Knight, new Vector3(-16f,y,y*12f), Quaternion.identity);
+		CharecterBaseScript theBase = (CharecterBaseScript) CD.GetComponent ("CharecterBaseScript");
+		theBase.myZY = "S";
 		}
 	StartCoroutine(creatRoyal_Knight());
 	}

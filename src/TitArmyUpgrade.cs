@@ -16,6 +16,8 @@ public class TitArmyUpgrade : MonoBehaviour {
 	public AudioClip uplvsound;
 	AudioSource AS;
 	public int initType;
+	string upgradebg;
+	bool isclosing;
 
 	/// <summary>
 	/// UIRoot is looked up on this same object, so the pop-up's root must carry one or this throws
@@ -43,6 +45,7 @@ public class TitArmyUpgrade : MonoBehaviour {
 		iTween.ScaleFrom(pn.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.6, "EaseType", "easeInOutExpo"));
 
 		AS = GameObject.Find("UI Root (2D)").GetComponent("AudioSource") as AudioSource;
+		upgradebg = buybg.spriteName;
 		StartCoroutine(refreshValue());
 	}
 
@@ -53,11 +56,13 @@ public class TitArmyUpgrade : MonoBehaviour {
 	/// </summary>
 	private IEnumerator refreshValue()
 	{
+		// Each pass starts from the button's own art, kept in Start.
+		buybg.spriteName = upgradebg;
 		if(initType==0)
 		{
 			// Without enough gold the button art switches to the buy-coins sprite and the price
-			// label is hidden. The else branch does not set the sprite back, so after buying gold
-			// the price reappears but the buy-coins art stays until the pop-up is reopened.
+			// label is hidden. Once gold suffices, the next pass shows the price and the
+			// button's own art again.
 			if(GlobalVar.myGold<ArmyManager.Swordsman.needGold)
 			{
 				buybg.spriteName = GlobalVar.gLanguageStr("BuyCoinsA");
@@ -396,6 +401,9 @@ public class TitArmyUpgrade : MonoBehaviour {
 	/// </summary>
 	void doupgrade()
 	{
+		// A tap while the pop-up is closing does nothing, so one pop-up upgrades once.
+		if(isclosing)
+			return;
 		if(initType==0)
 		{
 			if(GlobalVar.myGold>=ArmyManager.Swordsman.needGold && GlobalVar.Arm_Swordsman<MAXLV)
@@ -597,6 +605,7 @@ public class TitArmyUpgrade : MonoBehaviour {
 	/// </summary>
 	void closeTit()
 	{
+		isclosing = true;
 		iTween.ScaleTo(pn.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.6, "EaseType", "easeInOutExpo", 
 		                                          "onComplete", "Behitdone", "onCompleteTarget", gameObject));
 	}

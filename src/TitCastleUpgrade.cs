@@ -35,6 +35,8 @@ public class TitCastleUpgrade : MonoBehaviour {
 	private AudioSource AS;
 	
 	private int MAXLV = 9;
+	string upgradebg;
+	bool isclosing;
 	public int initType;
 	//0 CastleGate
 	//1 Renkou
@@ -58,6 +60,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 		// Grows the panel from zero scale to its set size over 0.6 seconds.
 		iTween.ScaleFrom(pn.gameObject,iTween.Hash("x",0,"y",0,"time",0.6,"EaseType","easeInOutExpo"));
 		AS=(AudioSource)GameObject.Find("UI Root (2D)").GetComponent("AudioSource");
+		upgradebg=buybg.spriteName;
 		StartCoroutine(refreshValue()); 
 	}
 	/// <summary>
@@ -65,6 +68,8 @@ public class TitCastleUpgrade : MonoBehaviour {
 	/// is open shows within a second.
 	/// </summary>
 	IEnumerator refreshValue(){
+		// Each pass starts from the button's own art, kept in Start.
+		buybg.spriteName=upgradebg;
 		// The building's needGold and attackValue are read as they stand now; after an upgrade
 		// setCasValue is called before anything reads them again.
 		if(initType==0){
@@ -268,6 +273,9 @@ public class TitCastleUpgrade : MonoBehaviour {
 	/// recomputes values and saves; short of gold it opens the shop; at max level it only closes.
 	/// </summary>
 	void doupgrade(){
+		// A tap while the panel is closing does nothing, so one panel upgrades once.
+		if(isclosing)
+			return;
 		if(initType==0){
 			if(GlobalVar.myGold>=CastleManager.CastleGate.needGold&&GlobalVar.CastleGateLever<MAXLV){
 				// Gold is taken before the level rises, and setCasValue runs before saving, so the
@@ -349,6 +357,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 		closeTit();
 	}
 	void closeTit(){
+		isclosing=true;
 		// Shrinks the panel to zero over 0.6 seconds, then iTween calls Behitdone on this object
 		// to restore the base camera and destroy the panel.
 		iTween.ScaleTo(pn.gameObject,iTween.Hash("x",0,"y",0,"time",0.6,"EaseType","easeInOutExpo","onComplete","Behitdone","onCompleteTarget",this.gameObject));

@@ -34,6 +34,8 @@ public class TitItemUpgrade : MonoBehaviour {
 	private AudioSource AS;
 	
 	private int MAXLV = 9;
+	string upgradebg;
+	bool isclosing;
 	public int initType;
 	//0 MysteryWater
 	//1 Flurry
@@ -52,12 +54,15 @@ public class TitItemUpgrade : MonoBehaviour {
 		basewin.enabled=false;
 		iTween.ScaleFrom(pn.gameObject,iTween.Hash("x",0,"y",0,"time",0.6,"EaseType","easeInOutExpo"));
 		AS=(AudioSource)GameObject.Find("UI Root (2D)").GetComponent("AudioSource");
+		upgradebg=buybg.spriteName;
 		StartCoroutine(refreshValue()); 
 	}
 	/// <summary>
 	/// Redraws the panel once a second from the global state and the ItemManager item values.
 	/// </summary>
 	IEnumerator refreshValue(){
+		// Each pass starts from the button's own art, kept in Start.
+		buybg.spriteName=upgradebg;
 		if(initType==0){
 			hFM.gameObject.SetActive(false);
 			hTM.gameObject.SetActive(false);
@@ -224,6 +229,9 @@ public class TitItemUpgrade : MonoBehaviour {
 	/// else-ifs; only one matches because initType takes a single value.
 	/// </summary>
 	void doupgrade(){
+		// A tap while the panel is closing does nothing, so one panel upgrades once.
+		if(isclosing)
+			return;
 		if(initType==0){
 			if(GlobalVar.myGold>=ItemManager.iMysteryWater.needGold&&GlobalVar.Itm_MysteryWaterLevel<MAXLV){
 				GlobalVar.myGold-=ItemManager.iMysteryWater.needGold;
@@ -295,6 +303,7 @@ public class TitItemUpgrade : MonoBehaviour {
 	/// Shrinks the panel over 0.6 seconds, then Behitdone restores input and destroys it.
 	/// </summary>
 	void closeTit(){
+		isclosing=true;
 		iTween.ScaleTo(pn.gameObject,iTween.Hash("x",0,"y",0,"time",0.6,"EaseType","easeInOutExpo","onComplete","Behitdone","onCompleteTarget",this.gameObject));
 	}
 

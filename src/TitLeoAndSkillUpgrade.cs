@@ -47,6 +47,8 @@ public class TitLeoAndSkillUpgrade : MonoBehaviour
     //0国王4魔法
     AudioSource AS;
     int MAXLV=9;
+    string upgradebg;
+    bool isclosing;
     /// <summary>
     /// Above 480 pixels of screen height the UIRoot scales automatically; it must sit on this same
     /// object or the cast result is null.
@@ -65,6 +67,7 @@ public class TitLeoAndSkillUpgrade : MonoBehaviour
     /// </summary>
     void Start()
     {
+        upgradebg = buybg.spriteName;
         refreshValue();
         // Turning off the base camera's UICamera stops clicks reaching the screen underneath until
         // Behitdone turns it back on.
@@ -91,10 +94,12 @@ public class TitLeoAndSkillUpgrade : MonoBehaviour
 
     void refreshValue()
     {
+        // Each pass starts from the button's own art, kept in Start.
+        buybg.spriteName = upgradebg;
         if (initType == 0)
         {
 			// With too little gold the button becomes the localized buy-coins image and the price
-			// is hidden; the else branch shows the price again but never resets the button image.
+			// is hidden; once gold suffices the price and the button's own art come back.
 			if(GlobalVar.myGold<GameManager._Leonidas.NeedGlod){
 				buybg.spriteName=GlobalVar.gLanguageStr("BuyCoinsA");
 				upgload.gameObject.SetActive(false);
@@ -277,6 +282,7 @@ public class TitLeoAndSkillUpgrade : MonoBehaviour
 
     void closeTit()
     {
+        isclosing = true;
         // onComplete fires Behitdone on this object after the 0.6 second shrink, so the panel is
         // destroyed only when the animation has finished.
         iTween.ScaleTo(pn.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.6, "EaseType", "easeInOutExpo", "onComplete", "Behitdone", "onCompleteTarget", this.gameObject));
@@ -305,6 +311,9 @@ public class TitLeoAndSkillUpgrade : MonoBehaviour
     /// </summary>
     void doupgrade()
     {
+        // A tap while the panel is closing does nothing, so one panel upgrades once.
+        if (isclosing)
+            return;
         if (initType == 0)
         {
 

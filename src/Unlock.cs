@@ -52,7 +52,8 @@ public class Unlock : MonoBehaviour {
 	void Behitdone(){
 		if(secwin!=null){
 			secwin.enabled=true;
-		}else if(basewin!=null){
+		}
+		if(basewin!=null){
 			basewin.enabled=true;
 		}
 		Destroy(gameObject,0.5f);

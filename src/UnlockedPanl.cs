@@ -329,8 +329,7 @@ public class UnlockedPanl : MonoBehaviour {
 		iTween.ScaleTo(pn.gameObject,iTween.Hash("x",0,"y",0,"time",0.6,"EaseType","easeInOutExpo","onComplete","Behitdone","onCompleteTarget",this.gameObject));
 	}
 	/// <summary>
-	/// Only one camera is re-enabled, the second camera taking precedence, which mirrors the
-	/// cameras that were found in Start.
+	/// Each camera that was found and turned off in Start is turned back on.
 	/// </summary>
 	void Behitdone(){
         if (secwin != null)
@@ -338,7 +337,7 @@ public class UnlockedPanl : MonoBehaviour {
             secwin.enabled = true;
 
         }
-        else if (basewin != null)
+        if (basewin != null)
         {
             basewin.enabled = true;
         

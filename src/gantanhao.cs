@@ -7,12 +7,11 @@ using System.Collections;
 public class gantanhao : MonoBehaviour {
 	private Vector3 nowScale;
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		nowScale = transform.localScale;
 	}
 	/// <summary>
-	/// OnEnable can run before Start on the first enable, so nowScale may still be zero for that
-	/// first pulse.
+	/// Awake has kept the starting scale before the first OnEnable.
 	/// </summary>
 	void OnEnable (){
 		StartCoroutine(refreshValue());

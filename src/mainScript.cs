@@ -235,10 +235,13 @@ public class mainScript : MonoBehaviour {
 			if(GlobalVar.language==Language.Chinese){
 				uurl=pingHostChinese;
 			}
-			// Resolves a public host once so the heartbeat can ping it and tell whether the local
-			// network itself is down.
-			System.Net.IPAddress[] ip2 = System.Net.Dns.GetHostAddresses(uurl);
-			ip=ip2[0].ToString();
+			// Resolves a public host once, off the main thread, so the heartbeat can ping it and
+			// tell whether the local network itself is down. A failed lookup leaves an empty
+			// address, which answers no ping, as a network that is down.
+			System.Net.Dns.BeginGetHostAddresses(uurl, delegate(System.IAsyncResult r) {
+				try { System.Net.IPAddress[] ip2 = System.Net.Dns.EndGetHostAddresses(r); ip=ip2[0].ToString(); }
+				catch (System.Exception) { ip=string.Empty; }
+			}, null);
 		}
 	}
 	/// <summary>

@@ -72,9 +72,9 @@ public class selectTroopBg : MonoBehaviour {
 	    {
 		    foreach (Transform c in a)
 		    {
-			    // Names already spawned are skipped, so each type appears once; the substring test
-			    // also skips a name that is contained in an earlier one.
-			    if (t.IndexOf(c.gameObject.name) == -1)
+			    // Names already spawned are skipped, so each type appears once; t is a comma-ended
+			    // list, so a whole name is matched.
+			    if (("," + t).IndexOf("," + c.gameObject.name + ",") == -1)
 			    {
 	 		       t = t + c.name + ",";
 

@@ -570,8 +570,21 @@ public class BattleTests
 		Assert.Equal(0.2f, wild.levelze.fillAmount, 3);
 		Assert.InRange(a.LiveValue, 500 - 33f, 500 - 27f);
 		Assert.InRange(b.LiveValue, 500 - 33f, 500 - 27f);
+		Assert.Null(GameObject.Find("heromagic1(Clone)"));
 		Assert.Empty(PlayerLoop.Errors);
 	}
+	// The spell button of the hero panel, for the hero.
+	static magBtnScript SpellButton(MagicEnum m, CharecterBaseScript hero)
+	{
+		GameObject go = Host.Inactive("magBtn" + m);
+		magBtnScript btn = go.AddComponent<magBtnScript>();
+		btn.Magname = m;
+		btn.ze = Field.W<UIFilledSprite>(go, "ze");
+		btn.heroBase = hero; btn.heroScript = hero.heroscript;
+		go.SetActive(true);
+		return btn;
+	}
+
 	[Fact]
 	public void TheSpellButtonFiresAMagicArrowThatBurstsOnTheFirstEnemy()
 	{
@@ -584,12 +597,8 @@ public class BattleTests
 		CharecterBaseScript a = Field.Live("KuLouA0", "E", "KuLouA", 6, 500, 10, 1);
 		CharecterBaseScript b = Field.Live("KuLouA1", "E", "KuLouA", 7.5f, 500, 10, 1);
 		CharecterBaseScript far = Field.Live("KuLouA2", "E", "KuLouA", 14, 500, 10, 1);
-		GameObject go = Host.Inactive("magBtn");
-		magBtnScript btn = go.AddComponent<magBtnScript>();
-		btn.Magname = MagicEnum.MagicArrow;
-		btn.ze = Field.W<UIFilledSprite>(go, "ze");
-		btn.heroBase = hero; btn.heroScript = hero.heroscript;
-		go.SetActive(true);
+		magBtnScript btn = SpellButton(MagicEnum.MagicArrow, hero);
+		GameObject go = btn.gameObject;
 		PlayerLoop.Run(1f);
 		go.SendMessage("OnPress", false);
 		Assert.Equal(0, hero.h);
@@ -605,6 +614,21 @@ public class BattleTests
 		Assert.Equal(500f, far.LiveValue);
 		PlayerLoop.Run(1f);
 		Assert.Null(GameObject.Find("RainbowBallBase(Clone)"));
+
+		// Protection (3 s at level 1), cast again after 2 s: the second shield lasts its 3 s.
+		GlobalVar.Mag_ProtectionLevel = 1;
+		MagicManager.setMagValue();
+		hero.heroscript.ProtectionEff = PlayerLoop.NewPrefab("Protection");
+		hero.heroscript.ProtectionEff.AddComponent<tk2dAnimatedSprite>();
+		GameObject shield = SpellButton(MagicEnum.Protection, hero).gameObject;
+		PlayerLoop.Frame();
+		foreach (float wait in new[] { 2f, 2f }) {
+			shield.SendMessage("OnPress", false);
+			PlayerLoop.Run(wait);
+		}
+		Assert.Equal(9999f, hero.DefenseValue);
+		PlayerLoop.Run(1.5f);
+		Assert.Equal(0f, hero.DefenseValue);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using prime31;
 using UnityEngine;
@@ -105,7 +106,7 @@ public class PvPTests
 	// The peer's initSide string: its draw and its levels, as initSide builds it.
 	static string PeerSide(float draw, int leo = 1, int wild = 1, int arrow = 0, int sword = 1, float gate = 1000)
 	{
-		return draw.ToString() + "#" + leo + "#" + gate + "#" + wild + "#" + arrow + "#0#0#0#" + sword + "#1#1#1#1#1#1#1#1#0#0#1#1";
+		return draw.ToString(CultureInfo.InvariantCulture) + "#" + leo + "#" + gate + "#" + wild + "#" + arrow + "#0#0#0#" + sword + "#1#1#1#1#1#1#1#1#0#0#1#1";
 	}
 
 	// Battle started in the pvp scene for side zy, by the ready handshake that side receives.
@@ -187,12 +188,15 @@ public class PvPTests
 	[Fact]
 	public void SidesAreDrawnAndTheOpponentsStatsComeFromItsLevels()
 	{
+		// Here numbers are written with a decimal comma; the peer's are not.
+		CultureInfo was = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		foreach (bool peerLarger in new[] { true, false }) {
 			Host.Start();
 			GameObject waitting;
 			ItemScreen(out waitting);
 			GameCenterMultiplayerManager.raisePlayerConnected("peer");
-			float myDraw = float.Parse(Sent("initSide_rev").param.Split('#')[0]);
+			float myDraw = float.Parse(Sent("initSide_rev").param.Split('#')[0], CultureInfo.InvariantCulture);
 			Peer("initSide_rev", PeerSide(peerLarger ? myDraw + 0.5f : myDraw - 0.05f, leo: 6, wild: 3, arrow: 2, sword: 5, gate: 2400));
 			Assert.Equal(peerLarger ? "S" : "E", GlobalVar.myZY);
 			Assert.Equal(peerLarger ? 0 : 1000000, PvP.PvPNoNow);
@@ -207,6 +211,7 @@ public class PvPTests
 		Assert.Equal(5, PvP.OSwordsmanL);
 		Assert.Equal(2400f, PvP.OCastleGate);
 		Assert.Empty(PlayerLoop.Errors);
+		CultureInfo.CurrentCulture = was;
 	}
 
 	[Fact]
@@ -224,6 +229,10 @@ public class PvPTests
 			Assert.Equal(ArmyManager.Swordsman.LevelAndGold[4].Attack, troop.AttackValue);
 			Assert.Equal(ArmyManager.Swordsman.LevelAndGold[4].Live, troop.LiveValue);
 			Assert.NotEqual(ArmyManager.Swordsman.LevelAndGold[1].Live, troop.LiveValue);
+			GlobalVar.myRenkou = 3;
+			troop.Renkou = 2;
+			troop.StartCoroutine(troop.doDeath());
+			Assert.Equal(3, GlobalVar.myRenkou);
 			Assert.Empty(PlayerLoop.Errors);
 		}
 	}
@@ -235,7 +244,9 @@ public class PvPTests
 		PvP.OProtection = 5;
 		Battle("E");
 		Peer("revOMag", "Protection");
-		PlayerLoop.Run(1f);
+		PlayerLoop.Run(3f);
+		Peer("revOMag", "Protection"); // again: its shield lasts its own 5 s
+		PlayerLoop.Run(3f);
 		Assert.Equal(9999f, PvP.ChatManage["Leonidas"].DefenseValue);
 		Assert.NotEqual(9999f, PvP.ChatManage["LeonidasE"].DefenseValue);
 		Assert.Empty(PlayerLoop.Errors);

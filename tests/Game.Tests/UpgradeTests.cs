@@ -110,7 +110,7 @@ public class UpgradeTests
 	public void HeroUpgradePaysSavesAndUnlocksSkill()
 	{
 		Host.Start();
-		Cams();
+		UICamera cam = Cams(), sec = Host.Make<UICamera>("SecCamera");
 		Panel<UnlockedPanl>("UI/UnlockedPanl");
 		GameObject tit = Panel<TitLeoAndSkillUpgrade>("UI/TitLeo");
 		GameManager._Leonidas.setValue(2);
@@ -130,6 +130,11 @@ public class UpgradeTests
 		Assert.Equal(1, GlobalVar.Mag_MagicArrowLevel);
 		Assert.Equal(1, Open<UnlockedPanl>("UnlockedPanl").thetype);
 		Assert.Equal(1, PlayerPrefs.GetInt("Mag_MagicArrowLevel"));
+		// Closing the unlock panel gives input back to both cameras it turned off.
+		Assert.False(cam.enabled || sec.enabled);
+		Open<UnlockedPanl>("UnlockedPanl").SendMessage("doBack");
+		PlayerLoop.Run(0.7f);
+		Assert.True(cam.enabled && sec.enabled);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
@@ -173,10 +178,16 @@ public class UpgradeTests
 		Host.Start();
 		Cams();
 		GameObject tit = Panel<TitLeoAndSkillUpgrade>("UI/TitLeo");
+		GlobalVar.Mag_MagicArrowLevel = 0;
+		SikillitemScript row = Make<SikillitemScript>("arrow", s => { s.thisMag = MagicEnum.MagicArrow; s.theobj = tit; });
+		Assert.False(row.hideupbtn.activeSelf);
+		// Unlocked while the screen was left.
+		row.gameObject.SetActive(false);
 		GlobalVar.Mag_MagicArrowLevel = 1;
 		MagicManager.setMagValue();
+		row.gameObject.SetActive(true);
+		Assert.True(row.hideupbtn.activeSelf);
 		GlobalVar.myGold = MagicManager.MagicArrow.needGlod + 5;
-		SikillitemScript row = Make<SikillitemScript>("arrow", s => { s.thisMag = MagicEnum.MagicArrow; s.theobj = tit; });
 		row.SendMessage("OnClick");
 		PlayerLoop.Frame();
 		TitLeoAndSkillUpgrade up = Open<TitLeoAndSkillUpgrade>("TitLeo");
@@ -221,17 +232,20 @@ public class UpgradeTests
 		Host.Start();
 		Cams();
 		GameObject tit = Panel<TitCastleUpgrade>("UI/TitCastle");
+		CastleitemScript row = Make<CastleitemScript>("archerTower", c => { c.thisItm = CastleEnum.ArcherTower; c.theobj = tit; });
+		Assert.Equal("MAX", row.lv.text); // squashed while locked
 		GlobalVar.ArcherTowerLever = -1;
 		CastleManager.setCasValue();
 		GlobalVar.myGold = 1000;
-		CastleitemScript row = Make<CastleitemScript>("archerTower", c => { c.thisItm = CastleEnum.ArcherTower; c.theobj = tit; });
-		PlayerLoop.Frame();
+		PlayerLoop.Run(0.2f);
 		Assert.Equal("FbuyBtnCN", row.buybbtnbg.spriteName);
+		Assert.Equal(new Vector3(1, 1, 1), row.lv.transform.localScale);
 		row.SendMessage("OnClick");
 		PlayerLoop.Frame();
 		TitCastleUpgrade up = Open<TitCastleUpgrade>("TitCastle");
 		Assert.Equal("1", up.lvF.text);
 		Assert.Equal("300", up.upgload.text);
+		Press(up);
 		Press(up);
 		PlayerLoop.Run(1.1f);
 		Assert.Equal(700, GlobalVar.myGold);
@@ -271,7 +285,8 @@ public class UpgradeTests
 		GlobalVar.Arm_Pikeman = 1;
 		ArmyManager.setValue();
 		GameObject buy = Host.Inactive("buyitems");
-		SelecttroopsScript sel = Make<SelecttroopsScript>("selecttroops", s => s.nextObj = buy);
+		UISprite bg = Host.Make<UISprite>("zebg");
+		SelecttroopsScript sel = Make<SelecttroopsScript>("selecttroops", s => { s.nextObj = buy; s.zebg = bg.gameObject.AddComponent<AlphaST>(); });
 		SelectunitsScript sw = Make<SelectunitsScript>("cardSw", u => u.thischarer = CharecterEnum.Swordsman);
 		SelectunitsScript pk = Make<SelectunitsScript>("cardPk", u => u.thischarer = CharecterEnum.Pikeman);
 		SelectAnScript slot = Make<SelectAnScript>("slot0", a => a.weizhi = 0);
@@ -286,6 +301,10 @@ public class UpgradeTests
 		Assert.Equal(CharecterEnum.Swordsman, GlobalVar.An2);
 		Assert.Equal((int)CharecterEnum.Pikeman, PlayerPrefs.GetInt("An1"));
 		Assert.True(buy.activeSelf);
+		PlayerLoop.Run(1f);
+		sel.SendMessage("doBack");
+		PlayerLoop.Run(0.55f);
+		Assert.Equal(1f, bg.color.a);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

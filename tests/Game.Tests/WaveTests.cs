@@ -353,7 +353,7 @@ public class WaveTests
 		GlobalVar.isable = true;
 		Test_CreatE t = Host.Inactive("Test_CreatE").AddComponent<Test_CreatE>();
 		t.allcount = 3;
-		t.knightE = t.knightE1 = t.knightE2 = t.knightE3 = t.knightE4 = Lane.Unit("KuLouA", "E", 0, true).gameObject;
+		t.knightE = t.knightE1 = t.knightE2 = t.knightE3 = t.knightE4 = Lane.Unit("KuLouA", "", 0, true).gameObject;
 		t.knightArmored_Swordsman = t.knightRoyal_Guards = Lane.Unit("Swordsman", "S", 0, true).gameObject;
 		t.knightArmored_Swordsman.tag = "Player";
 		t.gameObject.SetActive(true);
@@ -361,6 +361,7 @@ public class WaveTests
 		GameObject[] side = GameObject.FindGameObjectsWithTag("Player");
 		Assert.InRange(side.Length, 3, 4);
 		int foes = GameObject.FindGameObjectsWithTag("PlayerE").Length;
+		foreach (GameObject g in GameObject.FindGameObjectsWithTag("PlayerE")) Assert.Equal("E", g.GetComponent<CharecterBaseScript>().myZY);
 		PlayerLoop.Run(3f);
 		Assert.Equal(foes, GameObject.FindGameObjectsWithTag("PlayerE").Length);
 		foreach (GameObject g in side) Object.Destroy(g);
