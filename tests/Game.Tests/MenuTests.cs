@@ -6,8 +6,8 @@ using prime31;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 to 8 and 29: the main menu's modes, options, the coin shop, reset, free coins, ads and
-// leaderboards; and the achievement panel's "go" to the main camera.
+// The main menu's modes, options, the coin shop, reset, free coins, ads and leaderboards; and the
+// achievement panel's "go" to the main camera.
 public class MenuTests
 {
 	static GameObject Child(GameObject parent, string name)

@@ -4,7 +4,7 @@ using prime31;
 using UnityEngine;
 using Xunit;
 
-// Job 28: the PvP match through the GameCenter stand-in; the test plays the peer.
+// The PvP match through the GameCenter stand-in; the test plays the peer.
 public class PvPTests
 {
 	// The item screen in PvP mode, with its PvP object waiting for a match.
