@@ -5,20 +5,20 @@ using UnityEngine;
 /// </summary>
 public class AlphaST : MonoBehaviour
 {
-		UISprite th;
-		tk2dAnimatedSprite tth;
-		Color thcolr;
+		UISprite uiSprite;
+		tk2dAnimatedSprite tkSprite;
+		Color baseColor;
 		// Use this for initialization
 		void Start ()
 		{
 				if (gameObject.GetComponent("UISprite") != null) {
-						th = (UISprite)gameObject.GetComponent ("UISprite");
+						uiSprite = (UISprite)gameObject.GetComponent ("UISprite");
 	
-						thcolr = th.color;
+						baseColor = uiSprite.color;
 				} else if (gameObject.GetComponent("tk2dAnimatedSprite") != null) {
-						tth = (tk2dAnimatedSprite)gameObject.GetComponent ("tk2dAnimatedSprite");
+						tkSprite = (tk2dAnimatedSprite)gameObject.GetComponent ("tk2dAnimatedSprite");
 		
-						thcolr = tth.color;
+						baseColor = tkSprite.color;
 
 						}
 
@@ -39,10 +39,10 @@ public class AlphaST : MonoBehaviour
 	
 		
 
-				if (th != null) {
-						th.color = new Color (thcolr.r, thcolr.g, thcolr.b, val);
-				} else if (tth != null) {
-						tth.color = new Color (thcolr.r, thcolr.g, thcolr.b, val);
+				if (uiSprite != null) {
+						uiSprite.color = new Color (baseColor.r, baseColor.g, baseColor.b, val);
+				} else if (tkSprite != null) {
+						tkSprite.color = new Color (baseColor.r, baseColor.g, baseColor.b, val);
 				}
 		
 		

@@ -18,7 +18,7 @@ public class BuyCoinsBtn : MonoBehaviour {
 	
 	void OnClick () {
 		
-		GlobalVar.shopObj = (GameObject)Instantiate(Resources.Load("UI/ShopPanl")) as GameObject;
+		GlobalVar.shopObj = (GameObject)Instantiate(Resources.Load("UI/ShopPanl"));
 		
 	}
 	

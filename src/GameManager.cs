@@ -267,13 +267,13 @@ public class GameManager : MonoBehaviour
 		GlobalVar.GM_CollectedSilver = loadInt("GM_CollectedSilver", GlobalVar.GM_CollectedSilver);
 	}
 
-	static int loadInt(string key, int now)
+	static int loadInt(string key, int fallback)
 	{
 		if (PlayerPrefs.HasKey(key))
 		{
 			return PlayerPrefs.GetInt(key);
 		}
-		return now;
+		return fallback;
 	}
 
 	/// <summary>

@@ -5,22 +5,22 @@ using System.Collections;
 /// Makes the object pulse forever between 60% and 100% of its starting scale, 0.3 s each way.
 /// </summary>
 public class gantanhao : MonoBehaviour {
-	private Vector3 nowScale;
+	private Vector3 startScale;
 	// Use this for initialization
 	void Awake () {
-		nowScale = transform.localScale;
+		startScale = transform.localScale;
 	}
 	/// <summary>
 	/// Awake has kept the starting scale before the first OnEnable.
 	/// </summary>
 	void OnEnable (){
-		StartCoroutine(refreshValue());
+		StartCoroutine(pulse());
 	}
-	IEnumerator refreshValue(){
-		iTween.ScaleTo(gameObject,nowScale * 0.6f, 0.3f);
+	IEnumerator pulse(){
+		iTween.ScaleTo(gameObject,startScale * 0.6f, 0.3f);
 		yield return new WaitForSeconds(0.3f);
-		iTween.ScaleTo(gameObject,nowScale, 0.3f);
+		iTween.ScaleTo(gameObject,startScale, 0.3f);
 		yield return new WaitForSeconds(0.3f);
-		StartCoroutine(refreshValue());
+		StartCoroutine(pulse());
 	}
 }

@@ -4,12 +4,12 @@ using UnityEngine;
 /// Replaces this object's sprite with the localized image for the key in thetext.
 /// </summary>
 public class getLoactiontextScript : MonoBehaviour {
-    UISprite tx;
+    UISprite sprite;
     public string thetext;
     void Start()
     {
-        tx = (UISprite)gameObject.GetComponent("UISprite");
-        tx.spriteName = GlobalVar.gLanguageStr(thetext);
+        sprite = (UISprite)gameObject.GetComponent("UISprite");
+        sprite.spriteName = GlobalVar.gLanguageStr(thetext);
     }
 
 
