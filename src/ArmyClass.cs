@@ -15,8 +15,8 @@ public class ArmyClass
 	public int useYD;
 	public int useYK;
 	public Dictionary<int,ArmyLeverAndGold> LevelAndGold = new Dictionary<int, ArmyLeverAndGold>();
-	public ArmyClass(CharecterEnum magt)
+	public ArmyClass(CharecterEnum type)
 	{
-		this.itm = magt;
+		this.itm = type;
 	}
 }

@@ -13,8 +13,8 @@ public class CastleClass
 	public int unlockwv;
 	public int MAXLV;
 	public Dictionary<int,CastleLeverAndGold> LevelAndGold = new Dictionary<int, CastleLeverAndGold>();
-	public CastleClass(CastleEnum magt)
+	public CastleClass(CastleEnum type)
 	{
-		this.casItm = magt;
+		this.casItm = type;
 	}
 }

@@ -165,86 +165,86 @@ public class CastleManager : MonoBehaviour
         ArcherTower.LevelAndGold.Add(archer10.L, archer10);
 
         //魔法塔	    BUFF为法师攻击
-        CastleLeverAndGold archer0F = new CastleLeverAndGold();
+        CastleLeverAndGold witch0 = new CastleLeverAndGold();
         // Mirrors the archer tower's -1 entry: same attack as level 1 (60), with a cost of 3580
         // against 6820.
-        archer0F.L = -1;
-        archer0F.Attack = 60;
-        archer0F.needGold = 3580;
-        WitchTower.LevelAndGold.Add(archer0F.L, archer0F);
-        CastleLeverAndGold archer1F = new CastleLeverAndGold();
-        archer1F.L = 1;
-        archer1F.Attack = 60;
-        archer1F.needGold = 6820;
-        WitchTower.LevelAndGold.Add(archer1F.L, archer1F);
-        CastleLeverAndGold archer2F = new CastleLeverAndGold();
-        archer2F.L = 2;
-        archer2F.Attack = 76;
-        archer2F.needGold = 7900;
-        WitchTower.LevelAndGold.Add(archer2F.L, archer2F);
-        CastleLeverAndGold archer3F = new CastleLeverAndGold();
-        archer3F.L = 3;
-        archer3F.Attack = 92;
-        archer3F.needGold = 9100;
-        WitchTower.LevelAndGold.Add(archer3F.L, archer3F);
-        CastleLeverAndGold archer4F = new CastleLeverAndGold();
-        archer4F.L = 4;
-        archer4F.Attack = 108;
-        archer4F.needGold = 12100;
-        WitchTower.LevelAndGold.Add(archer4F.L, archer4F);
-        CastleLeverAndGold archer5F = new CastleLeverAndGold();
-        archer5F.L = 5;
-        archer5F.Attack = 125;
-        archer5F.needGold = 16800;
-        WitchTower.LevelAndGold.Add(archer5F.L, archer5F);
-        CastleLeverAndGold archer6F = new CastleLeverAndGold();
-        archer6F.L = 6;
-        archer6F.Attack = 155;
-        archer6F.needGold = 20900;
-        WitchTower.LevelAndGold.Add(archer6F.L, archer6F);
-        CastleLeverAndGold archer7F = new CastleLeverAndGold();
-        archer7F.L = 7;
-        archer7F.Attack = 171;
-        archer7F.needGold = 24800;
-        WitchTower.LevelAndGold.Add(archer7F.L, archer7F);
-        CastleLeverAndGold archer8F = new CastleLeverAndGold();
-        archer8F.L = 8;
-        archer8F.Attack = 188;
-        archer8F.needGold = 31750;
-        WitchTower.LevelAndGold.Add(archer8F.L, archer8F);
-        CastleLeverAndGold archer9F = new CastleLeverAndGold();
-        archer9F.L = 9;
-        archer9F.Attack = 210;
-        archer9F.needGold = 40000;
-        WitchTower.LevelAndGold.Add(archer9F.L, archer9F);
-        CastleLeverAndGold archer10F = new CastleLeverAndGold();
-        archer10F.L = 10;
-        archer10F.Attack = 235;
-        archer10F.needGold = 99999999;
-        WitchTower.LevelAndGold.Add(archer10F.L, archer10F);
+        witch0.L = -1;
+        witch0.Attack = 60;
+        witch0.needGold = 3580;
+        WitchTower.LevelAndGold.Add(witch0.L, witch0);
+        CastleLeverAndGold witch1 = new CastleLeverAndGold();
+        witch1.L = 1;
+        witch1.Attack = 60;
+        witch1.needGold = 6820;
+        WitchTower.LevelAndGold.Add(witch1.L, witch1);
+        CastleLeverAndGold witch2 = new CastleLeverAndGold();
+        witch2.L = 2;
+        witch2.Attack = 76;
+        witch2.needGold = 7900;
+        WitchTower.LevelAndGold.Add(witch2.L, witch2);
+        CastleLeverAndGold witch3 = new CastleLeverAndGold();
+        witch3.L = 3;
+        witch3.Attack = 92;
+        witch3.needGold = 9100;
+        WitchTower.LevelAndGold.Add(witch3.L, witch3);
+        CastleLeverAndGold witch4 = new CastleLeverAndGold();
+        witch4.L = 4;
+        witch4.Attack = 108;
+        witch4.needGold = 12100;
+        WitchTower.LevelAndGold.Add(witch4.L, witch4);
+        CastleLeverAndGold witch5 = new CastleLeverAndGold();
+        witch5.L = 5;
+        witch5.Attack = 125;
+        witch5.needGold = 16800;
+        WitchTower.LevelAndGold.Add(witch5.L, witch5);
+        CastleLeverAndGold witch6 = new CastleLeverAndGold();
+        witch6.L = 6;
+        witch6.Attack = 155;
+        witch6.needGold = 20900;
+        WitchTower.LevelAndGold.Add(witch6.L, witch6);
+        CastleLeverAndGold witch7 = new CastleLeverAndGold();
+        witch7.L = 7;
+        witch7.Attack = 171;
+        witch7.needGold = 24800;
+        WitchTower.LevelAndGold.Add(witch7.L, witch7);
+        CastleLeverAndGold witch8 = new CastleLeverAndGold();
+        witch8.L = 8;
+        witch8.Attack = 188;
+        witch8.needGold = 31750;
+        WitchTower.LevelAndGold.Add(witch8.L, witch8);
+        CastleLeverAndGold witch9 = new CastleLeverAndGold();
+        witch9.L = 9;
+        witch9.Attack = 210;
+        witch9.needGold = 40000;
+        WitchTower.LevelAndGold.Add(witch9.L, witch9);
+        CastleLeverAndGold witch10 = new CastleLeverAndGold();
+        witch10.L = 10;
+        witch10.Attack = 235;
+        witch10.needGold = 99999999;
+        WitchTower.LevelAndGold.Add(witch10.L, witch10);
 
         //银币基坑  方便计算
-        CastleLeverAndGold cg1F = new CastleLeverAndGold();
+        CastleLeverAndGold yinbi1 = new CastleLeverAndGold();
         // Attack is left at its default here, and setCasValue never reads Attack for this
         // building.
-        cg1F.L = 1;
+        yinbi1.L = 1;
 
-        cg1F.needGold = 10000;
-        YinbiBase.LevelAndGold.Add(cg1F.L, cg1F);
+        yinbi1.needGold = 10000;
+        YinbiBase.LevelAndGold.Add(yinbi1.L, yinbi1);
 
-        CastleLeverAndGold cg2F = new CastleLeverAndGold();
-        cg2F.L = 2;
+        CastleLeverAndGold yinbi2 = new CastleLeverAndGold();
+        yinbi2.L = 2;
 
-        cg2F.needGold = 50000;
-        YinbiBase.LevelAndGold.Add(cg2F.L, cg2F);
+        yinbi2.needGold = 50000;
+        YinbiBase.LevelAndGold.Add(yinbi2.L, yinbi2);
 
 
-        CastleLeverAndGold cg3F = new CastleLeverAndGold();
-        cg3F.L = 3;
+        CastleLeverAndGold yinbi3 = new CastleLeverAndGold();
+        yinbi3.L = 3;
 
         // Level 3 is the cap (MAXLV 3), so its cost is 0 rather than a high value.
-        cg3F.needGold = 0;
-        YinbiBase.LevelAndGold.Add(cg3F.L, cg3F);
+        yinbi3.needGold = 0;
+        YinbiBase.LevelAndGold.Add(yinbi3.L, yinbi3);
 
         setCasValue();
     }

@@ -279,7 +279,7 @@ public class CastleitemScript : MonoBehaviour
 	{	
 
 		if (ico.spriteName != "Mag_unlockico") {
-			GameObject cc = ((GameObject)Instantiate (theobj)) as GameObject;			
+			GameObject cc = (GameObject)Instantiate (theobj);			
 			trgt = (TitCastleUpgrade)cc.GetComponent ("TitCastleUpgrade");
 			trgt.initType = ttpye;
 		}

@@ -18,9 +18,9 @@ public class ItemClass
     public int MAXLV;
     public Dictionary<int, ItemLeverAndGold> LevelAndGold = new Dictionary<int, ItemLeverAndGold>();
 
-    public ItemClass(ItemEnum magt)
+    public ItemClass(ItemEnum type)
     {
-        this.itm = magt;
+        this.itm = type;
     }
 }
 public class ItemLeverAndGold

@@ -222,7 +222,7 @@ public class ItemitemScript : MonoBehaviour
 	 void OnClick ()
 	{
 		if (ico.spriteName != "Mag_unlockico") {
-			GameObject cc = ((GameObject)Instantiate (theobj)) as GameObject;
+			GameObject cc = (GameObject)Instantiate (theobj);
 			trgt = (TitItemUpgrade)cc.GetComponent ("TitItemUpgrade");
 			trgt.initType = ttpye;
 		}

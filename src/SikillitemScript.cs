@@ -239,7 +239,7 @@ public class SikillitemScript : MonoBehaviour
 	{
 
 		if (ico.spriteName != "Mag_unlockico") {
-			GameObject cc = ((GameObject)Instantiate (theobj)) as GameObject;			
+			GameObject cc = (GameObject)Instantiate (theobj);			
 			trgt = (TitLeoAndSkillUpgrade)cc.GetComponent ("TitLeoAndSkillUpgrade");
 			trgt.initType = ttpye;
 			
