@@ -12,7 +12,7 @@ public class ItemUpBtn : MonoBehaviour
 	void OnClick ()
 	{
 		
-		GameObject cc = ((GameObject)Instantiate (theobj)) as GameObject;
+		GameObject cc = (GameObject)Instantiate (theobj);
 		trgt = (TitItemUpgrade)cc.GetComponent ("TitItemUpgrade");
 		trgt.initType = ttpye;
 	}

@@ -16,7 +16,7 @@ public class LeoAndSkillUpBtn : MonoBehaviour
 	
 	void OnClick ()
 	{
-		GameObject cc = ((GameObject)Instantiate (theobj)) as GameObject;
+		GameObject cc = (GameObject)Instantiate (theobj);
 		trgt = (TitLeoAndSkillUpgrade)cc.GetComponent ("TitLeoAndSkillUpgrade");
 		trgt.initType = ttpye;
 	}

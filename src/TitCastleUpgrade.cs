@@ -72,7 +72,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 		buybg.spriteName=upgradebg;
 		// The building's needGold and attackValue are read as they stand now; after an upgrade
 		// setCasValue is called before anything reads them again.
-		if(initType==0){
+		if(initType==(int)CastleEnum.CastleGate){
 			hFM.gameObject.SetActive(false);
 			hTM.gameObject.SetActive(false);
 			tioc.spriteName="Hico";
@@ -109,7 +109,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 				buybg.spriteName="okBtn";
 				upgload.gameObject.SetActive(false);
 			}
-		}else if(initType==1){
+		}else if(initType==(int)CastleEnum.RenKou){
 			hFM.gameObject.SetActive(false);
 			hTM.gameObject.SetActive(false);
 			tioc.spriteName="RKico";
@@ -138,7 +138,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 				buybg.spriteName="okBtn";
 				upgload.gameObject.SetActive(false);
 			}
-		}else if(initType==2){
+		}else if(initType==(int)CastleEnum.ArcherTower){
 			hFM.gameObject.SetActive(false);
 			hTM.gameObject.SetActive(false);
 			if(GlobalVar.myGold<CastleManager.ArcherTower.needGold){
@@ -184,7 +184,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 				buybg.spriteName="okBtn";
 				upgload.gameObject.SetActive(false);
 			}
-		}else if(initType==3){
+		}else if(initType==(int)CastleEnum.WitchTower){
 			hFM.gameObject.SetActive(false);
 			hTM.gameObject.SetActive(false);
 			if(GlobalVar.myGold<CastleManager.WitchTower.needGold){
@@ -227,7 +227,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 				buybg.spriteName="okBtn";
 				upgload.gameObject.SetActive(false);
 			}
-		}else if(initType==4){
+		}else if(initType==(int)CastleEnum.Prolificacy){
 			hFM.gameObject.SetActive(false);
 			hTM.gameObject.SetActive(false);
 			tioc.gameObject.SetActive(false);
@@ -276,7 +276,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 		// A tap while the panel is closing does nothing, so one panel upgrades once.
 		if(isclosing)
 			return;
-		if(initType==0){
+		if(initType==(int)CastleEnum.CastleGate){
 			if(GlobalVar.myGold>=CastleManager.CastleGate.needGold&&GlobalVar.CastleGateLever<MAXLV){
 				// Gold is taken before the level rises, and setCasValue runs before saving, so the
 				// saved slot holds the new level and cost together.
@@ -291,7 +291,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 			}else{
 				closeTit();
 			} 
-		}else if(initType==1){
+		}else if(initType==(int)CastleEnum.RenKou){
 			if(GlobalVar.myGold>=CastleManager.Renkou.needGold&&GlobalVar.RenkouLever<MAXLV){
 				GlobalVar.myGold-=CastleManager.Renkou.needGold;
 				GlobalVar.RenkouLever++;
@@ -304,7 +304,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 			}else{
 				closeTit();
 			}
-		}else if(initType==2){
+		}else if(initType==(int)CastleEnum.ArcherTower){
 			if(GlobalVar.myGold>=CastleManager.ArcherTower.needGold&&GlobalVar.ArcherTowerLever<MAXLV){
 				GlobalVar.myGold-=CastleManager.ArcherTower.needGold;
 				// Buying an unbuilt tower at -1 sets it straight to level 1, not 0, matching the
@@ -322,7 +322,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 			}else{
 				closeTit();
 			}
-		}else if(initType==3){
+		}else if(initType==(int)CastleEnum.WitchTower){
 			if(GlobalVar.myGold>=CastleManager.WitchTower.needGold&&GlobalVar.WitchTowerLever<MAXLV){
 				GlobalVar.myGold-=CastleManager.WitchTower.needGold;
 				if(GlobalVar.WitchTowerLever==-1)
@@ -338,7 +338,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 			}else{
 				closeTit();
 			}
-		}else if(initType==4){
+		}else if(initType==(int)CastleEnum.Prolificacy){
 			if(GlobalVar.myGold>=CastleManager.YinbiBase.needGold&&GlobalVar.YinbiLeverBase<MAXLV){
 				GlobalVar.myGold-=CastleManager.YinbiBase.needGold;
 				GlobalVar.YinbiLeverBase++;

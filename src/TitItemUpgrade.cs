@@ -63,7 +63,7 @@ public class TitItemUpgrade : MonoBehaviour {
 	IEnumerator refreshValue(){
 		// Each pass starts from the button's own art, kept in Start.
 		buybg.spriteName=upgradebg;
-		if(initType==0){
+		if(initType==(int)ItemEnum.iMysteryWater){
 			hFM.gameObject.SetActive(false);
 			hTM.gameObject.SetActive(false);
 			tioc.spriteName="Micoadd";
@@ -94,7 +94,7 @@ public class TitItemUpgrade : MonoBehaviour {
 				buybg.spriteName="okBtn";
 				upgload.gameObject.SetActive(false);
 			}
-		}else if(initType==1){
+		}else if(initType==(int)ItemEnum.iFlurry){
 			tioc.spriteName="Hjicoadd";
 			tioc1.spriteName="Hjicoadd";
 			hFM.spriteName="Tico";
@@ -129,7 +129,7 @@ public class TitItemUpgrade : MonoBehaviour {
 				buybg.spriteName="okBtn";
 				upgload.gameObject.SetActive(false);
 			}
-		}else if(initType==2){
+		}else if(initType==(int)ItemEnum.iSpartanSouls){
 			tioc.spriteName="Llicoadd";
 			tioc1.spriteName="Llicoadd";
 			hFM.spriteName="Tico";
@@ -160,7 +160,7 @@ public class TitItemUpgrade : MonoBehaviour {
 				buybg.spriteName="okBtn";
 				upgload.gameObject.SetActive(false);
 			}
-		}else if(initType==3){
+		}else if(initType==(int)ItemEnum.iStandby){
 			// Standby shows only its name and current level; it has no cost, no next-level stats
 			// and no upgrade path.
 			tioc.gameObject.SetActive(false);
@@ -182,7 +182,7 @@ public class TitItemUpgrade : MonoBehaviour {
 				buybg.spriteName="okBtn";
 				upgload.gameObject.SetActive(false);
 			}
-		}else if(initType==4){
+		}else if(initType==(int)ItemEnum.iBoulder){
 			hFM.gameObject.SetActive(false);
 			hTM.gameObject.SetActive(false);
 			if(GlobalVar.myGold<ItemManager.iBoulder.needGold){
@@ -232,7 +232,7 @@ public class TitItemUpgrade : MonoBehaviour {
 		// A tap while the panel is closing does nothing, so one panel upgrades once.
 		if(isclosing)
 			return;
-		if(initType==0){
+		if(initType==(int)ItemEnum.iMysteryWater){
 			if(GlobalVar.myGold>=ItemManager.iMysteryWater.needGold&&GlobalVar.Itm_MysteryWaterLevel<MAXLV){
 				GlobalVar.myGold-=ItemManager.iMysteryWater.needGold;
 				// Items go up by one from their current level with no -1 case, unlike the towers.
@@ -249,7 +249,7 @@ public class TitItemUpgrade : MonoBehaviour {
 				closeTit();
 			}
 		}
-		if(initType==1){
+		if(initType==(int)ItemEnum.iFlurry){
 			if(GlobalVar.myGold>=ItemManager.iFlurry.needGold&&GlobalVar.Itm_FlurryLevel<MAXLV){
 				GlobalVar.myGold-=ItemManager.iFlurry.needGold;
 				GlobalVar.Itm_FlurryLevel++;
@@ -263,7 +263,7 @@ public class TitItemUpgrade : MonoBehaviour {
 				closeTit();
 			}
 		}
-		if(initType==2){
+		if(initType==(int)ItemEnum.iSpartanSouls){
 			if(GlobalVar.myGold>=ItemManager.iSpartanSouls.needGold&&GlobalVar.Itm_SpartanSoulsLevel<MAXLV){
 				GlobalVar.myGold-=ItemManager.iSpartanSouls.needGold;
 				GlobalVar.Itm_SpartanSoulsLevel++;
@@ -278,10 +278,10 @@ public class TitItemUpgrade : MonoBehaviour {
 			}
 		}
 		// Standby cannot be upgraded here; the button only closes the panel.
-		if(initType==3){
+		if(initType==(int)ItemEnum.iStandby){
 			closeTit();
 		}
-		if(initType==4){
+		if(initType==(int)ItemEnum.iBoulder){
 			if(GlobalVar.myGold>=ItemManager.iBoulder.needGold&&GlobalVar.Itm_BoulderLevel<MAXLV){
 				GlobalVar.myGold-=ItemManager.iBoulder.needGold;
 				GlobalVar.Itm_BoulderLevel++;

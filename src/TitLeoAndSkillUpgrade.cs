@@ -78,18 +78,18 @@ public class TitLeoAndSkillUpgrade : MonoBehaviour
 
         AS=(AudioSource)GameObject.Find("UI Root (2D)").GetComponent("AudioSource");
 
-        StartCoroutine(rf());
+        StartCoroutine(refreshLoop());
     }
     /// <summary>
     /// Refreshes once a second for as long as the panel lives, so the gold check reacts after coins
     /// are bought in the shop panel on top. Each pass starts a new coroutine instead of looping,
     /// and Destroy ends the chain.
     /// </summary>
-    IEnumerator rf()
+    IEnumerator refreshLoop()
     {
         refreshValue();
         yield return new WaitForSeconds(1);
-        StartCoroutine(rf());
+        StartCoroutine(refreshLoop());
     }
 
     void refreshValue()

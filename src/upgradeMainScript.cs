@@ -26,11 +26,11 @@ public class upgradeMainScript : MonoBehaviour {
 	private upgradeRightScript rt;
 	public AlphaST f1;
 	public AlphaST f2;
-	private Vector3 t;
-	private Vector3 l;
-	private Vector3 f;
-	private Vector3 r;
-	private Vector3 leo;
+	private Vector3 topPos;
+	private Vector3 leftPos;
+	private Vector3 footPos;
+	private Vector3 rightPos;
+	private Vector3 leoPos;
 	public GameObject bigClass1;
 	public GameObject bigClass2;
 	public GameObject bigClass3;
@@ -57,11 +57,11 @@ public class upgradeMainScript : MonoBehaviour {
 		}
 		// The resting positions are saved once here. OnEnable snaps back to them, because MoveTo
 		// on exit leaves the panels off screen.
-		t = Top.transform.position;
-		l = Left.transform.position;
-		f = Foot.transform.position;
-		r = Right.transform.position;
-		leo = leoCP.transform.position;
+		topPos = Top.transform.position;
+		leftPos = Left.transform.position;
+		footPos = Foot.transform.position;
+		rightPos = Right.transform.position;
+		leoPos = leoCP.transform.position;
 		canclick = false;
 		bigClass1.SetActive(false);
 		bigClass2.SetActive(false);
@@ -76,11 +76,11 @@ public class upgradeMainScript : MonoBehaviour {
 		// Clicks stay blocked during the entrance, and dolater(8) unlocks them just after the 1 s
 		// slide.
 		canclick = false;
-		Top.transform.position = t;
-		Left.transform.position = l;
-		Foot.transform.position = f;
-		Right.transform.position = r;
-		leoCP.transform.position = leo;
+		Top.transform.position = topPos;
+		Left.transform.position = leftPos;
+		Foot.transform.position = footPos;
+		Right.transform.position = rightPos;
+		leoCP.transform.position = leoPos;
 		iTween.MoveFrom(Top,iTween.Hash("y",1,"time",1,"EaseType","easeInOutQuad"));
 		// Foot takes 2 s while the others take 1 s, so clicks unlock at 1.1 s, before Foot has
 		// settled.

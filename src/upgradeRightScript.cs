@@ -19,10 +19,10 @@ public class upgradeRightScript : MonoBehaviour {
 	public UIScrollBar armscr;
 	public UIScrollBar casscr;
 	public UIScrollBar itmscr;	
-	private Vector3 leo;
-	private Vector3 Arm;
-	private Vector3 Cas;
-	private Vector3 Ite;
+	private Vector3 leoPos;
+	private Vector3 armPos;
+	private Vector3 casPos;
+	private Vector3 itmPos;
 	/// <summary>
 	/// Each view's localPosition is captured relative to BaseCamera, because that is the parent it
 	/// has when shown. The views are then parked.
@@ -32,10 +32,10 @@ public class upgradeRightScript : MonoBehaviour {
 		ArmiesClipView.transform.parent = BaseCamera.transform;
 		CastleClipView.transform.parent = BaseCamera.transform;
 		ItemsClipView.transform.parent = BaseCamera.transform;
-		leo = LeonidasSkillClipView.transform.localPosition; 
-		Arm = ArmiesClipView.transform.localPosition;
-		Cas = CastleClipView.transform.localPosition;
-		Ite = ItemsClipView.transform.localPosition;
+		leoPos = LeonidasSkillClipView.transform.localPosition; 
+		armPos = ArmiesClipView.transform.localPosition;
+		casPos = CastleClipView.transform.localPosition;
+		itmPos = ItemsClipView.transform.localPosition;
 		LeonidasSkillClipView.transform.parent = part1.transform;
 		ArmiesClipView.transform.parent = part2.transform;
 		CastleClipView.transform.parent = part3.transform;
@@ -68,7 +68,7 @@ public class upgradeRightScript : MonoBehaviour {
 			LeonidasSkillClipView.transform.parent = BaseCamera.transform;
 			// This restores the camera-relative position captured in Awake, undoing any drift
 			// while the view was parked.
-			LeonidasSkillClipView.transform.localPosition = leo;
+			LeonidasSkillClipView.transform.localPosition = leoPos;
 			part1.SetActive(true);
 			ArmiesClipView.transform.parent = part2.transform;
 			part2.SetActive(false);
@@ -80,7 +80,7 @@ public class upgradeRightScript : MonoBehaviour {
 			LeonidasSkillClipView.transform.parent = part1.transform;
 			part1.SetActive(false);
 			ArmiesClipView.transform.parent = BaseCamera.transform;
-			ArmiesClipView.transform.localPosition = Arm;
+			ArmiesClipView.transform.localPosition = armPos;
 			part2.SetActive(true);
 			CastleClipView.transform.parent = part3.transform;
 			part3.SetActive(false);
@@ -92,7 +92,7 @@ public class upgradeRightScript : MonoBehaviour {
 			ArmiesClipView.transform.parent = part2.transform;
 			part2.SetActive(false);
 			CastleClipView.transform.parent = BaseCamera.transform;
-			CastleClipView.transform.localPosition = Cas;
+			CastleClipView.transform.localPosition = casPos;
 			part3.SetActive(true);
 			ItemsClipView.transform.parent = part4.transform;
 			part4.SetActive(false);
@@ -104,7 +104,7 @@ public class upgradeRightScript : MonoBehaviour {
 			CastleClipView.transform.parent = part3.transform;
 			part3.SetActive(false);
 			ItemsClipView.transform.parent = BaseCamera.transform;
-			ItemsClipView.transform.localPosition = Ite;
+			ItemsClipView.transform.localPosition = itmPos;
 			part4.SetActive(true);
 		}
 	}
