@@ -131,46 +131,46 @@ public class BuyItemsitem : MonoBehaviour
 	
 
 	/// <summary>
-	/// Returns whether cunt more of this item can be bought. When NowMode is -1, stock is also
+	/// Returns whether count more of this item can be bought. When NowMode is -1, stock is also
 	/// capped at 10 (5 for Boulder), and any other item is refused. In other modes only gold is
 	/// checked.
 	/// </summary>
-	bool checkcanbuy(int cunt){
+	bool checkcanbuy(int count){
 		if (GlobalVar.NowMode!=-1) {
 			// Cost is count times unit price: 3 at 50 gold needs at least 150.
-			if (GlobalVar.myGold >= cunt*usegd) {
+			if (GlobalVar.myGold >= count*usegd) {
 				
 				return true;
 			}else{
 				return false;
 			}
 		}else{
-			if (GlobalVar.myGold >= cunt*usegd) {
+			if (GlobalVar.myGold >= count*usegd) {
 				
 					if (thisItm==ItemEnum.iMysteryWater) {
 						// The cap counts what is already held: holding 8 and buying 3 gives 11,
 						// which is over 10, so it is refused.
-						if ( GlobalVar.Itm_MysteryWaterCount +cunt > 10) {
+						if ( GlobalVar.Itm_MysteryWaterCount +count > 10) {
 							
 							return false;
 						}
 					}else if (thisItm==ItemEnum.iFlurry) {
-						if ( GlobalVar.Itm_FlurryCount + cunt > 10) {
+						if ( GlobalVar.Itm_FlurryCount + count > 10) {
 							
 							return false;
 						}
 					}else if (thisItm==ItemEnum.iSpartanSouls) {
-						if ( GlobalVar.Itm_SpartanSoulsCount + cunt > 10) {
+						if ( GlobalVar.Itm_SpartanSoulsCount + count > 10) {
 							
 							return false;
 						}
 					}else if (thisItm==ItemEnum.iStandby) {
-						if ( GlobalVar.Itm_StandbyCount + cunt > 10) {
+						if ( GlobalVar.Itm_StandbyCount + count > 10) {
 							
 							return false;
 						}
 					}else if (thisItm==ItemEnum.iBoulder) {
-						if ( GlobalVar.Itm_BoulderCount + cunt> 5) {
+						if ( GlobalVar.Itm_BoulderCount + count> 5) {
 
 							return false;
 						}

@@ -11,7 +11,7 @@ public class SelecttroopsScript : MonoBehaviour {
 	
 	public GameObject backObj,nextObj;
 	
-	Vector3 t,l,f;
+	Vector3 topPos,leftPos,footPos;
 	public UILabel nowW;
 	// Use this for initialization
 	void Awake () {
@@ -21,9 +21,9 @@ public class SelecttroopsScript : MonoBehaviour {
 		{
 			top.transform.position=new Vector3(0,-0.1f ,0);
 		}
-		t=top.transform.position;
-		l=left.transform.position;
-		f=foot.transform.position;
+		topPos=top.transform.position;
+		leftPos=left.transform.position;
+		footPos=foot.transform.position;
 		// Rebuilt from An1..An5 on every Awake, so unsaved picks from a previous visit are
 		// dropped.
 		GlobalVar.selectTroopTep.Clear();
@@ -78,9 +78,9 @@ public class SelecttroopsScript : MonoBehaviour {
 	/// would tween from the wrong place.
 	/// </summary>
 	void OnEnable(){
-		top.transform.position=t;
-		foot.transform.position=f;
-		left.transform.position=l;
+		top.transform.position=topPos;
+		foot.transform.position=footPos;
+		left.transform.position=leftPos;
 		iTween.MoveFrom(top,iTween.Hash("y",1,"time",1,"EaseType","easeInOutQuad"));
 		iTween.MoveFrom(foot,iTween.Hash("y",-1,"time",1,"EaseType","easeInOutQuad"));
 		iTween.MoveFrom(left,iTween.Hash("x",-3,"time",1,"EaseType","easeInOutQuad"));
@@ -102,9 +102,9 @@ public class SelecttroopsScript : MonoBehaviour {
 	/// </summary>
 	public void backfrombuy(){
 		Debug.Log("d");
-		  top.transform.position=t;
-		foot.transform.position=f;
-		left.transform.position=l;
+		  top.transform.position=topPos;
+		foot.transform.position=footPos;
+		left.transform.position=leftPos;
 		iTween.MoveFrom(top,iTween.Hash("y",1,"time",1,"EaseType","easeInOutQuad"));
 		iTween.MoveFrom(foot,iTween.Hash("y",-1,"time",1,"EaseType","easeInOutQuad"));
 		iTween.MoveFrom(left,iTween.Hash("x",-3,"time",1,"EaseType","easeInOutQuad"));

@@ -26,7 +26,7 @@ public class SelectunitsScript : MonoBehaviour {
 		base.StartCoroutine(refreshValue());
 		// Checked before the stats are filled, so the card is greyed out at once if the troop is
 		// already picked.
-		cgt();
+		checkCanSelect();
 		if(thischarer==CharecterEnum.Swordsman)
 		{
 			ndYD.text=ArmyManager.Swordsman.useYD.ToString();
@@ -126,7 +126,7 @@ public class SelectunitsScript : MonoBehaviour {
 	/// Polls every 0.5 s so the card re-enables after its troop is removed in SelectAnScript.
 	/// </summary>
 	IEnumerator refreshValue(){
-		cgt();
+		checkCanSelect();
 		yield return new WaitForSeconds(0.5f);
 		base.StartCoroutine(refreshValue());
 	}
@@ -140,7 +140,7 @@ public class SelectunitsScript : MonoBehaviour {
 	/// A troop is selectable only if it is not already in the list; also refreshes the button
 	/// colour to match.
 	/// </summary>
-	bool cgt(){
+	bool checkCanSelect(){
 
 		canselet=true;
 		foreach(CharecterEnum c in GlobalVar.selectTroopTep)
@@ -160,7 +160,7 @@ public class SelectunitsScript : MonoBehaviour {
 	{
 		if(isDown)
 		{
-			if(cgt())
+			if(checkCanSelect())
 			{
 				if(canselet)
 				{
@@ -172,7 +172,7 @@ public class SelectunitsScript : MonoBehaviour {
 					canselet=false;
 					// Greys the card out right after adding so a second press cannot add a
 					// duplicate.
-					cgt();
+					checkCanSelect();
 					}
 					else
 					{

@@ -10,7 +10,7 @@ public class buyitemsScript : MonoBehaviour {
 	public AlphaST zebg;
 	public SelecttroopsScript backObj;
 	
-	Vector3 t,l,f,r;
+	Vector3 topPos,leftPos,footPos,rightPos;
 	public UILabel nowW;
 	// Use this for initialization
 	void Awake () {
@@ -18,10 +18,10 @@ public class buyitemsScript : MonoBehaviour {
 		{
 			top.transform.position=new Vector3(0,-0.1f ,0);
 		}
-		t=top.transform.position;
-		l=left.transform.position;
-		f=foot.transform.position;
-		r=right.transform.position;
+		topPos=top.transform.position;
+		leftPos=left.transform.position;
+		footPos=foot.transform.position;
+		rightPos=right.transform.position;
 		
 		if(GlobalVar.NowMode==1)
 		{
@@ -50,10 +50,10 @@ public class buyitemsScript : MonoBehaviour {
     /// Positions are reset first so MoveFrom starts from home even after a slide-out.
     /// </summary>
     public void doin(){
-	  top.transform.position=t;
-		foot.transform.position=f;
-		left.transform.position=l;
-		right.transform.position=r;
+	  top.transform.position=topPos;
+		foot.transform.position=footPos;
+		left.transform.position=leftPos;
+		right.transform.position=rightPos;
 		iTween.MoveFrom(top,iTween.Hash("y",1,"time",1,"EaseType","easeInOutQuad"));
 		iTween.MoveFrom(foot,iTween.Hash("y",-1.2,"time",1,"EaseType","easeInOutQuad"));
 		iTween.MoveFrom(left,iTween.Hash("x",-3,"time",1,"EaseType","easeInOutQuad"));

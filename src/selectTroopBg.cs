@@ -33,25 +33,25 @@ public class selectTroopBg : MonoBehaviour {
     public CharecterBaseScript QiShi;
     public CharecterBaseScript BianFu;
     public CharecterBaseScript GuaiWu;
-    GameObject noWave;
-    string t=string.Empty;
+    GameObject wavePrefab;
+    string shownNames=string.Empty;
 	void OnEnable () {
         // Both flags are cleared whenever the preview opens.
         GlobalVar.isable = false;
         GlobalVar.isSwin = false;
 		// Endless modes all read the wave59 prefab but do not call creat, so only normal mode (0)
-		// shows enemies; other modes leave noWave unused.
+		// shows enemies; other modes leave wavePrefab unused.
 		if(GlobalVar.NowMode==1)
 		{
-			noWave=Resources.Load("Wave/wave59") as GameObject;	
+			wavePrefab=Resources.Load("Wave/wave59") as GameObject;	
 		}
 		else if(GlobalVar.NowMode==2||GlobalVar.NowMode==3)
 		{
-				noWave=Resources.Load("Wave/wave59") as GameObject;	
+				wavePrefab=Resources.Load("Wave/wave59") as GameObject;	
 		}	
 		else if(GlobalVar.NowMode==0)
 		{
-		    noWave=Resources.Load("Wave/wave"+GlobalVar.nowWave) as GameObject;	
+		    wavePrefab=Resources.Load("Wave/wave"+GlobalVar.nowWave) as GameObject;	
 		   creat();
 		}
 	}
@@ -59,7 +59,7 @@ public class selectTroopBg : MonoBehaviour {
 	void OnDisable(){
 		// Clearing the seen-names list and children lets the preview rebuild fully on the next
 		// enable.
-		t=string.Empty;
+		shownNames=string.Empty;
 		foreach(Transform c in this.transform)
 	    {
 			GameObject.Destroy(c.gameObject);
@@ -68,15 +68,15 @@ public class selectTroopBg : MonoBehaviour {
 	}
 	
 	void creat(){
-	    foreach (Transform a in noWave.transform)
+	    foreach (Transform a in wavePrefab.transform)
 	    {
 		    foreach (Transform c in a)
 		    {
-			    // Names already spawned are skipped, so each type appears once; t is a comma-ended
+			    // Names already spawned are skipped, so each type appears once; shownNames is a comma-ended
 			    // list, so a whole name is matched.
-			    if (("," + t).IndexOf("," + c.gameObject.name + ",") == -1)
+			    if (("," + shownNames).IndexOf("," + c.gameObject.name + ",") == -1)
 			    {
-	 		       t = t + c.name + ",";
+	 		       shownNames = shownNames + c.name + ",";
 
 			    GameObject thisNpc=GameObject.Instantiate(c.gameObject) as GameObject;
 			    thisNpc.transform.parent=	this.transform;
@@ -87,9 +87,8 @@ public class selectTroopBg : MonoBehaviour {
 					thisNpc.transform.localPosition=new Vector3(UnityEngine.Random.Range(0.14f, 0.28f),ran,ran*10);
 					thisNpc.transform.localScale=new Vector3(0.0260078f,0.05208334f,1);
 					
-					CharecterBaseScript c1=(CharecterBaseScript)thisNpc.GetComponent("CharecterBaseScript");
 					// h is set to 5 on every preview unit.
-					c1.h=5;
+					((CharecterBaseScript)thisNpc.GetComponent("CharecterBaseScript")).h=5;
 						
 			    }
 		    }
