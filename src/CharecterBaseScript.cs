@@ -211,8 +211,7 @@ public class CharecterBaseScript : MonoBehaviour
 						teporiginy =transform.position.y;
 						// A unit placed above 7.6 is drawn lower, by 0.411 times the height above
 						// 7.6, and climbs back later. For example, y 9.6 becomes 8.422.
-						var dd=0.411f*(teporiginy-7.6f)+7.6f;
-						transform.position =new Vector3(transform.position.x, dd, transform.position.z);
+						transform.position =new Vector3(transform.position.x, 0.411f*(teporiginy-7.6f)+7.6f, transform.position.z);
 						
 						//换成这样的方式，落下去
 						StartCoroutine(setSwangshangzoutrue());
@@ -407,19 +406,19 @@ public class CharecterBaseScript : MonoBehaviour
 							// In waves 30–59, each block of ten starts at 1.2, 1.4 or 1.6 and adds
 							// 0.02 per wave. For example, wave 35 gives 1.3x and wave 45 gives
 							// 1.5x. From wave 60 on it is a flat 1.8x.
-							var te =GlobalVar.nowWave %30;
-							LiveValue=LiveValue*(1.2f+0.02f*te);
-							AttackValue=AttackValue*(1.2f+0.02f*te);
+							var wavesIn =GlobalVar.nowWave %30;
+							LiveValue=LiveValue*(1.2f+0.02f*wavesIn);
+							AttackValue=AttackValue*(1.2f+0.02f*wavesIn);
 						}
 						else if(GlobalVar.nowWave>=40 && GlobalVar.nowWave<50) {
-							var te =GlobalVar.nowWave %40;
-							LiveValue=LiveValue*(1.4f+0.02f*te);
-							AttackValue=AttackValue*(1.4f+0.02f*te);
+							var wavesIn =GlobalVar.nowWave %40;
+							LiveValue=LiveValue*(1.4f+0.02f*wavesIn);
+							AttackValue=AttackValue*(1.4f+0.02f*wavesIn);
 						}
 						else if(GlobalVar.nowWave>=50 && GlobalVar.nowWave<60) {
-							var te =GlobalVar.nowWave %50;
-							LiveValue=LiveValue*(1.6f+0.02f*te);
-							AttackValue=AttackValue*(1.6f+0.02f*te);
+							var wavesIn =GlobalVar.nowWave %50;
+							LiveValue=LiveValue*(1.6f+0.02f*wavesIn);
+							AttackValue=AttackValue*(1.6f+0.02f*wavesIn);
 						}
 						else {
 							LiveValue=LiveValue*(1.8f);
@@ -1262,8 +1261,7 @@ public class CharecterBaseScript : MonoBehaviour
 							if(!CanotBehit) {
 								// The chance of being knocked back is atc*0.2/baseLiveValue. For
 								// example, 100 damage against base life 1000 gives about 2%.
-								var tc= Random.Range(0,baseLiveValue);
-								if(tc<atc*0.2) {
+								if(Random.Range(0,baseLiveValue)<atc*0.2) {
 									if(GlobalVar.NowMode!=-1) {
 										doBehit(false);
 									}
@@ -1305,8 +1303,7 @@ public class CharecterBaseScript : MonoBehaviour
 								else {
 									//高光修改
 									if(LiveValue<=GlobalVar.LeonidasLiveValue*0.4f) {
-										var te= Random.Range(0,2);
-										if(te==1) {
+										if(Random.Range(0,2)==1) {
 											tepblood=(GameObject)Instantiate(blood1);
 											tepblood.transform.parent=UImainPanel.transform;
 											tepblood.transform.localPosition=new Vector3(Random.Range(-157,135), Random.Range(-73,120),0);
@@ -1336,8 +1333,7 @@ public class CharecterBaseScript : MonoBehaviour
 									else {
 										//高光修改
 										if(LiveValue<=GlobalVar.LeonidasLiveValue*0.4f) {
-											var te= Random.Range(0,2);
-											if(te==1) {
+											if(Random.Range(0,2)==1) {
 												tepblood=(GameObject)Instantiate(blood1);
 												tepblood.transform.parent=UImainPanel.transform;
 												tepblood.transform.localPosition=new Vector3(Random.Range(-157,135), Random.Range(-73,120),0);
@@ -1360,8 +1356,7 @@ public class CharecterBaseScript : MonoBehaviour
 				else {
 					if(!bianfuable) {
 						//出场动画
-						Vector3 ttt =new Vector3(transform.position.x-2, transform.position.y, transform.position.z-10);
-						GameObject tepbf = (GameObject)Instantiate(bianfuY, ttt, Quaternion.identity);
+						GameObject tepbf = (GameObject)Instantiate(bianfuY, new Vector3(transform.position.x-2, transform.position.y, transform.position.z-10), Quaternion.identity);
 						BianFuY _bu=(BianFuY)tepbf.GetComponent("BianFuY");
 						_bu.doOut();
 						
@@ -1626,8 +1621,7 @@ public class CharecterBaseScript : MonoBehaviour
 		// further to -x than where it left.
 		transform.position=new Vector3(transform.position.x-502, transform.position.y, transform.position.z);
 		
-		Vector3 ttt =new Vector3(transform.position.x-2, transform.position.y, transform.position.z-10);
-		GameObject tepbf = (GameObject)Instantiate(bianfuY, ttt, Quaternion.identity);
+		GameObject tepbf = (GameObject)Instantiate(bianfuY, new Vector3(transform.position.x-2, transform.position.y, transform.position.z-10), Quaternion.identity);
 		BianFuY _bu=(BianFuY)tepbf.GetComponent("BianFuY");
 		_bu.doIn();
 		// From here on beAttack applies damage normally to this BianFu.
@@ -1649,7 +1643,7 @@ public class CharecterBaseScript : MonoBehaviour
 				if(!isshowbar) {
 					isshowbar=true;
 					bloodBar.gameObject.SetActive(true);
-					StartCoroutine(Shbloobar()); //显示血条
+					StartCoroutine(countdownBloodBar()); //显示血条
 				}
 			}
 		}
@@ -1659,7 +1653,7 @@ public class CharecterBaseScript : MonoBehaviour
 				if(!isshowbar) {
 					isshowbar=true;
 					bloodBar.gameObject.SetActive(true);
-					StartCoroutine(Shbloobar()); //显示血条
+					StartCoroutine(countdownBloodBar()); //显示血条
 				}
 			}
 			else{
@@ -1668,18 +1662,18 @@ public class CharecterBaseScript : MonoBehaviour
 					if(!isshowbar) {
 						isshowbar=true;
 						bloodBar.gameObject.SetActive(true);
-						StartCoroutine(Shbloobar()); //显示血条
+						StartCoroutine(countdownBloodBar()); //显示血条
 					}
 				}
 			}
 		}
 	}
 
-	IEnumerator Shbloobar() {
+	IEnumerator countdownBloodBar() {
 		if(bloodBarFlag>0) {
 			bloodBarFlag--;
 			yield return new WaitForSeconds(1f);
-			StartCoroutine(Shbloobar()); //显示血条
+			StartCoroutine(countdownBloodBar()); //显示血条
 		}
 		else{
 			isshowbar=false;
@@ -1714,8 +1708,8 @@ public class CharecterBaseScript : MonoBehaviour
 	
 	RaycastHit hitWarlock;
 	CharecterBaseScript targtWarlock;
-	ArrayList tempi=new ArrayList();//技能对象队列
-	float tmpx;
+	ArrayList woundedIdx=new ArrayList();//技能对象队列
+	float healX;
 	
 	/// <summary>
 	/// Warlock heal. In PvP only the owner runs it. It picks a random wounded ally and sends that
@@ -1741,7 +1735,7 @@ public class CharecterBaseScript : MonoBehaviour
 						}
 					}
 
-					tempi.Clear(); //循环存储需要治疗的英雄集合 begin
+					woundedIdx.Clear(); //循环存储需要治疗的英雄集合 begin
 					RaycastHit[] hits=Physics.RaycastAll(Warlocktep, raytas, AttackDistance,MylayerMask);
 					int i=0;
 					
@@ -1751,7 +1745,7 @@ public class CharecterBaseScript : MonoBehaviour
 						if(targtWarlock.LiveValue<targtWarlock.baseLiveValue) {
 							Debug.Log(targtWarlock.gameObject.name+"TvT"+targtWarlock.LiveValue+"FvF"+targtWarlock.baseLiveValue+"&"+targtWarlock.myZY);
 							i++;
-							tempi.Add(j);
+							woundedIdx.Add(j);
 						}
 					}
 					if(i==0) {
@@ -1769,28 +1763,27 @@ public class CharecterBaseScript : MonoBehaviour
 
 						}
 					}
-					else{//就在tmpx存储一个X 做兵种
-						var ttp=Random.Range(0, tempi.Count);
-						tmpx=hits[(int)tempi[ttp]].transform.position.x; //循环存储需要治疗的英雄集合 end
+					else{//就在healX存储一个X 做兵种
+						healX=hits[(int)woundedIdx[Random.Range(0, woundedIdx.Count)]].transform.position.x; //循环存储需要治疗的英雄集合 end
 						if(GlobalVar.NowMode==-1 && GlobalVar.myZY==myZY) {
-							PvP.sendMwarlockAdd(PvPNo,tmpx.ToString(CultureInfo.InvariantCulture));
+							PvP.sendMwarlockAdd(PvPNo,healX.ToString(CultureInfo.InvariantCulture));
 						}
 						// Flurryincrease is 1 normally, so the cast takes 1.2 s. Flurry sets it to
 						// attackval-1; for example, 1.5 gives 0.6+0.3 = 0.9 s.
 						yield return new WaitForSeconds(0.6f+0.6f*Flurryincrease);
 						//1-咏唱需要时间
 						if(LiveValue>0) {
-							GameObject tat =(GameObject)Instantiate(otherobject, new Vector3(tmpx, 10.03826f, 20f), Quaternion.identity);
-							heailngRitualScript ddt =(heailngRitualScript)tat.GetComponent("heailngRitualScript");
+							GameObject ritualObj =(GameObject)Instantiate(otherobject, new Vector3(healX, 10.03826f, 20f), Quaternion.identity);
+							heailngRitualScript ritual =(heailngRitualScript)ritualObj.GetComponent("heailngRitualScript");
 							// AttackValue is negated because beAttack treats negative values as
 							// healing.
-							ddt.addValue=AttackValue*(-1);
+							ritual.addValue=AttackValue*(-1);
 							if(GlobalVar.NowMode==-1) {
 								if(myZY=="S") {
-									ddt.isS=true;
+									ritual.isS=true;
 								}
 								else{
-									ddt.isS=false;
+									ritual.isS=false;
 								}
 							}
 //2-发起动作
@@ -2286,39 +2279,39 @@ public class CharecterBaseScript : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Clears the named global sound flag after ttime, which lets that sound play again.
+	/// Clears the named global sound flag after delay, which lets that sound play again.
 	/// </summary>
-	public IEnumerator soundFlag(string targetObj, float ttime) {
-		yield return new WaitForSeconds(ttime);
-		if(targetObj=="SdSwordsmanHit")
+	public IEnumerator soundFlag(string flagName, float delay) {
+		yield return new WaitForSeconds(delay);
+		if(flagName=="SdSwordsmanHit")
 		{
 			GlobalVar.SdSwordsmanHit=false;
 		}
-		else if(targetObj=="SdPikemanHit")
+		else if(flagName=="SdPikemanHit")
 		{
 			GlobalVar.SdPikemanHit=false;
 		}
-		else if(targetObj=="SdCavalryHit")
+		else if(flagName=="SdCavalryHit")
 		{
 			GlobalVar.SdCavalryHit=false;
 		}
-		else if(targetObj=="SdArmored_SwordsmanHit")
+		else if(flagName=="SdArmored_SwordsmanHit")
 		{
 			GlobalVar.SdArmored_SwordsmanHit=false;
 		}
-		else if(targetObj=="SdRoyal_GuardsHit")
+		else if(flagName=="SdRoyal_GuardsHit")
 		{
 			GlobalVar.SdRoyal_GuardsHit=false;
 		}
-		else if(targetObj=="SdRoyal_KnightHit")
+		else if(flagName=="SdRoyal_KnightHit")
 		{
 			GlobalVar.SdRoyal_KnightHit=false;
 		}
-		else if(targetObj=="SdArcherHit")
+		else if(flagName=="SdArcherHit")
 		{
 			GlobalVar.SdArcherHit=false;
 		}
-		else if(targetObj=="SdWitchHit")
+		else if(flagName=="SdWitchHit")
 		{
 			GlobalVar.SdWitchHit=false;
 		}
