@@ -25,8 +25,8 @@ public class HEROScript : MonoBehaviour {
     public GameObject pvpjiantou;
     Vector3 playerScreen;
     Touch playertouch;
-    GameObject tteee;
-    tk2dAnimatedSprite tteeetep;
+    GameObject shieldEff;
+    tk2dAnimatedSprite shieldSprite;
     int protectionCast;
     void Start()
     {
@@ -109,8 +109,7 @@ public class HEROScript : MonoBehaviour {
             }
             else
             {
-                string sttp = "STOP#";
-                PvP.sendMHero(sttp + mytrans.position.x.ToString(CultureInfo.InvariantCulture));
+                PvP.sendMHero("STOP#" + mytrans.position.x.ToString(CultureInfo.InvariantCulture));
 
             }
         }
@@ -296,18 +295,18 @@ public class HEROScript : MonoBehaviour {
             else if (flg == "Protection")
             {
                 // A previous shield is removed first so only one shield effect exists.
-                if (tteee != null)
+                if (shieldEff != null)
                 {
-                    Destroy(tteee);
+                    Destroy(shieldEff);
                 }
                 yield return new WaitForSeconds(0.1f);
-                tteee = (GameObject)Instantiate(ProtectionEff, new Vector3(transform.position.x - 0.01824713f, transform.position.y + 2.355404f, transform.position.z), Quaternion.identity);
-                tteeetep = (tk2dAnimatedSprite)tteee.GetComponent("tk2dAnimatedSprite");
+                shieldEff = (GameObject)Instantiate(ProtectionEff, new Vector3(transform.position.x - 0.01824713f, transform.position.y + 2.355404f, transform.position.z), Quaternion.identity);
+                shieldSprite = (tk2dAnimatedSprite)shieldEff.GetComponent("tk2dAnimatedSprite");
                 // Starts transparent; HPBar0Tween fades alpha to 1 over 0.5 s.
-                tteeetep.color = new Color(255, 255, 255, 0);
+                shieldSprite.color = new Color(255, 255, 255, 0);
                 iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 0.5, "onUpdate", "HPBar0Tween"));
-                iTween.ScaleFrom(tteee, new Vector3(8, 8, 1), 0.4f);
-                tteee.transform.parent = transform;
+                iTween.ScaleFrom(shieldEff, new Vector3(8, 8, 1), 0.4f);
+                shieldEff.transform.parent = transform;
                 // A huge defense stands in for invulnerability during the shield, for
                 // PvP.OProtection seconds.
                 heroBase.DefenseValue = 9999;
@@ -318,15 +317,15 @@ public class HEROScript : MonoBehaviour {
                     yield break;
                 heroBase.DefenseValue = 0;
 
-                iTween.ScaleTo(tteee, new Vector3(6, 6, 1), 0.12f);
+                iTween.ScaleTo(shieldEff, new Vector3(6, 6, 1), 0.12f);
                 // Fades out over 0.2 s, then vodone1 destroys the effect.
                 iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.2, "onUpdate", "HPBar0Tween", "onComplete", "vodone1"));
             }
     }
     public IEnumerator doHeroMagic(MagicEnum mag)
     { 
-        // Value 0 is the wild attack; it sets h to 20 and stops the hero's enemy-catching routine.
-        if (((int)mag) == 0)
+        // The wild attack sets h to 20 and stops the hero's enemy-catching routine.
+        if (mag == MagicEnum.WildAttack)
         {
             heroBase.h = 20;
             heroBase.StopCoroutine("catchemeny");
@@ -337,7 +336,7 @@ public class HEROScript : MonoBehaviour {
             // Outside network mode the arrow is never flagged by side.
             if (GlobalVar.NowMode != -1)
             {
-                GameObject dd = (GameObject)Instantiate(MagicArrowBall, new Vector3(transform.position.x + 0.2f, transform.position.y + 2, transform.position.z), Quaternion.identity);
+                Instantiate(MagicArrowBall, new Vector3(transform.position.x + 0.2f, transform.position.y + 2, transform.position.z), Quaternion.identity);
 
             }
             else
@@ -381,17 +380,17 @@ public class HEROScript : MonoBehaviour {
         }
         else if (mag == MagicEnum.Protection)
         {
-            if (tteee != null)
+            if (shieldEff != null)
             {
-                Destroy(tteee);
+                Destroy(shieldEff);
             }
             yield return new WaitForSeconds(0.1f);
-            tteee = (GameObject)Instantiate(ProtectionEff, new Vector3(transform.position.x - 0.01824713f, transform.position.y + 2.355404f, transform.position.z), Quaternion.identity);
-            tteeetep = (tk2dAnimatedSprite)tteee.GetComponent("tk2dAnimatedSprite");
-            tteeetep.color = new Color(255, 255, 255, 0);
+            shieldEff = (GameObject)Instantiate(ProtectionEff, new Vector3(transform.position.x - 0.01824713f, transform.position.y + 2.355404f, transform.position.z), Quaternion.identity);
+            shieldSprite = (tk2dAnimatedSprite)shieldEff.GetComponent("tk2dAnimatedSprite");
+            shieldSprite.color = new Color(255, 255, 255, 0);
             iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 0.5, "onUpdate", "HPBar0Tween"));
-            iTween.ScaleFrom(tteee, new Vector3(8, 8, 1), 0.4f);
-            tteee.transform.parent = transform;
+            iTween.ScaleFrom(shieldEff, new Vector3(8, 8, 1), 0.4f);
+            shieldEff.transform.parent = transform;
             heroBase.DefenseValue = 9999;
             // The protection attackValue is used as the shield duration in seconds. A later cast
             // takes over the shield and its end.
@@ -401,17 +400,17 @@ public class HEROScript : MonoBehaviour {
                 yield break;
             heroBase.DefenseValue = 0;
 
-            iTween.ScaleTo(tteee, new Vector3(6, 6, 1), 0.12f);
+            iTween.ScaleTo(shieldEff, new Vector3(6, 6, 1), 0.12f);
             iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.2, "onUpdate", "HPBar0Tween", "onComplete", "vodone1"));
         }
     }
     void HPBar0Tween(float val)
     {
-        tteeetep.color = new Color(255, 255, 255, val);
+        shieldSprite.color = new Color(255, 255, 255, val);
     }
     void vodone1()
     {
-        Destroy(tteee);
+        Destroy(shieldEff);
     }
     /// <summary>
     /// Picks the button instance for the current screen layout; forpad false uses the 960 variant.

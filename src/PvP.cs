@@ -216,8 +216,8 @@ public class PvP : MonoBehaviour {
 		
 		OCastleGate=float.Parse(tat[2], CultureInfo.InvariantCulture);
 		
-		float otheranumber=float.Parse(tat[0], CultureInfo.InvariantCulture);
-		if(otheranumber>initsuiji){
+		float otherDraw=float.Parse(tat[0], CultureInfo.InvariantCulture);
+		if(otherDraw>initsuiji){
 			GlobalVar.myZY="S";
 			PvPNoNow=0;
 		}else{
@@ -225,7 +225,7 @@ public class PvP : MonoBehaviour {
 			PvPNoNow=1000000;
 		}
 		
-		if(otheranumber==initsuiji){
+		if(otherDraw==initsuiji){
 			// An equal draw is drawn again and sent.
 			initsuiji=Random.Range(0.11f,10.1f);
 			StartCoroutine("initSide");
@@ -463,9 +463,9 @@ public class PvP : MonoBehaviour {
 		GameCenterMultiplayerBinding.sendMessageToAllPeers(thisname,"revOStandbycel",pvpno,false);
 	}
 	void revOStandbycel(string ac){
-		GameObject[] staywaitindecide=GameObject.FindGameObjectsWithTag("Standby");
+		GameObject[] standbys=GameObject.FindGameObjectsWithTag("Standby");
 		StandByPrefab tmpsbp;
-		foreach(GameObject t in staywaitindecide){
+		foreach(GameObject t in standbys){
 			tmpsbp=(StandByPrefab)t.GetComponent("StandByPrefab");
 			if(HeroOther.myZY=="S"&&tmpsbp.isS){
 				Destroy(tmpsbp.gameObject);
@@ -480,20 +480,20 @@ public class PvP : MonoBehaviour {
 		GameCenterMultiplayerBinding.sendMessageToAllPeers(thisname,"revOStandby",pvpno+"#"+x,false);
 	}
 	IEnumerator revOStandby(string ac){
-		GameObject iFlurryprefab=(GameObject)Resources.Load("item/StandByPrefab");
+		GameObject standbyPrefab=(GameObject)Resources.Load("item/StandByPrefab");
 		
 		string[] rst=ac.Split('#');
 		float itx=float.Parse(rst[1], CultureInfo.InvariantCulture);
 		HeroOther.h=21;
 		yield return new WaitForSeconds(0.1f);
 		if(HeroOther.myZY=="S"){
-			GameObject dd=(GameObject)Instantiate(iFlurryprefab, new Vector3(itx,8.282307f,0), Quaternion.identity);
+			GameObject dd=(GameObject)Instantiate(standbyPrefab, new Vector3(itx,8.282307f,0), Quaternion.identity);
 			dd.gameObject.audio.mute=true;
 			StandByPrefab repdd=(StandByPrefab)dd.GetComponent("StandByPrefab");
 			repdd.isS=true;
 			standbylist[rst[0]]=repdd;
 		}else{
-			GameObject dd=(GameObject)Instantiate(iFlurryprefab,new Vector3(itx,8.282307f,0), Quaternion.identity);
+			GameObject dd=(GameObject)Instantiate(standbyPrefab,new Vector3(itx,8.282307f,0), Quaternion.identity);
 			dd.gameObject.audio.mute=true;
 			StandByPrefab repdd=(StandByPrefab)dd.GetComponent("StandByPrefab");
 			repdd.isS=false;
@@ -508,13 +508,13 @@ public class PvP : MonoBehaviour {
 		if(ac=="iBoulder"){
 			HeroOther.h=21;
 			yield return new WaitForSeconds(0.1f);
-			GameObject boutep=(GameObject)Resources.Load("item/Boulder");
+			GameObject boulderPrefab=(GameObject)Resources.Load("item/Boulder");
 			if(HeroOther.myZY=="S"){
-				GameObject dd=(GameObject)Instantiate(boutep, new Vector3(-19f,6.648936f,0), Quaternion.identity);
+				GameObject dd=(GameObject)Instantiate(boulderPrefab, new Vector3(-19f,6.648936f,0), Quaternion.identity);
 				Boulder tepdd=(Boulder)dd.GetComponent("Boulder");
 				tepdd.isS=true;
 			}else{
-				GameObject dd=(GameObject)Instantiate(boutep, new Vector3(71f,6.648936f,0), Quaternion.identity);
+				GameObject dd=(GameObject)Instantiate(boulderPrefab, new Vector3(71f,6.648936f,0), Quaternion.identity);
 				dd.transform.localScale=new Vector3(-1,1,1);
 				Boulder tepdd=(Boulder)dd.GetComponent("Boulder");
 				tepdd.isS=false;
@@ -522,26 +522,26 @@ public class PvP : MonoBehaviour {
 		}else if(ac=="iFlurry"){
 			HeroOther.h=21;
 			yield return new WaitForSeconds(0.1f);
-			GameObject iFlurryprefab=(GameObject)Resources.Load("item/pentagramRitual");
+			GameObject flurryPrefab=(GameObject)Resources.Load("item/pentagramRitual");
 			if(HeroOther.myZY=="S"){
-				GameObject dd=(GameObject)Instantiate(iFlurryprefab, HeroOther.transform.position, Quaternion.identity);
+				GameObject dd=(GameObject)Instantiate(flurryPrefab, HeroOther.transform.position, Quaternion.identity);
 				FurryScript tepdd=(FurryScript)dd.GetComponent("FurryScript");
 				tepdd.isS=true;
 			}else{
-				GameObject dd=(GameObject)Instantiate(iFlurryprefab, HeroOther.transform.position, Quaternion.identity);
+				GameObject dd=(GameObject)Instantiate(flurryPrefab, HeroOther.transform.position, Quaternion.identity);
 				FurryScript tepdd=(FurryScript)dd.GetComponent("FurryScript");
 				tepdd.isS=false;
 			}
 		}else if(ac=="iSpartanSouls"){
 			HeroOther.h=21;
 			yield return new WaitForSeconds(0.1f);
-			GameObject iFlurryprefab=(GameObject)Resources.Load("item/SpartanSouls");
+			GameObject soulsPrefab=(GameObject)Resources.Load("item/SpartanSouls");
 			if(HeroOther.myZY=="S"){
-				GameObject dd=(GameObject)Instantiate(iFlurryprefab, HeroOther.transform.position, Quaternion.identity);
+				GameObject dd=(GameObject)Instantiate(soulsPrefab, HeroOther.transform.position, Quaternion.identity);
 				SpartanSoulsScript tepdd=(SpartanSoulsScript)dd.GetComponent("SpartanSoulsScript");
 				tepdd.isS=true;
 			}else{
-				GameObject dd=(GameObject)Instantiate(iFlurryprefab, HeroOther.transform.position, Quaternion.identity);
+				GameObject dd=(GameObject)Instantiate(soulsPrefab, HeroOther.transform.position, Quaternion.identity);
 				SpartanSoulsScript tepdd=(SpartanSoulsScript)dd.GetComponent("SpartanSoulsScript");
 				tepdd.isS=false;
 			}

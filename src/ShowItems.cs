@@ -178,20 +178,20 @@ public class ShowItems : MonoBehaviour {
 		}
 		hero.h=21;
 		yield return new WaitForSeconds(0.1f);
-		GameObject dd;
+		GameObject spawned;
 		if(thisitem==ItemEnum.iBoulder){
-			dd=(GameObject)Instantiate(Resources.Load("item/Boulder"),new Vector3(isS?-19f:71f,6.648936f,0),Quaternion.identity);
-			if(!isS) dd.transform.localScale=new Vector3(-1,1,1);
-			((Boulder)dd.GetComponent("Boulder")).isS=isS;
+			spawned=(GameObject)Instantiate(Resources.Load("item/Boulder"),new Vector3(isS?-19f:71f,6.648936f,0),Quaternion.identity);
+			if(!isS) spawned.transform.localScale=new Vector3(-1,1,1);
+			((Boulder)spawned.GetComponent("Boulder")).isS=isS;
 		}else if(thisitem==ItemEnum.iFlurry){
-			dd=(GameObject)Instantiate(Resources.Load("item/pentagramRitual"),leo.transform.position,Quaternion.identity);
-			((FurryScript)dd.GetComponent("FurryScript")).isS=isS;
+			spawned=(GameObject)Instantiate(Resources.Load("item/pentagramRitual"),leo.transform.position,Quaternion.identity);
+			((FurryScript)spawned.GetComponent("FurryScript")).isS=isS;
 		}else if(thisitem==ItemEnum.iSpartanSouls){
-			dd=(GameObject)Instantiate(Resources.Load("item/SpartanSouls"),leo.transform.position,Quaternion.identity);
-			((SpartanSoulsScript)dd.GetComponent("SpartanSoulsScript")).isS=isS;
+			spawned=(GameObject)Instantiate(Resources.Load("item/SpartanSouls"),leo.transform.position,Quaternion.identity);
+			((SpartanSoulsScript)spawned.GetComponent("SpartanSoulsScript")).isS=isS;
 		}else{
-			dd=(GameObject)Instantiate(Resources.Load("item/StandByPrefab"),new Vector3(x,8.282307f,0),Quaternion.identity);
-			((StandByPrefab)dd.GetComponent("StandByPrefab")).isS=isS;
+			spawned=(GameObject)Instantiate(Resources.Load("item/StandByPrefab"),new Vector3(x,8.282307f,0),Quaternion.identity);
+			((StandByPrefab)spawned.GetComponent("StandByPrefab")).isS=isS;
 		}
 	}
 	

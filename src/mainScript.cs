@@ -27,8 +27,8 @@ public class mainScript : MonoBehaviour {
 	public GameObject leftAndFoot;
 	public GameObject startobj;
 	public GameObject endobj;
-	private Vector3 tepnow;
-	private Vector3 tepnown;
+	private Vector3 leftLimitPos;
+	private Vector3 rightLimitPos;
 
 	public loading loading; //加载UI
 	private int Screenwith; //分辨率宽度
@@ -40,7 +40,7 @@ public class mainScript : MonoBehaviour {
 	private float thplayxplus; //角色移动位置+2的位置正好是摄像机中央 用该变量来抵消x轴的位移
 	private float lastDirectionpostionx; //lastDirectionpostion.x  此方法会减少取值次数 提高性能
 	private float mytransformx;		     //mytransform.x
-	int hrcout;
+	int heartCount;
 	void ProcessAuthentication( bool success )
 	{
 		if( success ){
@@ -57,18 +57,18 @@ public class mainScript : MonoBehaviour {
 		mytransform= transform;
 		// The start and end markers are converted to screen space and offset by the camera's own
 		// screen position to get the left and right camera limits in world space.
-		Vector3 se=camera.WorldToScreenPoint(startobj.transform.position);
-		Vector3 se2=camera.WorldToScreenPoint(endobj.transform.position);
-		Debug.Log(se2);
-		Vector3 ch=camera.WorldToScreenPoint(mytransform.position);
-		ch=new Vector3(ch.x+se.x,ch.y,ch.z);
+		Vector3 startScreen=camera.WorldToScreenPoint(startobj.transform.position);
+		Vector3 endScreen=camera.WorldToScreenPoint(endobj.transform.position);
+		Debug.Log(endScreen);
+		Vector3 leftScreen=camera.WorldToScreenPoint(mytransform.position);
+		leftScreen=new Vector3(leftScreen.x+startScreen.x,leftScreen.y,leftScreen.z);
 
-		Vector3 ch2=camera.WorldToScreenPoint(mytransform.position);
-		ch2=new Vector3(se2.x-ch2.x,ch.y,ch.z);
+		Vector3 rightScreen=camera.WorldToScreenPoint(mytransform.position);
+		rightScreen=new Vector3(endScreen.x-rightScreen.x,leftScreen.y,leftScreen.z);
 
-		tepnow=camera.ScreenToWorldPoint(ch);
-		tepnown=camera.ScreenToWorldPoint(ch2);
-		mytransform.position=tepnow;
+		leftLimitPos=camera.ScreenToWorldPoint(leftScreen);
+		rightLimitPos=camera.ScreenToWorldPoint(rightScreen);
+		mytransform.position=leftLimitPos;
 		tps=new Vector3(mytransform.position.x,transform.position.y,mytransform.position.z);
 		tps.y=10f;
 		tps.z=-20f;
@@ -133,8 +133,8 @@ public class mainScript : MonoBehaviour {
 			maxarea_add=maxarea1024_add-2;
 		}
 		// Right limit is kept 1 unit short of the end marker.
-		maxarea=tepnow.x;
-		maxarea_add=tepnown.x-1;
+		maxarea=leftLimitPos.x;
+		maxarea_add=rightLimitPos.x-1;
 		transform.position=new Vector3(maxarea,transform.position.y,transform.position.z);
 
 		if(GlobalVar.NowMode==0){
@@ -226,20 +226,20 @@ public class mainScript : MonoBehaviour {
 		iTween.AudioTo(GlobalVar.bgMusic.gameObject,0.6f,1f,5f);
 
 		if(GlobalVar.NowMode==-1){
-			hrcout=0;
+			heartCount=0;
 			PvP.heartflag=0;
 			StartCoroutine(pvpheart());
 			PvP.pvpreportpvptimes();
-			string uurl;
-			uurl=pingHost;
+			string host;
+			host=pingHost;
 			if(GlobalVar.language==Language.Chinese){
-				uurl=pingHostChinese;
+				host=pingHostChinese;
 			}
 			// Resolves a public host once, off the main thread, so the heartbeat can ping it and
 			// tell whether the local network itself is down. A failed lookup leaves an empty
 			// address, which answers no ping, as a network that is down.
-			System.Net.Dns.BeginGetHostAddresses(uurl, delegate(System.IAsyncResult r) {
-				try { System.Net.IPAddress[] ip2 = System.Net.Dns.EndGetHostAddresses(r); ip=ip2[0].ToString(); }
+			System.Net.Dns.BeginGetHostAddresses(host, delegate(System.IAsyncResult r) {
+				try { System.Net.IPAddress[] addrs = System.Net.Dns.EndGetHostAddresses(r); ip=addrs[0].ToString(); }
 				catch (System.Exception) { ip=string.Empty; }
 			}, null);
 		}
@@ -249,7 +249,7 @@ public class mainScript : MonoBehaviour {
 	/// match; otherwise it sends a heartbeat and reschedules itself.
 	/// </summary>
 	public IEnumerator pvpheart(){
-		hrcout+=1;
+		heartCount+=1;
 		PvP.heartflag+=1;
 #region iosclient
 		yield return new WaitForSeconds(1f);
@@ -257,14 +257,14 @@ public class mainScript : MonoBehaviour {
 			if(GlobalVar.isable){
 				// After more than 50 beats a ping decides who dropped; with fewer beats the local
 				// player is assumed to have disconnected.
-				if(hrcout>50){
-					Ping ds=new Ping(ip);
+				if(heartCount>50){
+					Ping ping=new Ping(ip);
 					yield return new WaitForSeconds(2f);
-					Debug.Log(ds.isDone+"H"+ds.time+"F"+ds.ip);
+					Debug.Log(ping.isDone+"H"+ping.time+"F"+ping.ip);
 					// Ping time under 5 is treated as the local side being disconnected and the
 					// local player loses; otherwise the opponent is taken to have left and the
 					// local player wins.
-					if(ds.time<5){
+					if(ping.time<5){
 						if(GlobalVar.myZY=="S"){
 							GlobalVar.isSwin=false;
 							GlobalVar.isable=false;
@@ -284,7 +284,7 @@ public class mainScript : MonoBehaviour {
 						EtceteraBinding.showAlertWithTitleMessageAndButton("Network error!","Player disconnected!", "Close");
 					}
 					Instantiate(Resources.Load("UI/TitWaveOver"));
-					ds.DestroyPing();
+					ping.DestroyPing();
 					GameCenterMultiplayerBinding.disconnectFromMatch();
 				}else{
 					if(GlobalVar.myZY=="S"){
