@@ -40,7 +40,7 @@ public class TitWaveOverScript : MonoBehaviour
 	/// <summary>
 	/// While ads are shown, the OK button stays hidden for six seconds.
 	/// </summary>
-	System.Collections.IEnumerator s(){
+	System.Collections.IEnumerator showOkBtnLater(){
 
 
 		yield return new WaitForSeconds(6);
@@ -61,7 +61,7 @@ public class TitWaveOverScript : MonoBehaviour
 		if (GlobalVar.showadv == 1) {
 						
 						okBtn.SetActive (false);
-						StartCoroutine (s ());
+						StartCoroutine (showOkBtnLater ());
 				}
 
 
@@ -293,7 +293,7 @@ public class TitWaveOverScript : MonoBehaviour
 		}
 
 				// StartCoroutine runs refreash up to its first yield, so ToTalGolds is already set
-				// when origined reads it below.
+				// when creditedGolds reads it below.
 				StartCoroutine (refreash ());
 
 		if (GlobalVar.isopenJT == 1) {
@@ -312,9 +312,9 @@ public class TitWaveOverScript : MonoBehaviour
 				}
 			
 
-			// origined is the amount credited now. donext adds the difference if the total changes
+			// creditedGolds is the amount credited now. donext adds the difference if the total changes
 			// before the player continues.
-			origined = ToTalGolds;
+			creditedGolds = ToTalGolds;
 
 				// The wave number moves on before donext runs, so a win on wave 1 sends the player
 				// back to "battle".
@@ -457,8 +457,8 @@ public	GameObject okBtn;
 
 
 
-				// lasted holds the latest total for donext to settle against origined.
-				lasted = ToTalGolds;
+				// latestGolds holds the latest total for donext to settle against creditedGolds.
+				latestGolds = ToTalGolds;
 
 				yield return new WaitForSeconds (1);
 		
@@ -473,12 +473,12 @@ public	GameObject okBtn;
 
 
 	
-int origined=0;
-	int lasted=0;
+int creditedGolds=0;
+	int latestGolds=0;
 
 		/// <summary>
 		/// isget makes a second call only close the panel, so gold is not settled twice. Example:
-		/// origined 500 and lasted 1000 add 500 to myGold.
+		/// creditedGolds 500 and latestGolds 1000 add 500 to myGold.
 		/// </summary>
 		void donext ()
 		{
@@ -487,9 +487,9 @@ int origined=0;
 
 								isget = true;
 
-				if(origined!=lasted){
+				if(creditedGolds!=latestGolds){
 
-				GlobalVar.myGold =GlobalVar.myGold-origined+lasted;
+				GlobalVar.myGold =GlobalVar.myGold-creditedGolds+latestGolds;
 					GameManager.saveslot ();
 
 						}
@@ -564,7 +564,6 @@ int origined=0;
 		int getAwardsGlod (int nwave)
 		{
 
-				int index;
 		
 				int[] zbGlodsArr = new int[71];
 		
@@ -649,9 +648,8 @@ int origined=0;
 			zbGlodsArr [68] = 100000;
 			zbGlodsArr [69] = 100000;
 			zbGlodsArr [70] = 100000;
-			index = zbGlodsArr [nwave];
+			return zbGlodsArr [nwave];
 
-				return index;
 		}
 
 

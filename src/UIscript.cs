@@ -26,29 +26,29 @@ public class LevelUpScript : MonoBehaviour {
 		thisuisprite = (UISprite)gameObject.GetComponent ("UISprite");
 		// The colour cycle repeats every 0.6 s until the object is destroyed at 3.5 s, before the
 		// 4 s rise finishes.
-		StartCoroutine (c());
-		StartCoroutine (f());
+		StartCoroutine (cycleColor());
+		StartCoroutine (riseAndDestroy());
 	}
-	private IEnumerator f(){
+	private IEnumerator riseAndDestroy(){
 		iTween.MoveTo (gameObject, iTween.Hash ("y", transform.position.y + 20, "EaseType", "easeOutQuad", "time", 4));
 		yield return new WaitForSeconds (3.5F);
 		Destroy (gameObject);
 	}
-	private IEnumerator s(){
+	private IEnumerator pulseScale(){
 		iTween.ScaleTo (gameObject, orgsto, 0.08f);
 		yield return new WaitForSeconds (0.08F);
 		iTween.ScaleTo (gameObject, orgs, 0.08f);
 		yield return new WaitForSeconds (0.08F);
-		StartCoroutine (s ());
+		StartCoroutine (pulseScale ());
 	}
-	private IEnumerator c(){
+	private IEnumerator cycleColor(){
 		thisuisprite.color = new Color (1F,0.6313726F,0.01568628F,1F);
 		yield return new WaitForSeconds (0.2F);
 		thisuisprite.color = new Color (0.7019608F,1F,0F,1F);
 		yield return new WaitForSeconds (0.2F);
 		thisuisprite.color = new Color (1F,1F,1F,1F);
 		yield return new WaitForSeconds (0.2F);
-		StartCoroutine (c ());
+		StartCoroutine (cycleColor ());
 	}
 	private void Update() {
 	}
@@ -58,7 +58,7 @@ public class HeroBloodScript : MonoBehaviour {
 	public UISprite bloodBar;
 	Color redcolor = Color.red;
 	Color greencolor = Color.green;
-	CharecterBaseScript HeroScript;
+	CharecterBaseScript heroBase;
 	float addpersec;
 	private void Start() {
 		// The regen rate comes from the max life at startup. A later change to the max doesn't
@@ -66,12 +66,12 @@ public class HeroBloodScript : MonoBehaviour {
 		addpersec = GlobalVar.LeonidasLiveValue * 0.03f;
 		bloodBar.color = greencolor;
 		if (GlobalVar.NowMode != -1) {
-			HeroScript = (CharecterBaseScript)GameObject.Find ("Leonidas").GetComponent ("CharecterBaseScript");
+			heroBase = (CharecterBaseScript)GameObject.Find ("Leonidas").GetComponent ("CharecterBaseScript");
 		}else{
 			if (GlobalVar.myZY=="S"){
-			HeroScript = (CharecterBaseScript)GameObject.Find ("Leonidas").GetComponent ("CharecterBaseScript");
+			heroBase = (CharecterBaseScript)GameObject.Find ("Leonidas").GetComponent ("CharecterBaseScript");
 			}else{
-			HeroScript = (CharecterBaseScript)GameObject.Find ("LeonidasE").GetComponent ("CharecterBaseScript");
+			heroBase = (CharecterBaseScript)GameObject.Find ("LeonidasE").GetComponent ("CharecterBaseScript");
 				}
 			}
 		Vector3 curv = thecam.WorldToScreenPoint (transform.position);
@@ -102,15 +102,15 @@ public class HeroBloodScript : MonoBehaviour {
 	IEnumerator getHeroBlood() {
 		// Regeneration keeps going only while play is enabled and the hero is alive. Once either
 		// fails, the coroutine doesn't reschedule itself and healing stops for good.
-		if(GlobalVar.isable && HeroScript.LiveValue>0){
+		if(GlobalVar.isable && heroBase.LiveValue>0){
 		// Heals 3% of max life per second (max 1000 gives 30 per tick) and clamps to the max, so
 		// the bar never passes full.
-		if(HeroScript.LiveValue+addpersec<GlobalVar.LeonidasLiveValue){
-		HeroScript.LiveValue += addpersec;
+		if(heroBase.LiveValue+addpersec<GlobalVar.LeonidasLiveValue){
+		heroBase.LiveValue += addpersec;
 		}else{
-		HeroScript.LiveValue = GlobalVar.LeonidasLiveValue;
+		heroBase.LiveValue = GlobalVar.LeonidasLiveValue;
 		}
-		refreshBlood (HeroScript.LiveValue);
+		refreshBlood (heroBase.LiveValue);
 		yield return new WaitForSeconds (1F);
 		StartCoroutine (getHeroBlood ());
 	}
@@ -340,8 +340,8 @@ public class MbtnScript : MonoBehaviour {
 			}
 				// The effect is parented to this button's parent, so it sits in the same UI space
 				// but isn't destroyed with the button.
-				GameObject dudu =(GameObject) Instantiate (levelUp, new Vector3 (transform.position.x+2, transform.position.y - 6, transform.position.z),Quaternion.identity);
-				dudu.transform.parent = transform.parent;
+				GameObject effect =(GameObject) Instantiate (levelUp, new Vector3 (transform.position.x+2, transform.position.y - 6, transform.position.z),Quaternion.identity);
+				effect.transform.parent = transform.parent;
 				jingyan=0;
 			MagicManager.setMagValue();
 				initdata ();
