@@ -10,14 +10,14 @@ public class Boulder : MonoBehaviour {
 	
 	public bool isS;
 	private float AttackValue;
-	private Vector3 govet; //移动方向和速度
+	private Vector3 velocity; //移动方向和速度
 	private int layerMask = 1 << 8; //E side units
 	private List<CharecterBaseScript> hited = new List<CharecterBaseScript>(); //已经撞过的
 	private CharecterBaseScript targt;
 	private bool isjt;
 	
 	void Start(){
-		govet=new Vector3(12f,0,0);
+		velocity=new Vector3(12f,0,0);
 		if(GlobalVar.NowMode!=-1){
 			AttackValue=ItemManager.iBoulder.attackValue;
 		}else{
@@ -31,7 +31,7 @@ public class Boulder : MonoBehaviour {
 				}
 			}else{
 				layerMask = 1 << 9;
-				govet=new Vector3(-12f,0,0);
+				velocity=new Vector3(-12f,0,0);
 				if(GlobalVar.myZY=="E"){
 					AttackValue=ItemManager.iBoulder.attackValue/2;
 				}else{
@@ -45,7 +45,7 @@ public class Boulder : MonoBehaviour {
 	}
 	
 	void Update(){
-		transform.position=transform.position+govet*Time.deltaTime;
+		transform.position=transform.position+velocity*Time.deltaTime;
 	}
 	
 	/// <summary>
@@ -53,8 +53,8 @@ public class Boulder : MonoBehaviour {
 	/// each enemy there that it has not hit yet.
 	/// </summary>
 	IEnumerator catchemeny(){
-		var rep=new Vector3(transform.position.x-1f,transform.position.y,transform.position.z);
-		RaycastHit[] hits = Physics.RaycastAll(rep,Vector3.right,2,layerMask);
+		var rayStart=new Vector3(transform.position.x-1f,transform.position.y,transform.position.z);
+		RaycastHit[] hits = Physics.RaycastAll(rayStart,Vector3.right,2,layerMask);
 		foreach(RaycastHit jj in hits){
 			targt = (CharecterBaseScript)jj.collider.gameObject.GetComponent("CharecterBaseScript");
 			if(targt!=null && !hited.Contains(targt)){

@@ -28,9 +28,9 @@ void Start () {
 }
 
 IEnumerator creatS(){
-	// Integer Random.Range excludes the maximum, so tt is 0 to 8 with nine prefabs.
-	int tt=Random.Range(0,s.Count);	
-	GameObject ttt=(GameObject)Instantiate(s[tt] as GameObject,new Vector3(-20f,Random.Range(5.8f,9.3f),0f),Quaternion.identity);
+	// Integer Random.Range excludes the maximum, so index is 0 to 8 with nine prefabs.
+	int index=Random.Range(0,s.Count);	
+	GameObject ttt=(GameObject)Instantiate(s[index] as GameObject,new Vector3(-20f,Random.Range(5.8f,9.3f),0f),Quaternion.identity);
 	ttt.AddComponent("destroyPlayer");
 	yield return new WaitForSeconds(Random.Range(1f,3f));
 	// Each call starts the next, so spawning repeats every 1 to 3 seconds while this object lives.

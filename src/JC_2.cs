@@ -66,9 +66,9 @@ public class JC_2 : MonoBehaviour {
         // frame.
         if (leo._CharecterStates == CharecterStates.Attack)
         {
-            GameObject insjc2 = (GameObject)Instantiate(jc3);
-            insjc2.transform.parent = GameObject.Find("Main Camera").transform;
-            insjc2.transform.localPosition = new Vector3((0.2139624f), (4.204895f), (80f));
+            GameObject insjc3 = (GameObject)Instantiate(jc3);
+            insjc3.transform.parent = GameObject.Find("Main Camera").transform;
+            insjc3.transform.localPosition = new Vector3((0.2139624f), (4.204895f), (80f));
             Destroy(gameObject);
         }
 	}

@@ -26,9 +26,9 @@ public class JC_3 : MonoBehaviour {
          }
         
         yield return new WaitForSeconds(6.0f);
-        GameObject insjc2 = (GameObject)Instantiate(jc4);
-        insjc2.transform.parent = GameObject.Find("Main Camera").transform;
-        insjc2.transform.localPosition = new Vector3((0.2139624f), (4.204895f), (80f));
+        GameObject insjc4 = (GameObject)Instantiate(jc4);
+        insjc4.transform.parent = GameObject.Find("Main Camera").transform;
+        insjc4.transform.localPosition = new Vector3((0.2139624f), (4.204895f), (80f));
         Destroy(gameObject);
 	}
 }

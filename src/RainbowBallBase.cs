@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class RainbowBallBase : MonoBehaviour {
 	private Vector3 raytas; //ray伸长的方向
-	GameObject ex;
+	GameObject explosion;
 	private float AttackValue; //造成的伤害，只有enemy碰撞以后造成伤害
 	public bool isS;
 	/// <summary>
@@ -15,8 +15,8 @@ public class RainbowBallBase : MonoBehaviour {
 	/// side hits only the other.
 	/// </summary>
 	private int layerMask=256 ;//层的掩码用于射线查询
-	private Vector3 govet;//移动方向和速度
-	private Vector3 rep; //表现射线起始
+	private Vector3 velocity;//移动方向和速度
+	private Vector3 rayStart; //表现射线起始
 	private CharecterBaseScript targt; //射线命中的enemy
 	private bool isgo=true;
 	void Start() {
@@ -24,16 +24,16 @@ public class RainbowBallBase : MonoBehaviour {
 		if(GlobalVar.NowMode!=-1){
 			raytas = transform.right;
 			Destroy(gameObject,7f);
-			ex =(GameObject)Resources.Load("magic/RainbowExplosionBase");
+			explosion =(GameObject)Resources.Load("magic/RainbowExplosionBase");
 			AttackValue=MagicManager.MagicArrow.attackValue;
 			StartCoroutine(catchemeny());
 			isgo=true;
-			govet=new Vector3(15f,0,0);
+			velocity=new Vector3(15f,0,0);
 		}else{
 		if(isS){
 		raytas = transform.right;
 		Destroy(gameObject,5f);
-		ex =(GameObject)Resources.Load("magic/RainbowExplosionBase");
+		explosion =(GameObject)Resources.Load("magic/RainbowExplosionBase");
 			if(GlobalVar.myZY=="S"){
 				AttackValue=MagicManager.MagicArrow.attackValue;
 			}else{
@@ -44,14 +44,14 @@ public class RainbowBallBase : MonoBehaviour {
 	
 		StartCoroutine(catchemeny());
 		isgo=true;
-		govet=new Vector3(15f,0,0);
+		velocity=new Vector3(15f,0,0);
 		}else{
 			// The E side fires leftwards, so the probe direction, layer and velocity are all
 			// mirrored.
 			layerMask=512;
 		raytas = transform.right*-1;
 		Destroy(gameObject,7f);
-		ex =(GameObject)Resources.Load("magic/RainbowExplosionBase");
+		explosion =(GameObject)Resources.Load("magic/RainbowExplosionBase");
 			if(GlobalVar.myZY=="E"){
 				AttackValue=MagicManager.MagicArrow.attackValue;
 			}else{
@@ -59,13 +59,13 @@ public class RainbowBallBase : MonoBehaviour {
 			}
 		StartCoroutine(catchemeny());
 		isgo=true;
-			govet=new Vector3(-15f,0,0);
+			velocity=new Vector3(-15f,0,0);
 		}
 		}
 	}
 	void Update () {
 		if(isgo){
-		transform.Translate(govet*Time.deltaTime);
+		transform.Translate(velocity*Time.deltaTime);
 		}
 	}
 	/// <summary>
@@ -76,19 +76,19 @@ public class RainbowBallBase : MonoBehaviour {
 		if(GlobalVar.NowMode!=-1){
 		// Probe starts 1 unit behind the ball on its travel axis (x-1 for rightward, x+1 for
 		// leftward) so targets already overlapping it are still found.
-		rep=new Vector3(transform.position.x-1f,transform.position.y,transform.position.z);
+		rayStart=new Vector3(transform.position.x-1f,transform.position.y,transform.position.z);
 		}else{
 		if(isS){
-		rep=new Vector3(transform.position.x-1f,transform.position.y,transform.position.z);
+		rayStart=new Vector3(transform.position.x-1f,transform.position.y,transform.position.z);
 		}else{
-		rep=new Vector3(transform.position.x+1f,transform.position.y,transform.position.z);
+		rayStart=new Vector3(transform.position.x+1f,transform.position.y,transform.position.z);
 		}
 		}
 		//在这里进行射线查询 射线命中enemy>0进行爆炸并造成伤害
-		if(Physics.Raycast(rep,raytas,2,layerMask)){
+		if(Physics.Raycast(rayStart,raytas,2,layerMask)){
 			Debug.Log("magarrow"+AttackValue);
 			isgo=false;
-			Instantiate(ex,transform.position,Quaternion.identity );
+			Instantiate(explosion,transform.position,Quaternion.identity );
 			RaycastHit[] hits;
 			if(GlobalVar.NowMode==-1){
 				if(isS){
@@ -99,7 +99,6 @@ public class RainbowBallBase : MonoBehaviour {
 			}else{
 			hits = Physics.RaycastAll(new Vector3(transform.position.x-1f,transform.position.y,transform.position.z), raytas , 4,layerMask);
 			}
-			int j=0;
 			foreach(RaycastHit jj in hits){
 				
 				// Assumes every collider on the mask carries CharecterBaseScript; a hit without it

@@ -5,8 +5,7 @@ public class TitzantingScript : MonoBehaviour {
 	UICamera basewin;
 	public loading _loading;
 	void Awake(){
-		UIRoot uiroot = GetComponent<UIRoot>();
-		uiroot.automatic = true;
+		GetComponent<UIRoot>().automatic = true;
 	}
 	void Start(){
 		if(GameObject.Find("BaseCamera")!=null){

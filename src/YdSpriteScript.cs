@@ -12,15 +12,15 @@ public class YdSpriteScript : MonoBehaviour {
 		public GameObject yd;
 		private Vector3 newec;
 		private RaycastHit hit;
-		private bool cg;
+		private bool isCollecting;
 		private bool isget;
 		private int layerMask = 1 << 9;
 
 		void Awake(){
 			uicamera = (Camera)GameObject.Find("UICamera").GetComponent("Camera");
 			maincamra = (Camera)GameObject.Find("Main Camera").GetComponent("Camera");
-			StartCoroutine(dis());
-			cg = false;
+			StartCoroutine(expire());
+			isCollecting = false;
 			layerMask = 1 << 9;
 		}
 		public void  got(){
@@ -28,7 +28,7 @@ public class YdSpriteScript : MonoBehaviour {
 			gameObject.layer = 0;
 			if(!isget){
 				isget = true;
-				cg = true;
+				isCollecting = true;
 		// The world position goes to screen space and then into UI-camera space, so the spawned
 		// copy appears where the pickup was seen.
 		Vector3 screenPos = maincamra.WorldToScreenPoint(transform.position);
@@ -40,9 +40,9 @@ public class YdSpriteScript : MonoBehaviour {
 			}
 		}
 	
-	 IEnumerator dis (){
+	 IEnumerator expire (){
 		 	yield return new WaitForSeconds(10);
-		 	if(!cg){
+		 	if(!isCollecting){
 				Destroy(gameObject);
 			}
 	}

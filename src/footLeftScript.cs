@@ -17,7 +17,7 @@ public class footLeftScript : MonoBehaviour {
 	public GameObject magicErea;
 	public GameObject magicErea960;
 	void Awake () {
-		int ary = 0;
+		int lastSlot = 0;
 		// Existing children are destroyed first so that slots from the scene or an earlier build
 		// don't pile up.
 		foreach (Transform go in AnC.transform) {
@@ -30,9 +30,9 @@ public class footLeftScript : MonoBehaviour {
 			AnScript a = (AnScript)an1.GetComponent("AnScript");
 			a.thischarer = GlobalVar.An1;
 			a.yds = yds;
-			// ary ends as the highest filled slot number, not the count of slots. Empty slots in
+			// lastSlot ends as the highest filled slot number, not the count of slots. Empty slots in
 			// between still reserve space.
-			ary = 1;
+			lastSlot = 1;
 		}
 		if(GlobalVar.An2 != CharecterEnum.None){
 			an2 = (GameObject)Instantiate(anPrefab);
@@ -41,7 +41,7 @@ public class footLeftScript : MonoBehaviour {
 			AnScript a = (AnScript)an2.GetComponent("AnScript");
 			a.thischarer = GlobalVar.An2;
 			a.yds = yds;
-			ary = 2;
+			lastSlot = 2;
 		}
 		if(GlobalVar.An3 != CharecterEnum.None){
 			an3 = (GameObject)Instantiate(anPrefab);
@@ -50,7 +50,7 @@ public class footLeftScript : MonoBehaviour {
 			AnScript a = (AnScript)an3.GetComponent("AnScript");
 			a.thischarer = GlobalVar.An3;
 			a.yds = yds;
-			ary = 3;
+			lastSlot = 3;
 		}
 		if(GlobalVar.An4 != CharecterEnum.None){
 			an4 = (GameObject)Instantiate(anPrefab);
@@ -59,7 +59,7 @@ public class footLeftScript : MonoBehaviour {
 			AnScript a = (AnScript)an4.GetComponent("AnScript");
 			a.thischarer = GlobalVar.An4;
 			a.yds = yds;
-			ary = 4;
+			lastSlot = 4;
 		}
 		if(GlobalVar.An5 != CharecterEnum.None){
 			an5 = (GameObject)Instantiate(anPrefab);
@@ -68,19 +68,19 @@ public class footLeftScript : MonoBehaviour {
 			AnScript a = (AnScript)an5.GetComponent("AnScript");
 			a.thischarer = GlobalVar.An5;
 			a.yds = yds;
-			ary = 5;
+			lastSlot = 5;
 		}
 		
-			Vector3 tep = thecam.WorldToScreenPoint(transform.position);
+			Vector3 screenPos = thecam.WorldToScreenPoint(transform.position);
 			// The footer is pinned 25 px left of the screen's left edge, keeping its current
 			// height and depth.
-			transform.position = thecam.ScreenToWorldPoint(new Vector3(-25f,tep.y,tep.z));
+			transform.position = thecam.ScreenToWorldPoint(new Vector3(-25f,screenPos.y,screenPos.z));
 		if(!GlobalVar.forpad){
-			// On phones the YD/RK meter is placed after the last slot. For example, ary 3 gives x
+			// On phones the YD/RK meter is placed after the last slot. For example, lastSlot 3 gives x
 			// = 3×28+36 = 120.
-			yds.transform.localPosition = new Vector3((float)ary*28+36, 16.7373f, 0f);
+			yds.transform.localPosition = new Vector3((float)lastSlot*28+36, 16.7373f, 0f);
 			transform.localScale = new Vector3(1.2f, 1.2f, 1f);
-			transform.position = thecam.ScreenToWorldPoint(new Vector3(-25,tep.y,tep.z));
+			transform.position = thecam.ScreenToWorldPoint(new Vector3(-25,screenPos.y,screenPos.z));
 			
 			magicErea960.SetActiveRecursively(true);
 			

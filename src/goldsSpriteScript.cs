@@ -14,17 +14,17 @@ public class goldsSpriteScript : MonoBehaviour {
 		private Color tcolor;
 		private Vector3 newec;
 		private RaycastHit hit;
-		private bool cg;
+		private bool isCollecting;
 		private bool isget;
 		private int layerMask = 1 << 9;
 
 		void Awake(){
 				uicamera = (Camera)GameObject.Find("UICamera").GetComponent("Camera");
 				maincamra = (Camera)GameObject.Find("Main Camera").GetComponent("Camera");
-				StartCoroutine(dis());
+				StartCoroutine(expire());
 				tcolor = thissprie.color;
 				layerMask = 1 << 9;
-				cg = false;
+				isCollecting = false;
 				isget = false;
 		}
 		/// <summary>
@@ -38,9 +38,9 @@ public class goldsSpriteScript : MonoBehaviour {
 				GlobalVar.collectedGlod ++ ;
 				isget = true;
 				NGUITools.PlaySound(GlobalVar.SdPikeupCoin);
-				// cg stops the 10 s timeout from destroying the coin in the middle of its
+				// isCollecting stops the 10 s timeout from destroying the coin in the middle of its
 				// animation.
-				cg = true;
+				isCollecting = true;
 				iTween.MoveTo(gameObject,   new Vector3(transform.position.x,   transform.position.y + 4.0f,   transform.position.z),   0.5f);
 				thissprie.Stop();
 				yield return new WaitForSeconds(0.5f);
@@ -56,9 +56,9 @@ public class goldsSpriteScript : MonoBehaviour {
 			}
 		}
 		
-		IEnumerator dis (){
+		IEnumerator expire (){
 			yield return new WaitForSeconds(10);
-			if(!cg){
+			if(!isCollecting){
 				Destroy(gameObject);
 			}
 		}

@@ -10,13 +10,13 @@ public class magicEreaSciptr : MonoBehaviour {
 	/// </summary>
 	IEnumerator Start () {
 			yield return new WaitForSeconds(0.5f);
-			Vector3 tep = thecam.WorldToScreenPoint(transform.position);
-			transform.position = thecam.ScreenToWorldPoint(new Vector3(Screen.width + 8,tep.y,tep.z));
+			Vector3 screenPos = thecam.WorldToScreenPoint(transform.position);
+			transform.position = thecam.ScreenToWorldPoint(new Vector3(Screen.width + 8,screenPos.y,screenPos.z));
 		if(!GlobalVar.forpad){
-			transform.position = thecam.ScreenToWorldPoint(new Vector3(Screen.width + 1,Screen.height,tep.z));
+			transform.position = thecam.ScreenToWorldPoint(new Vector3(Screen.width + 1,Screen.height,screenPos.z));
 		}else{
 			transform.localScale = transform.localScale * 0.95f; 
-			transform.position = thecam.ScreenToWorldPoint(new Vector3(Screen.width + 8,Screen.height * 0.16f,tep.z));
+			transform.position = thecam.ScreenToWorldPoint(new Vector3(Screen.width + 8,Screen.height * 0.16f,screenPos.z));
 		}
 	}
 }

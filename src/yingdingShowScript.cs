@@ -6,8 +6,7 @@ public class yingdingShowScript : MonoBehaviour {
 IEnumerator Start () {
 		transform.localPosition=new Vector3(transform.position.x,transform.position.y,-10f);
 		transform.parent=GlobalVar.YDandRKLeftVec.transform;
-		Vector3 tep=GameObject.Find("Ydtarget").transform.position;
-		iTween.MoveTo(gameObject, tep, 2f);
+		iTween.MoveTo(gameObject, GameObject.Find("Ydtarget").transform.position, 2f);
 		// This wait matches the 2-second move, so the coin counts on arrival.
 		yield return new WaitForSeconds(2f);
 		// Silver stops at AllowYinbi; coins arriving past the cap add nothing.
