@@ -1,8 +1,8 @@
 /// <summary>
-/// GlobalVar.NowMode values named in the upgrade panels; MainRegion is the two-player match (-1),
+/// GlobalVar.NowMode values named in the upgrade panels; PvP is the two-player match (-1),
 /// where the battle cuts the towers' attack.
 /// </summary>
 public enum GameMode
 {
-    MainRegion = -1
+    PvP = -1
 }

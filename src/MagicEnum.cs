@@ -1,5 +1,5 @@
 /// <summary>
-/// The hero's skills; WildAttack comes first, HEROScript tests (int)mag == 0 for it.
+/// The hero's skills; WildAttack comes first.
 /// </summary>
 public enum MagicEnum
 {

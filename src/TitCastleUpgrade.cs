@@ -151,9 +151,9 @@ public class TitCastleUpgrade : MonoBehaviour {
 			txtname.spriteName=GlobalVar.gLanguageStr("TxtAtower");
 			lvF.text=GlobalVar.ArcherTowerLever.ToString();
 			lvT.text=(GlobalVar.ArcherTowerLever+1).ToString();
-			// In MainRegion mode the archer tower's attack is shown at 60 percent, e.g. 50 shows
+			// In PvP the archer tower's attack is shown at 60 percent, e.g. 50 shows
 			// as 30; only the displayed text changes.
-			if(GlobalVar.NowMode!=(int)GameMode.MainRegion)
+			if(GlobalVar.NowMode!=(int)GameMode.PvP)
 				AF.text=CastleManager.ArcherTower.attackValue.ToString();
 			else
 				AF.text=(CastleManager.ArcherTower.attackValue*0.6f).ToString();
@@ -171,7 +171,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 					HicoT.gameObject.SetActive(false);
 					buybg.spriteName=GlobalVar.gLanguageStr("FbuyBtn");
 				}else{
-					if(GlobalVar.NowMode!=(int)GameMode.MainRegion)
+					if(GlobalVar.NowMode!=(int)GameMode.PvP)
 						AT.text=CastleManager.ArcherTower.LevelAndGold[GlobalVar.ArcherTowerLever+1].Attack.ToString();
 					else
 						AT.text=(CastleManager.ArcherTower.LevelAndGold[GlobalVar.ArcherTowerLever+1].Attack*0.6f).ToString();
@@ -197,8 +197,8 @@ public class TitCastleUpgrade : MonoBehaviour {
 			txtname.spriteName=GlobalVar.gLanguageStr("TxtWtower");
 			lvF.text=GlobalVar.WitchTowerLever.ToString();
 			lvT.text=(GlobalVar.WitchTowerLever+1).ToString();
-			// In MainRegion mode the witch tower's attack is shown at half, e.g. 80 shows as 40.
-			if(GlobalVar.NowMode!=(int)GameMode.MainRegion)
+			// In PvP the witch tower's attack is shown at half, e.g. 80 shows as 40.
+			if(GlobalVar.NowMode!=(int)GameMode.PvP)
 				AF.text=CastleManager.WitchTower.attackValue.ToString();
 			else
 				AF.text=(CastleManager.WitchTower.attackValue*0.5f).ToString();
@@ -214,7 +214,7 @@ public class TitCastleUpgrade : MonoBehaviour {
 					HicoT.gameObject.SetActive(false);
 					buybg.spriteName=GlobalVar.gLanguageStr("FbuyBtn");
 				}else{
-					if(GlobalVar.NowMode!=(int)GameMode.MainRegion)
+					if(GlobalVar.NowMode!=(int)GameMode.PvP)
 						AT.text=CastleManager.WitchTower.LevelAndGold[GlobalVar.WitchTowerLever+1].Attack.ToString();
 					else
 						AT.text=(CastleManager.WitchTower.LevelAndGold[GlobalVar.WitchTowerLever+1].Attack*0.5f).ToString();

@@ -195,8 +195,8 @@ public class TitItemUpgrade : MonoBehaviour {
 			txtname.spriteName=GlobalVar.gLanguageStr("TxtBoulder");
 			lvF.text=GlobalVar.Itm_BoulderLevel.ToString();
 			lvT.text=(GlobalVar.Itm_BoulderLevel+1).ToString();
-			// In MainRegion mode the boulder's attack is shown at half, e.g. 120 shows as 60.
-			if(GlobalVar.NowMode!=(int)GameMode.MainRegion)
+			// In PvP the boulder's attack is shown at half, e.g. 120 shows as 60.
+			if(GlobalVar.NowMode!=(int)GameMode.PvP)
 				AF.text=ItemManager.iBoulder.attackValue.ToString();
 			else
 				AF.text=(ItemManager.iBoulder.attackValue*0.5f).ToString();
@@ -204,7 +204,7 @@ public class TitItemUpgrade : MonoBehaviour {
 			upgload.text=ItemManager.iBoulder.needGold.ToString();
 			text.spriteName=GlobalVar.gLanguageStr("textBoulder");
 			if(GlobalVar.Itm_BoulderLevel<MAXLV){
-				if(GlobalVar.NowMode!=(int)GameMode.MainRegion)
+				if(GlobalVar.NowMode!=(int)GameMode.PvP)
 					AT.text=ItemManager.iBoulder.LevelAndGold[GlobalVar.Itm_BoulderLevel+1].Attack.ToString();
 				else
 					AT.text=(ItemManager.iBoulder.LevelAndGold[GlobalVar.Itm_BoulderLevel+1].Attack*0.5f).ToString();
