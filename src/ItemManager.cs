@@ -12,7 +12,7 @@ public class ItemManager : MonoBehaviour
     public static ItemClass iSpartanSouls = new ItemClass(ItemEnum.iSpartanSouls);//勇者意志  
     public static ItemClass iStandby = new ItemClass(ItemEnum.iStandby);//时间静止
     /// <summary>
-    /// Clears and refills every table, then calls setMagValue, which relies on the tables being
+    /// Clears and refills every table, then calls setItmValue, which relies on the tables being
     /// filled. Clearing keeps repeated calls from throwing on duplicate keys.
     /// </summary>
     public static void initItm()
@@ -157,14 +157,14 @@ public class ItemManager : MonoBehaviour
         standby1.Attack = 0;
         standby1.needGold = 0;
         iStandby.LevelAndGold.Add(standby1.L, standby1);
-        setMagValue();
+        setItmValue();
     }
 
     /// <summary>
     /// Sets unlock wave, level cap and per-use cost for each item, then loads saved levels. A saved
     /// level of 0 skips the table lookup.
     /// </summary>
-    public static void setMagValue()
+    public static void setItmValue()
     {
         // Unlock waves: water at 1, flurry at 7, souls at 9, standby at 18, boulder at 46.
         iMysteryWater.unlockwv = 1;

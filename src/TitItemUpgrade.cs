@@ -239,7 +239,7 @@ public class TitItemUpgrade : MonoBehaviour {
 				GlobalVar.Itm_MysteryWaterLevel++;
 				// Values are recomputed before saving so needGold and the stats follow the new
 				// level.
-				ItemManager.setMagValue();
+				ItemManager.setItmValue();
 				GameManager.saveslot();
 				closeTit();
 				AS.PlayOneShot(uplvsound);
@@ -253,7 +253,7 @@ public class TitItemUpgrade : MonoBehaviour {
 			if(GlobalVar.myGold>=ItemManager.iFlurry.needGold&&GlobalVar.Itm_FlurryLevel<MAXLV){
 				GlobalVar.myGold-=ItemManager.iFlurry.needGold;
 				GlobalVar.Itm_FlurryLevel++;
-				ItemManager.setMagValue();
+				ItemManager.setItmValue();
 				GameManager.saveslot();
 				closeTit();
 				AS.PlayOneShot(uplvsound);
@@ -267,7 +267,7 @@ public class TitItemUpgrade : MonoBehaviour {
 			if(GlobalVar.myGold>=ItemManager.iSpartanSouls.needGold&&GlobalVar.Itm_SpartanSoulsLevel<MAXLV){
 				GlobalVar.myGold-=ItemManager.iSpartanSouls.needGold;
 				GlobalVar.Itm_SpartanSoulsLevel++;
-				ItemManager.setMagValue();
+				ItemManager.setItmValue();
 				GameManager.saveslot();
 				closeTit();
 				AS.PlayOneShot(uplvsound);
@@ -285,7 +285,7 @@ public class TitItemUpgrade : MonoBehaviour {
 			if(GlobalVar.myGold>=ItemManager.iBoulder.needGold&&GlobalVar.Itm_BoulderLevel<MAXLV){
 				GlobalVar.myGold-=ItemManager.iBoulder.needGold;
 				GlobalVar.Itm_BoulderLevel++;
-				ItemManager.setMagValue();
+				ItemManager.setItmValue();
 				GameManager.saveslot();
 				closeTit();
 				AS.PlayOneShot(uplvsound);

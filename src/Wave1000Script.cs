@@ -57,7 +57,6 @@ public class Wave1000Script : MonoBehaviour {
 	private int dixian;
 	private int per100count;
 	private CharecterBaseScript tepkulouA;
-	private int tepisaddGB;
 	void Start () {
 		// Difficulty scales every wait below; flag outside 0..2 leaves heartwait at 0, so both
 		// coroutines would restart with no delay.
@@ -350,8 +349,7 @@ public class Wave1000Script : MonoBehaviour {
 	}
 	
 	int isaddGB(){
-		tepisaddGB = Random.Range(0,4);
-		return tepisaddGB;
+		return Random.Range(0,4);
 	}
 
 }

@@ -74,7 +74,7 @@ public class TableTests
 		foreach (ItemClass i in new[] { ItemManager.iMysteryWater, ItemManager.iFlurry, ItemManager.iSpartanSouls, ItemManager.iStandby, ItemManager.iBoulder })
 			AllLevels(i.LevelAndGold, i.MAXLV);
 		GlobalVar.Itm_StandbyLevel = 2;
-		Assert.Throws<KeyNotFoundException>(() => ItemManager.setMagValue());
+		Assert.Throws<KeyNotFoundException>(() => ItemManager.setItmValue());
 	}
 
 	[Fact]
