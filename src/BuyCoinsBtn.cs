@@ -1,6 +1,5 @@
 using UnityEngine ;
 using System.Security.Cryptography ;
-using com.p31studios.Resties ;
 
 //引流用
 public class BuyCoinsBtn : MonoBehaviour {
