@@ -405,14 +405,14 @@ public class PvP : MonoBehaviour {
 			ChatManage[rst[0]].h=3;
 			yield return new WaitForSeconds(1.2f);
 			if(ChatManage[rst[0]].h!=4){
-				float tmpx=float.Parse(rst[1], CultureInfo.InvariantCulture);
-				GameObject tat=(GameObject)Instantiate(otherobject,new Vector3(tmpx,10.03826f,20.0f), Quaternion.identity);
-				heailngRitualScript ddt=(heailngRitualScript)tat.GetComponent("heailngRitualScript");
-				ddt.addValue=0;
+				float healX=float.Parse(rst[1], CultureInfo.InvariantCulture);
+				GameObject ritualObj=(GameObject)Instantiate(otherobject,new Vector3(healX,10.03826f,20.0f), Quaternion.identity);
+				heailngRitualScript ritual=(heailngRitualScript)ritualObj.GetComponent("heailngRitualScript");
+				ritual.addValue=0;
 				if(HeroOther.myZY=="S"){
-					ddt.isS=true;
+					ritual.isS=true;
 				}else{
-					ddt.isS=false;
+					ritual.isS=false;
 				}
 				ChatManage[rst[0]].h=0;
 			}
