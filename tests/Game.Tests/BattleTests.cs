@@ -86,7 +86,7 @@ static class Field
 		return g;
 	}
 
-	public static T W<T>(GameObject parent, string name) where T : Component
+	public static T Widget<T>(GameObject parent, string name) where T : Component
 	{
 		return Child(parent, name).AddComponent<T>();
 	}
@@ -111,10 +111,10 @@ public class BattleTests
 			CharecterBaseScript hero = Field.Scene(true);
 			mainScript main = (mainScript)Field.cam.GetComponent("mainScript");
 			GameObject banner = Host.Inactive("NowWaveTxt");
-			banner.AddComponent<NowWaveTxt>().text = Field.W<UILabel>(banner, "label");
+			banner.AddComponent<NowWaveTxt>().text = Field.Widget<UILabel>(banner, "label");
 			banner.SetActive(true);
 			GameObject timer = Host.Inactive("timer");
-			timer.AddComponent<timerScript>().tim = Field.W<UILabel>(timer, "label");
+			timer.AddComponent<timerScript>().tim = Field.Widget<UILabel>(timer, "label");
 			timer.SetActive(true);
 			PlayerLoop.Frame();
 
@@ -196,17 +196,17 @@ public class BattleTests
 		sw.speed = 1;
 		GameObject an = PlayerLoop.NewPrefab("An");
 		AnScript a = an.AddComponent<AnScript>();
-		a.theico = Field.W<UISprite>(an, "ico"); a.theze = Field.W<UISprite>(an, "ze");
-		a.ndYD = Field.W<UILabel>(an, "ndYD"); a.ndRK = Field.W<UILabel>(an, "ndRK");
+		a.theico = Field.Widget<UISprite>(an, "ico"); a.theze = Field.Widget<UISprite>(an, "ze");
+		a.ndYD = Field.Widget<UILabel>(an, "ndYD"); a.ndRK = Field.Widget<UILabel>(an, "ndRK");
 		a.UIButtonColorObj = an.AddComponent<UIButtonColor>(); a.UIButtonScaleObj = an.AddComponent<UIButtonScale>();
 		a.Swordsman = sw.gameObject;
 
 		GameObject ydGo = Host.Inactive("YDandRK");
 		YDandRKScript yds = ydGo.AddComponent<YDandRKScript>();
-		yds.YDCountStr = Field.W<UILabel>(ydGo, "yd"); yds.YDLeverStr = Field.W<UILabel>(ydGo, "ydL");
-		yds.RKCountStr = Field.W<UILabel>(ydGo, "rk"); yds.RKLeverStr = Field.W<UILabel>(ydGo, "rkL");
-		yds.YDBar = Field.W<UISprite>(ydGo, "ydBar"); yds.RKBar = Field.W<UISprite>(ydGo, "rkBar");
-		yds.YDborder = Field.W<UISprite>(ydGo, "ydB"); yds.RKborder = Field.W<UISprite>(ydGo, "rkB");
+		yds.YDCountStr = Field.Widget<UILabel>(ydGo, "yd"); yds.YDLeverStr = Field.Widget<UILabel>(ydGo, "ydL");
+		yds.RKCountStr = Field.Widget<UILabel>(ydGo, "rk"); yds.RKLeverStr = Field.Widget<UILabel>(ydGo, "rkL");
+		yds.YDBar = Field.Widget<UISprite>(ydGo, "ydBar"); yds.RKBar = Field.Widget<UISprite>(ydGo, "rkBar");
+		yds.YDborder = Field.Widget<UISprite>(ydGo, "ydB"); yds.RKborder = Field.Widget<UISprite>(ydGo, "rkB");
 		yds.upBtn = Field.Child(ydGo, "upBtn");
 		UpBtnScript up = yds.upBtn.AddComponent<UpBtnScript>();
 		up.ydsc = yds;
@@ -258,7 +258,7 @@ public class BattleTests
 		Assert.Equal(-16f, troop.transform.position.x, 3);
 		PlayerLoop.Run(1f);
 		CharecterBaseScript c = (CharecterBaseScript)troop.GetComponent("CharecterBaseScript");
-		Assert.Equal((float)ArmyManager.Swordsman.attackValue, c.AttackValue);
+		Assert.Equal(ArmyManager.Swordsman.attackValue, c.AttackValue);
 		Assert.Equal(1, c.h);
 		Assert.True(troop.transform.position.x > -16f);
 		Assert.Equal(9, troop.layer);
@@ -485,7 +485,7 @@ public class BattleTests
 		GameObject b = Host.Inactive("mag");
 		MbtnScript s = b.AddComponent<MbtnScript>();
 		s.thisMagic = m;
-		s.theico = Field.W<UISprite>(b, "ico"); s.theze = Field.W<UIFilledSprite>(b, "ze"); s.levelze = Field.W<UIFilledSprite>(b, "lv");
+		s.theico = Field.Widget<UISprite>(b, "ico"); s.theze = Field.Widget<UIFilledSprite>(b, "ze"); s.levelze = Field.Widget<UIFilledSprite>(b, "lv");
 		s.UIButtonColorObj = b.AddComponent<UIButtonColor>(); s.UIButtonScaleObj = b.AddComponent<UIButtonScale>();
 		s.heroBase = hero; s.heroScript = hero.heroscript;
 		b.SetActive(true);
@@ -579,7 +579,7 @@ public class BattleTests
 		GameObject go = Host.Inactive("magBtn" + m);
 		magBtnScript btn = go.AddComponent<magBtnScript>();
 		btn.Magname = m;
-		btn.ze = Field.W<UIFilledSprite>(go, "ze");
+		btn.ze = Field.Widget<UIFilledSprite>(go, "ze");
 		btn.heroBase = hero; btn.heroScript = hero.heroscript;
 		go.SetActive(true);
 		return btn;
